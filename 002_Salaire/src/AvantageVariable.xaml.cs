@@ -6,9 +6,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using System.Windows.Input;
-using Microsoft.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using DataGridRow = Microsoft.Windows.Controls.DataGridRow;
+using DataGridRow = System.Windows.Controls.DataGridRow;
 namespace Salaire_
 {	
 	public partial class AvantageVar :Window 

@@ -10,7 +10,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.OleDb;
 using System.Windows.Media.Imaging;
-using Microsoft.Windows.Controls;
 
 namespace Salaire_
 {

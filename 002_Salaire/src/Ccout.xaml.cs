@@ -7,7 +7,6 @@ using System.Windows.Media.Imaging;
 using System.Data.OleDb;
 using System.Data;
 using Microsoft.Win32;
-using Microsoft.Windows.Controls;
 
 namespace Salaire_
 {

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Microsoft.Win32;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace Salaire_
 {

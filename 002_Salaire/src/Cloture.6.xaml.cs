@@ -1,6 +1,5 @@
 namespace Salaire_
 {
-    using Microsoft.Office.Interop.Excel;
     using Microsoft.Win32;
     using System;
     using System.Data;

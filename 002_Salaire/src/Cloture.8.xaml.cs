@@ -8,7 +8,6 @@ using System.Security.AccessControl;
 using System.Windows.Markup;
 using System.Printing;
 using System.Windows.Xps.Serialization;
-using Excel = Microsoft.Office.Interop.Excel;
 
 
 namespace Salaire_

@@ -27,8 +27,8 @@ namespace Salaire_
             wpAutres, wpCcout, wpFrais, wpCloture, wpNumCompte;
         Border _blocNumCompte;
         Image imgLoaderLogo, imgLoaderSign;
-        Microsoft.Windows.Controls.DatePicker dPDebutExo, dPFinExo;
-        Microsoft.Windows.Controls.DataGrid dgListeTypeRembours, dgListePrestataires, dgComptes;
+        System.Windows.Controls.DatePicker dPDebutExo, dPFinExo;
+        System.Windows.Controls.DataGrid dgListeTypeRembours, dgListePrestataires, dgComptes;
 
         Button btLoaderLogo, btLoaderSign, btUnSign, btAjoutImdemnite, btAjoutRetenue, btAjoutCompte,
             btDrFonction, btDrDepartmn, btDrStatut, btDrCategori, tbShowPass, btEnregister, btNewOn,
@@ -281,9 +281,9 @@ namespace Salaire_
             cbPays.GotFocus += cbPays_GotFocus;
             cbPays.LostFocus += cbPays_LostFocus;
             label14 = Ajouter(p, new Label());
-            dPDebutExo = Ajouter(p, new Microsoft.Windows.Controls.DatePicker());
+            dPDebutExo = Ajouter(p, new System.Windows.Controls.DatePicker());
             label15 = Ajouter(p, new Label());
-            dPFinExo = Ajouter(p, new Microsoft.Windows.Controls.DatePicker());
+            dPFinExo = Ajouter(p, new System.Windows.Controls.DatePicker());
             dPFinExo.LostFocus += dpFinExercice_LostFocus;
             label15XS = Ajouter(p, new Label());
             tbDatePaie = Ajouter(p, new TextBox());
@@ -797,9 +797,9 @@ namespace Salaire_
             ckbisBenefReel = Ajouter(p, new CheckBox());
             tbContFraisMedoc = Ajouter(p, new TabControl());
             tbContFraisMedoc.SelectionChanged += tbContFraisMedoc_SelectionChanged;
-            dgListeTypeRembours = new Microsoft.Windows.Controls.DataGrid();
+            dgListeTypeRembours = new System.Windows.Controls.DataGrid();
             tbContFraisMedoc.Items.Add(new TabItem { Content = dgListeTypeRembours });
-            dgListePrestataires = new Microsoft.Windows.Controls.DataGrid();
+            dgListePrestataires = new System.Windows.Controls.DataGrid();
             tbContFraisMedoc.Items.Add(new TabItem { Content = dgListePrestataires });
 
             //Cloture et mail
@@ -918,7 +918,7 @@ namespace Salaire_
             btQuitF = Ajouter(p, new Button());
             btQuitF.Click += btQuitF_Click;
             lbtrait2 = Ajouter(p, new Label());
-            dgComptes = Ajouter(p, new Microsoft.Windows.Controls.DataGrid());
+            dgComptes = Ajouter(p, new System.Windows.Controls.DataGrid());
             lbtrait12 = Ajouter(p, new Label());
             lbvidecs2f = Ajouter(p, new Label());
             btValiderCompte = Ajouter(p, new Button());

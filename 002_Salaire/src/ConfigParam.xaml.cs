@@ -1,5 +1,4 @@
 using Microsoft.Win32;
-using Salaire_.DataBaseTableAdapters;
 using System;
 using System.ComponentModel;
 using System.DirectoryServices;
@@ -45,8 +44,8 @@ namespace Salaire_
         /// Exposes the refund-type grid so other windows can read or replace it. Assigning replaces
         /// the named field only, not the element in the visual tree.
         /// </summary>
-        public Microsoft.Windows.Controls.DataGrid AccS { get { return dgListeTypeRembours; } set { dgListeTypeRembours = value; } }
-        public Microsoft.Windows.Controls.DataGrid AccP { get { return dgListePrestataires; } set { dgListePrestataires = value; } }
+        public System.Windows.Controls.DataGrid AccS { get { return dgListeTypeRembours; } set { dgListeTypeRembours = value; } }
+        public System.Windows.Controls.DataGrid AccP { get { return dgListePrestataires; } set { dgListePrestataires = value; } }
         #endregion
         #region Main Methode
 

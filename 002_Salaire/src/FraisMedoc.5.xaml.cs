@@ -1,5 +1,4 @@
 using System;
-using Restauration;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Effects;

@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Outils;
-using DAO;
-using Core;
 
 using Microsoft.Win32;
 using System.Windows.Media.Animation;
@@ -86,7 +83,7 @@ namespace Salaire_
             btChercher = new Button();
             btChercher.Click += btChercher_Click;
 
-            dgListe = new Microsoft.Windows.Controls.DataGrid();
+            dgListe = new System.Windows.Controls.DataGrid();
             dgListe.SelectionChanged += dgListe_SelectionChanged;
 
             wpPlan11 = new StackPanel();
@@ -102,7 +99,7 @@ namespace Salaire_
             btImprimer1 = new Button();
             btImprimer1.Click += btImprimer1_Click;
 
-            dgRembours = new Microsoft.Windows.Controls.DataGrid();
+            dgRembours = new System.Windows.Controls.DataGrid();
             dgRembours.SelectionChanged += dgRembours_SelectionChanged;
 
             lbtotal = new Label();
@@ -114,7 +111,7 @@ namespace Salaire_
             wpPlan2 = new WrapPanel();
             wpPlan20 = new WrapPanel();
             lbLocalisation = new Label();
-            dgLocal = new Microsoft.Windows.Controls.DataGrid();
+            dgLocal = new System.Windows.Controls.DataGrid();
             lbcumul2 = new Label();
             lbLetotcum = new Label();
             wpPlan21 = new StackPanel();
@@ -123,7 +120,7 @@ namespace Salaire_
             btImprimer2.Click += btImprimer2_Click;
             btExporter2 = new Button();
             btExporter2.Click += btExporter2_Click;
-            dgParPerso = new Microsoft.Windows.Controls.DataGrid();
+            dgParPerso = new System.Windows.Controls.DataGrid();
             wptot = new WrapPanel();
             lbtotal2 = new Label();
             lblebud = new Label();
@@ -157,7 +154,7 @@ namespace Salaire_
             btImprimer3.Click += btImprimer3_Click;
             btExporter3 = new Button();
             btExporter3.Click += btExporter3_Click;
-            dgAllForRapport = new Microsoft.Windows.Controls.DataGrid();
+            dgAllForRapport = new System.Windows.Controls.DataGrid();
             lbEnreg = new Label();
             lbLeTotalFactureRap = new Label();
             lbLeTotalRap = new Label();
@@ -180,7 +177,7 @@ namespace Salaire_
             tbReference = new TextBox();
             tbReference.LostFocus += tbReference_LostFocus;
             lbDateRembours = new Label();
-            dpDateRembours = new Microsoft.Windows.Controls.DatePicker();
+            dpDateRembours = new System.Windows.Controls.DatePicker();
             lbNatureRembours = new Label();
             tbNatureRembours = new ComboBox();
             tbNatureRembours.SelectionChanged += tbNatureRembours_SelectionChanged;

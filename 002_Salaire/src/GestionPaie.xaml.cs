@@ -10,9 +10,7 @@ using Label = System.Windows.Controls.Label;
 using System.DirectoryServices;
 using System.Windows.Xps;
 using System.Windows.Threading;
-using Word = Microsoft.Office.Interop.Word;
 using System.Windows.Markup;
-using Restauration;
 using System.Windows.Xps.Packaging;
 
 namespace Salaire_

@@ -1,4 +1,3 @@
-using RegimeBase;
 using System;
 using System.Data;
 using System.Data.OleDb;

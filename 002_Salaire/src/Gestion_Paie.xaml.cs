@@ -1,4 +1,3 @@
-using Restauration;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,11 +6,7 @@ using System.Windows;
 using System.Data.SqlClient;
 using System.Windows.Controls;
 using System.Printing;
-using Microsoft.Office.Interop.Word;
-using Excel = Microsoft.Office.Interop.Excel;
-using Microsoft.Windows.Controls;
 using Microsoft.Win32;
-using System.Windows.Printing;
 using System.Windows.Xps.Packaging;
 using System.Windows.Xps;
 using System.Windows.Media.TextFormatting;

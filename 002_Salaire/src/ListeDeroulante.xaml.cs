@@ -1,4 +1,3 @@
-using Microsoft.Windows.Controls;
 using System;
 using System.Linq;
 using System.Windows;

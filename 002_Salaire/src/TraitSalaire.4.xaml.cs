@@ -1,5 +1,4 @@
 using Microsoft.Win32;
-using Salaire_.Param;
 using System;
 using System.Data;
 using System.Drawing.Printing;
@@ -8,8 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using EX = Microsoft.Office.Interop.Excel;
-using WORD = Microsoft.Office.Interop.Word;
 
 namespace Salaire_
 {

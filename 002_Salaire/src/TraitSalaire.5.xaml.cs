@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Windows;
 
-using Restauration;
 
 
 namespace Salaire_

@@ -8,8 +8,6 @@ using System.Linq;
 using System.Windows.Media;
 using System.Windows.Input;
 using Microsoft.Win32;
-using Salaire_.Reglage_;
-using Salaire_.Outils_;
 
 namespace Salaire_
 {

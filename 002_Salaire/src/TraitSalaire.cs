@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Data;
 using Microsoft.Win32;
-using Microsoft.Office.Interop.Excel;
 
 namespace Salaire_
 {

@@ -9,8 +9,6 @@ using System.Linq;
 using System.Reflection; // pour faciliter la déclartion des valeurs du detail des éléments du salaire
 using System.Windows;
 using System.Windows.Controls;
-using Microsoft.Office.Interop.Excel;
-using Microsoft.Office.Interop.Word;
 using Microsoft.Win32;
 #endregion Usings
 

@@ -20,7 +20,6 @@ namespace Salaire_
     using Microsoft.Win32;
     using System.Data.OleDb;
     using System.Diagnostics;
-    using Lib = Restauration.GB.Lib;
 
     /// <summary>
     /// Logique d'interaction pour Window1.xaml

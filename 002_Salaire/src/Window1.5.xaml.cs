@@ -465,7 +465,7 @@ namespace Salaire_
             }
             catch (Exception) { }
         }
-        private void dgListe_Sorting(object sender, Microsoft.Windows.Controls.DataGridSortingEventArgs e)
+        private void dgListe_Sorting(object sender, System.Windows.Controls.DataGridSortingEventArgs e)
         {
         }
 

@@ -15,9 +15,6 @@ using System.Windows.Interop;
 
 using Microsoft.Win32;
 
-using Excel = Microsoft.Office.Interop.Excel;
-using Word = Microsoft.Office.Interop.Word;
-using Microsoft.Office;
 
 namespace Salaire_
 {
@@ -281,14 +278,14 @@ namespace Salaire_
         #region fonction generalité
         #region fonction preoccup
 
-        private void dgListe_AutoGeneratingColumn_1(object sender, Microsoft.Windows.Controls.DataGridAutoGeneratingColumnEventArgs e)
+        private void dgListe_AutoGeneratingColumn_1(object sender, System.Windows.Controls.DataGridAutoGeneratingColumnEventArgs e)
         {
 
         }
 
         #endregion
 
-        private void dgListe_Sorting(object sender, Microsoft.Windows.Controls.DataGridSortingEventArgs e)
+        private void dgListe_Sorting(object sender, System.Windows.Controls.DataGridSortingEventArgs e)
         {
 
         }

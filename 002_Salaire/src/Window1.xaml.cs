@@ -26,8 +26,6 @@ using System.Xml.Xsl;
 
 
 
-using Salaire_.Controllers;
-using Restauration;
 
 
 namespace Salaire_

@@ -23,11 +23,10 @@ namespace Restauration {
 		[System.STAThreadAttribute()]
 		[System.Diagnostics.DebuggerNonUserCodeAttribute()]
 		public static void Main() {
-			// Creates and starts the application by hand. Run blocks until the dispatcher shuts
-			// down, which happens when the window unloads.
+			// Creates and starts the application by hand on the Backup folder beside the program.
+			// Run blocks until the dispatcher shuts down, which happens when the window unloads.
 			Restauration.App app = new Restauration.App();
-			app.InitializeComponent();
-			app.Run();
+			app.Run(new Window1(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Backup")));
 		}
 	}
 }
