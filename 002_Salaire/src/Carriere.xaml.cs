@@ -1000,6 +1000,7 @@ namespace Salaire_
 
         private void btActualiser_Click(object sender, RoutedEventArgs e)
         {
+            ChargerSuiviCar();
         }
 
         private void btQuitF_Click(object sender, RoutedEventArgs e)

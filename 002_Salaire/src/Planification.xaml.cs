@@ -725,7 +725,15 @@ namespace Salaire_
 
         private void btSuppr_Click(object sender, RoutedEventArgs e)
         {
-
+            try
+            {
+                while (wpGrpUpdateCong1.SelectedItems.Count > 0)
+                    wpGrpUpdateCong1.Items.Remove(wpGrpUpdateCong1.SelectedItems[0]);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message); ;
+            }
         }
 
         private void btClear_Click(object sender, RoutedEventArgs e)
