@@ -33,6 +33,20 @@ namespace Salaire_.Tests
         }
     }
 
+    public class RegexUtilitiesTests
+    {
+        [Theory]
+        [InlineData("paie@societe.ne", true)]
+        [InlineData(null, false)]
+        [InlineData("", false)]
+        [InlineData("paie.societe.ne", false)]
+        [InlineData("paie@societe", false)]
+        public void IsValidEmail_refuses_empty_and_malformed_addresses(string adresse, bool valide)
+        {
+            Assert.Equal(valide, new RegexUtilities().IsValidEmail(adresse));
+        }
+    }
+
     [Collection("ConnexionDATA")]
     public class ConnexionDATATests : IDisposable
     {
