@@ -93,7 +93,7 @@ namespace Salaire_
         /// length of the value, grouped by threes with spaces. For example, "12345.6" with
         /// precision 2 gives "00 000.00".
         /// </summary>
-        public string format(string _chiffre, int precision)
+        public string format(string _chiffre, int precision = 0)
         {
             // Stays empty if parsing fails, so callers get "" after the error message.
             string _golo = "";          //1 234 567 889
