@@ -22,7 +22,6 @@ namespace Salaire_
         ///
         /// La methode permet d'audit des autres indemnités et de reccupérer les montant de celles qui sont bloquées en cours...
         /// </summary>
-        private string _codePerio;
         /// <summary>
         /// Each row in the three panels has a TextBox whose Tag holds a column name. The amount is
         /// read from that column in the rows of the given period, and the panel total is rebuilt
@@ -192,8 +191,6 @@ namespace Salaire_
         /// Fin section
         /// </summary>
 
-        private bool _IsavtgForEmp;
-        private DataRow _avtgForEmp;
 
         /// <summary>
         /// Runs only when automatic benefits are on. It looks for the rows whose column "3" equals

@@ -7,7 +7,6 @@ namespace Salaire_
     public partial class Cloture : Window
     {
 		// booleens utilisés
-		bool isReche = true;
         private bool _okMarieMali = false;
         private bool _reload = false;
 		float _Assur = 0.0f;
