@@ -120,6 +120,16 @@ namespace Salaire_
 
         private void btNouveau_Click(object sender, RoutedEventArgs e)
         {
+            // Starts the closing again from the stored data: the values loadTrait would keep as
+            // user entries are cleared, then the employee is loaded as on opening (a saved
+            // closing of the year is reopened instead).
+            tbSalaireBase.Text = "";
+            tbSalaireRef.Text = "";
+            tbBasePrime.Text = "";
+            tbTI.Text = "";
+            _reload = false;
+            ChargerTraitSalaire(_codeEmp);
+            LierParam();
         }
 
         private void btvaliderNT_Click(object sender, RoutedEventArgs e)
@@ -130,8 +140,9 @@ namespace Salaire_
                 tbRevenuPR.Text = "0";
                 string _lADate = "";
                 // The employee is taken as active on the period date: entered on or before it, and
-                // either with no exit date or an exit date after it. ElementAt(0) throws when
-                // nobody matches, which the outer catch reports as a missing date or employee.
+                // either with no exit date or an exit date after it. The employee chosen in
+                // cbEmploye (listed with the same filter by ChargerEmp) is taken; with none chosen
+                // ElementAt throws, which the outer catch reports as a missing date or employee.
                 var ddrEmp = from emp in mesEmp.AsEnumerable()
                              where (emp.Field<object>("DateSortieEmp") == null || emp.Field<DateTime>("DateSortieEmp") > laDate_periode) && emp.Field<DateTime>("DateEntreEmp") <= laDate_periode
                              select emp;
@@ -143,8 +154,8 @@ namespace Salaire_
                 cop = cop.Length == 1 ? "0" + cop : cop;
                 _coperiBis = string.IsNullOrEmpty(_codPlus) ? laDate_periode.Year + "-" + cop : laDate_periode.Year + _codPlus;
                 lbCodePeriode.Content = _coperiBis;
-                _codeEmp = ddrEmp.ElementAt(0).Field<string>("NumIdent");
-                var t = ddrEmp.ElementAt(0).Field<object>("DateCongeEmp");
+                _codeEmp = ddrEmp.ElementAt(cbEmploye.SelectedIndex).Field<string>("NumIdent");
+                var t = ddrEmp.ElementAt(cbEmploye.SelectedIndex).Field<object>("DateCongeEmp");
                 _lADate = t != null ? t.ToString() : "";
                 if (string.IsNullOrEmpty(_codPlus))
                 {
@@ -162,7 +173,7 @@ namespace Salaire_
                     {
                         try
                         {
-                            DateTime dt = ddrEmp.ElementAt(0).Field<DateTime>("DateEntreEmp");
+                            DateTime dt = ddrEmp.ElementAt(cbEmploye.SelectedIndex).Field<DateTime>("DateEntreEmp");
                             int nbAn = laDate_periode.Year - dt.Year;
                             int nbr = nbAn > 0 ? 1 : 0;
                             int nbmoi = laDate_periode.Month - dt.Month;
@@ -287,6 +298,8 @@ namespace Salaire_
 
         private void btHeureSup_Click(object sender, RoutedEventArgs e)
         {
+            // Shows or hides the overtime lines, the only overtime view of this window.
+            btDetHeureSup_Click(sender, e);
         }
 
 
@@ -486,9 +499,29 @@ namespace Salaire_
         #region Gestion des Salairés
         public void ChargerEmp(bool _filtr)
         {
-
-
-
+            // Loads the employees that btvaliderNT_Click reads, and lists in cbEmploye those
+            // present on the period date (same filter as btvaliderNT_Click, so the selected index
+            // matches). This window has no filter fields, so _filtr has nothing to apply.
+            try
+            {
+                string _qwery = "select NumIdent, (PrenomEmp+' '+NomEmp) as leNom, DateSortieEmp, DateEntreEmp, DateCongeEmp from tb_Emp order by NumIdent;";
+                Conn.ConnectionString = this.StrConn;
+                Conn.Open();
+                dsEmp.Clear();
+                MyAdapter.SelectCommand = new OleDbCommand(_qwery, Conn);
+                MyAdapter.Fill(dsEmp, "tb_mploye");
+                mesEmp = dsEmp.Tables["tb_mploye"];
+                Conn.Close();
+                var ddrEmp = from emp in mesEmp.AsEnumerable()
+                             where (emp.Field<object>("DateSortieEmp") == null || emp.Field<DateTime>("DateSortieEmp") > laDate_periode) && emp.Field<DateTime>("DateEntreEmp") <= laDate_periode
+                             select emp;
+                cbEmploye.ItemsSource = ddrEmp.AsDataView();
+            }
+            catch (Exception es)
+            {
+                Conn.Close();
+                MessageBox.Show(es.Message, "Salaire+ : Chargement employés", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
         #endregion
 
