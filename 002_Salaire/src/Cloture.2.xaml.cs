@@ -327,6 +327,47 @@ namespace Salaire_
                 MyAdapter.Fill(dsTrait, "tb_AutParam");
                 mesAutParam = dsTrait.Tables["tb_AutParam"];
 
+                // The saved other allowances and deductions (read back by LoadAutresEncours), the
+                // career line and the cost-centre split of this closing (read by loadEncours and
+                // ManipTrait), and the employee's own allowances (TraitIndAuto).
+                string autIndTrt = "select * from tb_autreIndemTrait where CodeEmp = ?;";
+                MyAdapter.SelectCommand = new OleDbCommand(autIndTrt, Conn);
+                MyAdapter.SelectCommand.Parameters.AddWithValue("@CodeEmp", codeEmpParam);
+                MyAdapter.Fill(dsTrait, "tb_mesAutIndTrt");
+                mesAutIndTrt = dsTrait.Tables["tb_mesAutIndTrt"];
+
+                string autRetTrt = "select * from tb_autreRetenuTrait where CodeEmp = ?;";
+                MyAdapter.SelectCommand = new OleDbCommand(autRetTrt, Conn);
+                MyAdapter.SelectCommand.Parameters.AddWithValue("@CodeEmp", codeEmpParam);
+                MyAdapter.Fill(dsTrait, "tb_mesAutRetTrt");
+                mesAutRetTrt = dsTrait.Tables["tb_mesAutRetTrt"];
+
+                string carriere = "select * from tb_CarriereEmp where NumIdent = ? and CodePeriode = ?;";
+                MyAdapter.SelectCommand = new OleDbCommand(carriere, Conn);
+                MyAdapter.SelectCommand.Parameters.AddWithValue("@NumIdent", codeEmpParam);
+                MyAdapter.SelectCommand.Parameters.AddWithValue("@CodePeriode", _codePerio);
+                MyAdapter.Fill(dsTrait, "tb_Cr");
+                carrierEmp = dsTrait.Tables["tb_Cr"];
+
+                string encod = "select * from t_Rapart_ccout where NumIdent = ? and Periode = ? and Encoder = true;";
+                MyAdapter.SelectCommand = new OleDbCommand(encod, Conn);
+                MyAdapter.SelectCommand.Parameters.AddWithValue("@NumIdent", codeEmpParam);
+                MyAdapter.SelectCommand.Parameters.AddWithValue("@Periode", _codePerio);
+                MyAdapter.Fill(dsTrait, "tb_Encod");
+                mesEncod = dsTrait.Tables["tb_Encod"];
+
+                string ccout = "select * from t_ccout where NumIdent = ? order by Pourcentage desc;";
+                MyAdapter.SelectCommand = new OleDbCommand(ccout, Conn);
+                MyAdapter.SelectCommand.Parameters.AddWithValue("@NumIdent", codeEmpParam);
+                MyAdapter.Fill(dsTrait, "tb_Ccout");
+                mesCcout = dsTrait.Tables["tb_Ccout"];
+
+                string autIndEmp = "select * from tb_autreIndemEmp where NumIdent = ?;";
+                MyAdapter.SelectCommand = new OleDbCommand(autIndEmp, Conn);
+                MyAdapter.SelectCommand.Parameters.AddWithValue("@NumIdent", codeEmpParam);
+                MyAdapter.Fill(dsTrait, "tb_mesAutIndEmp");
+                mesAutIndEmp = dsTrait.Tables["tb_mesAutIndEmp"];
+
                 //Avance AUto
                 RecupAvtgAuto(_codeEmp);
                 // CreateAutres runs while the connection is still open, before Conn.Close.
@@ -395,8 +436,8 @@ namespace Salaire_
                 {
                     if (_isfarko)
                     {
-                        // The flag is cleared before binding, so later calls only copy the stored
-                        // names back into the text boxes.
+                        // The flag is cleared before binding, so later calls skip the binding and
+                        // keep the configuration already read.
                         _isfarko = false;
 
                         wpBoby.DataContext            = mesAutParam;
@@ -551,7 +592,9 @@ namespace Salaire_
                         }
                         catch (Exception) { }//La table existe pas... on supprime le bloc dans les MAJ  1.2.1  à 1.2.1.2
                     }
-                    else
+                    // The names of the configuration are copied on every load: the contribution
+                    // and tax names sit in wpBoby, whose context is tb_AutresParam, so no binding
+                    // reaches them.
                     {
                         tbNomAvance.Text = _NomAvance;
                         tbNomAutreRetenu1.Text = _NomAutreRetenu1;
@@ -564,6 +607,7 @@ namespace Salaire_
                         tbNomImpo2.Text = _NomImpo2;
                         tbNomCotiz3.Text = _NomCotiz3;
                         tbNomCotiz4.Text = _NomCotiz4;
+                        tbNomImpo3.Text = _NomImpo3;
                     }
                 }
 

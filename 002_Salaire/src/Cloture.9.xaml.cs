@@ -489,6 +489,7 @@ namespace Salaire_
         }
         private void btFiltrer_Click(object sender, RoutedEventArgs e)
         {
+            ChargerEmp(true);
         }
         private void cbEmploye_PreviewKeyUp(object sender, KeyEventArgs e)
         {
@@ -501,14 +502,21 @@ namespace Salaire_
         {
             // Loads the employees that btvaliderNT_Click reads, and lists in cbEmploye those
             // present on the period date (same filter as btvaliderNT_Click, so the selected index
-            // matches). This window has no filter fields, so _filtr has nothing to apply.
+            // matches). With _filtr, only the employees whose number, identifier or names contain
+            // the text of tbValeurFiltre are loaded.
             try
             {
-                string _qwery = "select NumIdent, (PrenomEmp+' '+NomEmp) as leNom, DateSortieEmp, DateEntreEmp, DateCongeEmp from tb_Emp order by NumIdent;";
+                string _qwery = "select NumIdent, (PrenomEmp+' '+NomEmp) as leNom, DateSortieEmp, DateEntreEmp, DateCongeEmp from tb_Emp";
+                _qwery += _filtr ? " where (NumMatricule like ? or NumIdent like ? or NomEmp like ? or PrenomEmp like ?)" : "";
+                _qwery += " order by NumIdent;";
                 Conn.ConnectionString = this.StrConn;
                 Conn.Open();
                 dsEmp.Clear();
                 MyAdapter.SelectCommand = new OleDbCommand(_qwery, Conn);
+                if (_filtr)
+                {
+                    for (int i = 0; i < 4; i++) MyAdapter.SelectCommand.Parameters.AddWithValue("@Valeur" + i, "%" + tbValeurFiltre.Text + "%");
+                }
                 MyAdapter.Fill(dsEmp, "tb_mploye");
                 mesEmp = dsEmp.Tables["tb_mploye"];
                 Conn.Close();
