@@ -136,7 +136,12 @@ namespace Salaire_
         {
             try
             {
-                tbSalaireBase.Text = "0";
+                // The values loadTrait keeps as user entries are cleared, so the chosen employee's
+                // closing is computed from his own data (a "0" base would give A1 = 0).
+                tbSalaireBase.Text = "";
+                tbSalaireRef.Text = "";
+                tbBasePrime.Text = "";
+                tbTI.Text = "";
                 tbRevenuPR.Text = "0";
                 string _lADate = "";
                 // The employee is taken as active on the period date: entered on or before it, and
