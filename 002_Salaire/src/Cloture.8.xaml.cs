@@ -15,7 +15,7 @@ namespace Salaire_
     /// <summary>
     /// Logique d'interaction pour Cloture.xaml
     /// </summary>
-    public partial class Cloture : Window
+    public partial class TraitSalaire : Window
     {
         public void btEnregistrer_Click(object sender, RoutedEventArgs e)
         {
