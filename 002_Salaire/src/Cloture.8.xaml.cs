@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -81,6 +83,28 @@ namespace Salaire_
                 {
                     MessageBox.Show("Désolé, vous ne pouvez pas supprimer les bulletins encodés", "Salaire+ : Suppression bulettin", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
+                }
+
+                if (ckbTousAtOne.IsChecked == true && cbEmploye.Items.Count > 1)
+                {
+                    // Every employee of the list, for the period and salary type chosen in the
+                    // new-slip panel (the period code is built as in btvaliderNT_Click).
+                    _codPlus = cbTypeSalaire.Text.StartsWith("T") ? "-13M" : cbTypeSalaire.Text.StartsWith("C") ? "-CNG" : cbTypeSalaire.Text.StartsWith("G") ? "-GRT" : "";
+                    String _periode = laDate_periode.Month.ToString(); _periode = _periode.Length == 1 ? "0" + _periode : _periode;
+                    _coperiBis = string.IsNullOrEmpty(_codPlus) ? laDate_periode.Year + "-" + _periode : laDate_periode.Year + _codPlus;
+                    var mesCA = (from emp in mesEmp.AsEnumerable() where (emp.Field<DateTime?>("DateSortieEmp") == null || emp.Field<DateTime>("DateSortieEmp") > laDate_periode) && emp.Field<DateTime>("DateEntreEmp") <= laDate_periode select emp.Field<String>("NumIdent")).ToList();
+                    foreach (String _cEmp in mesCA)
+                    {
+                        _codeEmp = _cEmp;
+                        ChargerTraitSalaire(_codeEmp);
+                        // Only a saved slip that is not encoded is deleted.
+                        if (mesEncod.Rows.Count == 0 && mesTrait.AsEnumerable().Any(_TE => _TE.Field<string>("CodePeriode") == _coperiBis))
+                            ManipTrait('D');
+                    }
+                }
+                else
+                {
+                    ManipTrait('D');
                 }
 
                 string msgs = "Bulettin supprimé avec succès...";

@@ -18,6 +18,12 @@ namespace Salaire_
             if (e.Key == Key.Return) btChercher_Click(sender, e);
         }
 
+        private void btChercher_Click(object sender, RoutedEventArgs e)
+        {
+            // The search box takes a period code as shown in lbCodePeriode, e.g. "2024-03".
+            Recherche(tbChercher.Text.Trim());
+        }
+
         private void btManuelle_Click(object sender, RoutedEventArgs e)
         {
             if (tbRetenuImpot.IsReadOnly)
@@ -376,6 +382,8 @@ namespace Salaire_
             // keeps its previous amount.
             double total = _HS1 + _HS2 + _HS3 + _HS4;
             tbNom3HS.Text = total.ToString(format(total.ToString(), PDecimal));
+            // The total feeds the overtime box that loadTrait adds to gross pay.
+            tbRevenuHeureSup.Text = total.ToString();
         }
 
         private void tbCoutHS_LostFocus(object sender, RoutedEventArgs e)
@@ -418,6 +426,8 @@ namespace Salaire_
             }
             double total = _HS1 + _HS2 + _HS3 + _HS4;
             tbNom3HS.Text = total.ToString(format(total.ToString(), PDecimal));
+            // The total feeds the overtime box that loadTrait adds to gross pay.
+            tbRevenuHeureSup.Text = total.ToString();
         }
 
         private void btDetIndem_Click(object sender, RoutedEventArgs e)
