@@ -544,6 +544,9 @@ namespace Salaire_
                 }
                 else
                 {
+                    // A previous employee's "I" must not carry over (reused instance, group run):
+                    // without credit nothing is computed here, so nothing may be inserted.
+                    codeModif = "";
                     // A new slip ("I") is prepared only when _larechage is positive and an
                     // employee is given. Otherwise the buttons keep their state.
                     if (_larechage > 0 && !string.IsNullOrEmpty(_codeEmp))
