@@ -382,8 +382,9 @@ namespace Salaire_
             // keeps its previous amount.
             double total = _HS1 + _HS2 + _HS3 + _HS4;
             tbNom3HS.Text = total.ToString(format(total.ToString(), PDecimal));
-            // The total feeds the overtime box that loadTrait adds to gross pay.
-            tbRevenuHeureSup.Text = total.ToString();
+            // The total feeds the overtime box that loadTrait adds to gross pay; with _reload set,
+            // its TextChanged recomputes the slip once.
+            _reload = true; tbRevenuHeureSup.Text = total.ToString(); _reload = false;
         }
 
         private void tbCoutHS_LostFocus(object sender, RoutedEventArgs e)
@@ -426,8 +427,9 @@ namespace Salaire_
             }
             double total = _HS1 + _HS2 + _HS3 + _HS4;
             tbNom3HS.Text = total.ToString(format(total.ToString(), PDecimal));
-            // The total feeds the overtime box that loadTrait adds to gross pay.
-            tbRevenuHeureSup.Text = total.ToString();
+            // The total feeds the overtime box that loadTrait adds to gross pay; with _reload set,
+            // its TextChanged recomputes the slip once.
+            _reload = true; tbRevenuHeureSup.Text = total.ToString(); _reload = false;
         }
 
         private void btDetIndem_Click(object sender, RoutedEventArgs e)
