@@ -8,7 +8,7 @@ namespace Salaire_ {
     /// <summary>
     /// GestionPaie
     /// </summary>
-    public partial class GestionPaie : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public partial class GestionPaie : System.Windows.Window, System.Windows.Markup.IComponentConnector {
         /// <summary>
         /// Loads every payroll reference table into dsAlias on a single open connection, then
         /// builds display labels and bracketed column aliases for the payslip queries. The steps

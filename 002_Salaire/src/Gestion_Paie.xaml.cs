@@ -144,6 +144,10 @@ namespace Salaire_
         bool isPrep = true, isVrRH = true, isVsRH = true, isVrFN = true, isVsFN = true, isAprv = true;
         string _CovEmpForTrait = "";
         /// <summary>
+        /// The year the WORLD summary is asked for (tbAnnee, set before each report).
+        /// </summary>
+        int _whichYear = 0;
+        /// <summary>
         /// This array has a fixed size of 10, so any index outside 0 to 9 throws.
         /// </summary>
         string[] lesRet = new string[10];
