@@ -79,11 +79,11 @@ namespace Salaire_
                 // build that employee's table.
                 while (_j < _im)
                 {
-                    // A "Code" in the pay records is matched against "NumMatricule" in the
-                    // employee and child tables, so the three tables must use the same identifier.
+                    // A "Code" in the pay records (the employee's NumIdent) is matched against
+                    // "NumIdent" in the employee and child tables.
                     string _lm = _lesMois[_j];
                     var _lesEmps = from DataRow _Row in mesEmp.AsEnumerable()
-                                   where _Row.Field<string>("NumMatricule") == _lm
+                                   where _Row.Field<string>("NumIdent") == _lm
                                    select _Row;
                     // All identity values are reset for each employee. Without this, an employee
                     // missing from mesEmp would show the previous employee's name, address and
@@ -133,10 +133,10 @@ namespace Salaire_
                             string[] _sl = _cj1.Split(new Char[] { '/' });
                             _cj1 = _sl[0]; _cj2 = _sl[1];
                         }
-                        // Every row in mesEnfant with this matricule counts as one dependent
-                        // child. No age or other filter is applied.
+                        // Every row in mesEnfant with this employee's NumIdent counts as one
+                        // dependent child. No age or other filter is applied.
                         var _Tenf = from DataRow _lign in mesEnfant.AsEnumerable()
-                                    where _lign.Field<string>("NumMatricule") == _lm
+                                    where _lign.Field<string>("NumIdent") == _lm
                                     select _lign;
                         _nbe = _Tenf.Count();
                     }

@@ -317,7 +317,7 @@ namespace Salaire_
                 // "7" match. A code that is not numeric throws. If no record matches, that
                 // employee's name and function stay null and show as empty boxes.
                 var _reqEmp = from items in mesEmp.AsEnumerable()
-                              where Convert.ToInt64(items.Field<object>("codeEmp")) == Convert.ToInt64(strVal)
+                              where Convert.ToInt64(items.Field<object>("NumIdent")) == Convert.ToInt64(strVal)
                               select items;
 
                 // If several master records match, the last one wins for the name and the

@@ -109,10 +109,10 @@ namespace Salaire_ {
                     strVal = _trait["Matricule"].ToString();
                     _arrMatricule[_i] = strVal;
                     strVal = _trait["Code"].ToString();
-                    // The employee is looked up by the payroll row's Code against MatrEmp. If
+                    // The employee is looked up by the payroll row's Code against NumIdent. If
                     // several employees match, the last one wins. If none match, the name and
                     // department stay null.
-                    var _emp = from _e in mesEmp.AsEnumerable() where _e.Field<string>("MatrEmp") == strVal select _e;
+                    var _emp = from _e in mesEmp.AsEnumerable() where _e.Field<string>("NumIdent") == strVal select _e;
                     foreach (var _e in _emp.AsEnumerable()) {
                         strVal = _e["NomEmp"].ToString() + " " + _e["PrenomEmp"].ToString();
                         _arrNomPrenom[_i] = strVal;

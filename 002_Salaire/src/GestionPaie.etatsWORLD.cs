@@ -135,7 +135,7 @@ namespace Salaire_
                     matr[i] = _oldVal;
                     _oldVal = rows["Code"].ToString();
                     var query1 = from rowsEmp in mesEmp.AsEnumerable()
-                                 where rowsEmp.Field<string>("CodeEmp") == _oldVal
+                                 where rowsEmp.Field<string>("NumIdent") == _oldVal
                                  select rowsEmp;
                     foreach (var rowsEmp in query1.AsEnumerable())
                     {

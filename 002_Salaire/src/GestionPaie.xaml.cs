@@ -71,11 +71,11 @@ namespace Salaire_
                         if(!_period.Contains("-")) { _lemois = DateTime.Today.Month; }
                         else { _lemois = Int32.Parse(_period.Substring((_period.LastIndexOf("-") + 1), 2)); }
                     }                        
-                    // In this branch the month is compared as the string that mois() returns for
-                    // the number. The pay-date branch compares it as an int instead.
+                    // In this branch the month is compared as the text that mois() returns for
+                    // the number; "Mois" is an int column, read as int as in the pay-date branch.
                     req = from rw_s in mesTrait.AsEnumerable()
                           where (rw_s.Field<Int32>("NoLigne") > 3)
-                          && mois(_lemois) == rw_s.Field<string>("Mois")
+                          && mois(_lemois) == rw_s.Field<Int32>("Mois").ToString()
                           orderby rw_s.Field<string>("Code")
                           select rw_s;
                     _listchoix = "LE MOIS";
@@ -125,10 +125,10 @@ namespace Salaire_
                     // once per row, at the end of the loop body.
                     strVal = r["Matricule"].ToString(); _matricule[_ii] = strVal;
                     strVal = r["Code"].ToString();
-                    // Name and function come from the employee table matched on Code. If several
-                    // employee rows share a Code, the last one wins.
+                    // Name and function come from the employee table, its NumIdent matched on Code.
+                    // If several employee rows share a Code, the last one wins.
                     var req2 = from rw_s in mesEmp.AsEnumerable()
-                               where rw_s.Field<string>("Code") == strVal
+                               where rw_s.Field<string>("NumIdent") == strVal
                                select rw_s;
                     foreach (var rr in req2.AsEnumerable())
                     {
