@@ -95,7 +95,7 @@ namespace Salaire_
                 // nomenclature labels as aliases, the other allowances (ai.) and deductions (ar.),
                 // then the columns the report variants read under their own names.
                 string _select = "select tr.CodeEmp as Code, tr.NumMatricule as Matricule, tr.NomEmp as Employé, tr.LaFonction as Fonction, tr.CodePeriode as Période, "
-                    + "Format(tr.DebutP,'dd/mm/yyyy') as [Date du], Format(tr.DatePaieP,'dd/mm/yyyy') as [Date Paie], tr.NumSecu as " + Numero_Secu + ", tr.Affiliation as Affiliation, "
+                    + "Format(tr.DebutP,'dd/mm/yyyy') as [Date du], Format(tr.DatePaieP,'dd/mm/yyyy') as [Date Paie], tr.NumSecu as " + Numero_Secu + ", tr.Affiliation, "
                     + "tr.SBaseP as [Salaire Base], tr.STauxP as [Prime Anc], tr.PRevenuP as " + Prime_Fnct + ", tr.ILRevenuP as " + Idem_Log + ", tr.ITRevenuP as " + Idem_Trans
                     + ", tr.IRRevenuP as " + Idem_Resp + ", tr.IIRevenuP as " + Idem_Risq + ", tr.IERevenuP as " + Idem_Expat + ", tr.IARevenuP as " + Idem_Autre1
                     + ", tr.IURevenuP as " + Idem_Autre2 + ", tr.AutreInd4 as " + Idem_Autre3 + ", tr.AutreInd5 as " + Idem_Autre4 + ", " + _autrIdFix + _autrIdVar
