@@ -74,8 +74,9 @@ namespace Salaire_
                         }
                         else if (_var == "Date Paie")
                         {
-                            _cond = "DateValue(tr.DatePaieP) = ?";
+                            _cond = "(tr.DatePaieP >= ? and tr.DatePaieP < ?)";
                             _cmd.Parameters.AddWithValue("?", DateTime.Parse(_val).Date);
+                            _cmd.Parameters.AddWithValue("?", DateTime.Parse(_val).Date.AddDays(1));
                         }
                         else if (_var.Contains("Début"))
                         {
@@ -112,7 +113,7 @@ namespace Salaire_
                     + ", tr.ARetenuP as " + Ret_Avance + ", tr.Autre1RetenuP as " + Autre_Ret1 + ", tr.Autre2RetenuP as " + Autre_Ret2 + ", tr.AutreRetenu3 as " + Autre_Ret3 + ", " + _autrReten
                     + "tr.RetNature as [Retenue Avtg Nature], tr.RetAbsence as Absence, tr.AssurRetenuP as " + Assurance + ", tr.NbrCharge as [Nbr Chrg], tr.CouvertureTemps as [Couverture Temps], "
                     + "tr.CoutTotalP as [Coût total], tr.NetPaieP as [Net à payer], tr.LeDepartement as Département, tr.LocalEmp as Localisation, "
-                    + "Format(tr.DatePaieP,'dd/mm/yyyy') as Date_Paie, tr.CodePeriode as PeriodePaie, CLng(Month(tr.DebutP)) as Mois, CLng(Year(tr.DebutP)) as Annee, Format(tr.DebutP,'yyyy') as Année, "
+                    + "Format(tr.DatePaieP,'dd/mm/yyyy') as Date_Paie, tr.CodePeriode as PeriodePaie, CLng(IIf(tr.DebutP is null, 0, Month(tr.DebutP))) as Mois, CLng(IIf(tr.DebutP is null, 0, Year(tr.DebutP))) as Annee, Format(tr.DebutP,'yyyy') as Année, "
                     + "Format(tr.DebutP,'m') as Mois_Trait, 'Prime' as Type_Maj, CLng(4) as NoLigne, 'False' as [Cotisation Payée], 'False' as [Impôt Payé] "
                     + "from ((select * from tb_Traitment where " + _CovEmpForTrait + ") as tr left join tb_autreIndemTrait ai on (tr.CodeEmp = ai.CodeEmp and tr.CodePeriode = ai.CodePeriode)) "
                     + "left join tb_autreRetenuTrait ar on (tr.CodeEmp = ar.CodeEmp and tr.CodePeriode = ar.CodePeriode)" + _where + " order by tr.CodePeriode desc, tr.NumMatricule";
