@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 
 namespace Salaire_ {
-    public partial class ConfigParam : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+    public partial class ConfigParam : System.Windows.Window {
 
         /// <summary>
         /// Runs every time the country box loses focus, not only when the choice changes. Leaving

@@ -20,20 +20,6 @@ namespace Salaire_
     /// </summary>
     public partial class ConfigParam : Window
     {
-        private void dpFinExercice_LostFocus(object sender, RoutedEventArgs e)
-        {
-            try
-            {
-                DateTime? deDebutE = dPDebutExo.SelectedDate;
-                DateTime? deFinE = dPFinExo.SelectedDate;
-                // Nullable comparison: if either date picker has no date, the comparison is false
-                // and no warning appears. The message only warns; the dates are left as entered.
-                if (deDebutE > deFinE) MessageBox.Show("La date de fin d'exercice doit être forcement supérieur à celle du début d'exercice", "Salaire+: Date non logique");
-            }
-            catch (Exception)
-            {
-            }
-        }
 
         private void tbExercice_LostFocus(object sender, RoutedEventArgs e)
         {

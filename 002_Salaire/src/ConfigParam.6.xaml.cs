@@ -102,6 +102,9 @@ namespace Salaire_
             tbMaxBonusDepart, tbplafondExonLicen, tbJrCongMois, tbSvrSMTP, tbPortSMTP, tbMailSender,
             tbNomSender, tbPassSender, tbCCMailSender, tbReplayMailSender, tbPathAttach;
 
+        TextBox tbCode, tbCodeN4, tbCodeCongesNonPris, tbCode0a5ans, tbCode5a10ans, tbCodeSup10ans, tbCodeSpecialEco,
+            tbCodePrimeDepart, tbCodeBonusDepart, tbCodeAvNatDepart, tbCodePreavis;
+
         Label lbNom, lbraisonsocial, lbAdresse, lbBoite, lbVille, lbPays, label1, label4, label6, label7, label8,
             label9, label10, label11, label13, label12, label12B2, label10B3, label11B4, label12x, label10Pre1,
             label11Pre2, label10Revu1, label11Revu2, label10App3, label11App4, label10App1, label11App2,
@@ -939,22 +942,11 @@ namespace Salaire_
 
         #region gestion menu
 
-        /// <summary>
-        /// Unloading this window shuts down the whole application, not just this window.
-        /// </summary>
-        private void Window_Unloaded(object sender, RoutedEventArgs e)
-        {
-            Application.Current.Shutdown();
-            Process.GetCurrentProcess().CloseMainWindow();
-        }
-
-        private void tbContParam_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-        }
         #endregion
 
         #region RAISON SOCIAL
         DataTable structtbInfoSocie;
+        DataTable structtbLivreDePaie;
         DataRow RwInfoSocie;
         /// <summary>
         /// Builds an empty company row. Indexes 0 to 43 must follow the column order of
@@ -1267,10 +1259,6 @@ namespace Salaire_
             return rw;
         }
 
-        private void cbRaisonSociale_GotFocus(object sender, RoutedEventArgs e)
-        {
-            InitialiseList(cbRaisonSociale, "RaisonSocial");
-        }
         /// <summary>
         /// Foction quinitialise la liste FormeJuridiq
         /// </summary>
@@ -1349,38 +1337,8 @@ namespace Salaire_
                 }            
         }
 
-        private void btLoaderLogo_Click(object sender, RoutedEventArgs e)
-        {
-            fileOpen = new OpenFileDialog();
-            fileOpen.Title = "Choisissez un logo pour votre entreprise";
-            fileOpen.Multiselect = false;
-            fileOpen.Filter = "Image Files (*.jpg;*.gif;*.png) | *.jpg;*.gif;*.png";
-            fileOpen.InitialDirectory = ControleMedote.DefauPath;            
-            // ShowDialog returns a nullable bool. The cast reads it as true only when the user
-            // confirmed a file.
-            if ((bool)fileOpen.ShowDialog())
-            {
-                // The file name is a full path, so an absolute Uri is built directly from it.
-                imgLoaderLogo.Source = new BitmapImage(new Uri(fileOpen.FileName));
-            }
-            
-        }
-
         //-----Recuperation chemin du logo signature
         OpenFileDialog fileOpen;
-        private void btLoaderSign_Click(object sender, RoutedEventArgs e)
-        {
-            fileOpen = new OpenFileDialog();
-            fileOpen.Title = "Chargement d'une image";
-            fileOpen.Multiselect = false;
-            fileOpen.Filter = "Image Files (*.jpg;*.gif;*.png) | *.jpg;*.gif;*.png";
-            fileOpen.InitialDirectory = ControleMedote.DefauPath;
-            if ((bool)fileOpen.ShowDialog())
-            {
-                imgLoaderSign.Source = new BitmapImage(new Uri(fileOpen.FileName));
-            }
-            
-        }
         #endregion
 
 
@@ -1406,57 +1364,11 @@ namespace Salaire_
             }
         }        
 
-        /// <summary>
-        /// The current year acts as a default that is cleared when the user enters the box.
-        /// tbExercice_LostFocus puts it back if the box is left empty.
-        /// </summary>
-        private void tbExercice_GotFocus(object sender, RoutedEventArgs e)
-        {
-            if (tbExercice.Text == DateTime.Now.Year.ToString())
-            {
-                tbExercice.Text = "";
-            }
-        }
-        private void tbExercice_LostFocus(object sender, RoutedEventArgs e)
-        {
-            if (tbExercice.Text == "")
-            {
-                tbExercice.Text = DateTime.Now.Year.ToString();
-            }
-        }
-
-        /// <summary>
-        /// Closes the list on focus loss, because InitialiseList can open a drop-down on focus.
-        /// </summary>
-        private void cbPays_LostFocus(object sender, RoutedEventArgs e)
-        {
-            cbPays.IsDropDownOpen = false;
-        }
-
-        private void cbPays_GotFocus(object sender, RoutedEventArgs e)
-        {
-            InitialiseList(cbPays, "Autres");
-        }
-
-        private void cbDataSort_GotFocus(object sender, RoutedEventArgs e)
-        {
-            InitialiseList(cbDataSort, "Autres");
-        }
-
-
-        private void cbJourToWork_GotFocus(object sender, RoutedEventArgs e)
-        {
-            InitialiseList(cbJourToWork, "Autres");
-        }
 
         #endregion
 
         #region Vriables de Cloture
 
-        private void cbTypeList_GotFocus(object sender, RoutedEventArgs e)
-        {
-            InitialiseList(cbTypeList, "Autres");
-        }
         #endregion
 
 
@@ -1771,59 +1683,13 @@ namespace Salaire_
         #endregion
         #region Privilege
   
-        private void cbPrivilege_GotFocus(object sender, RoutedEventArgs e)
-        {
-            InitialiseList(cbPrivilege, "Autres");
-        }
-      
 
         #endregion
 
-        #region Gestion Compte Bancaire
-
-        /// <summary>
-        /// Every key release in these fields runs GetCompte again.
-        /// </summary>
-        private void tbNomGetCompte_KeyUp(object sender, KeyEventArgs e)
-        {
-            GetCompte();
-        }
-
-        private void tbNumeroCompteBank_KeyUp(object sender, KeyEventArgs e)
-        {
-            GetCompte();
-        }
-
-        private void tbBanque_KeyUp(object sender, KeyEventArgs e)
-        {
-            GetCompte();
-        }
-
-        private void tbTypeSpecifi3_KeyUp(object sender, KeyEventArgs e)
-        {
-            GetCompte();
-        }
-
-        private void tbTypeSpecifi4_KeyUp(object sender, KeyEventArgs e)
-        {
-            GetCompte();
-        }
-        
-        #endregion
         #region création de compte
 
         #endregion
 
-        private void tbProvisionIndAnneeP_LostFocus(object sender, RoutedEventArgs e)
-        {
-           
-
-        }
-
-        private void tbContFraisMedoc_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-           
-        }
         #region Variables de Cloture
         /// <summary>
         /// Checking assigns a fixed item code: 899 here, and 500 to 507 for the other
@@ -1954,32 +1820,7 @@ namespace Salaire_
         #endregion
 
               
-        private void tbSignPreparePar_TextChanged(object sender, TextChangedEventArgs e)
-        {
-           
-        }
-
-        private void tbSignRevuPar_TextChanged(object sender, TextChangedEventArgs e)
-        {
-           
-        }
-
-        private void tbSignAprouvPar2_TextChanged(object sender, TextChangedEventArgs e)
-        {
-           
-        }
-
                       
-        private void tbSignAprouvPar1_TextChanged(object sender, TextChangedEventArgs e)
-        {
-           
-        }
-
-        private void tbSignataire_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            
-        }
-
         #region Variables de Mail 
       
         #endregion
