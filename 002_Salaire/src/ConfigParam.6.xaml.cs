@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Media;
 using System.Windows.Media.Imaging;
 
 namespace Salaire_
@@ -32,7 +33,7 @@ namespace Salaire_
 
         Button btLoaderLogo, btLoaderSign, btUnSign, btAjoutImdemnite, btAjoutRetenue, btAjoutCompte,
             btDrFonction, btDrDepartmn, btDrStatut, btDrCategori, tbShowPass, btEnregister, btNewOn,
-            btSuivant, btPrecedent, btQuitF, btValiderCompte;
+            btSuivant, btPrecedent, btQuitF, btValiderCompte, ButSelectPath, ButSelectSign, ButSelectCNSS, Logo, butPlus;
 
         PasswordBox tbPasseWord, tbPassConfirm, pbPassSender, tbConfimPassSender;
 
@@ -52,7 +53,10 @@ namespace Salaire_
             ckbisImp0a5ans, ckbisCtz0a5ans, ckbisImp5a10ans, ckbisCtz5a10ans, ckbisImpSup10ans, ckbisCtzSup10ans,
             ckbisImpSpecialEco, ckbisCtzSpecialEco, ckbisImpPrimeDepart, ckbisCtzPrimeDepart,
             ckbisImpAvNatDepart, ckbisCtzAvNatDepart, ckbisImpBonusDepart, ckbisCtzBonusDepart,
-            ckbisRefBrut, ckbisDetayRubrq, ckbisNormSal;
+            ckbisRefBrut, ckbisDetayRubrq, ckbisNormSal,
+            ckbisPrimeAnc1, ckbisIndemL, ckbisIndemT, ckbisIndemR, ckbisIndemI, ckbisIndemE, ckbisIndemA, ckbisIndemU,
+            ckbisIndem3, ckbisIndem4, ckbisAvan1, ckbisAvan2, ckbisAvan3, ckbisHeureSup,
+            ckbisCotiz1, ckbisCotiz2, ckbisCotiz3, ckbisCotiz4, ckbisAvantage3;
 
         TextBox tbNomSociete, tbAdresse, tbBP, tbVille, tbPays, tbTel1, tbTel2, tbFax, tbGSM, tbEmail, tbSite,
             tbRCCM, tbNif, tbSecu, tbCompteBank, tbCompteBank2, tbCompteBank3, tbCompteBank4, tbTextVirement,
@@ -101,6 +105,9 @@ namespace Salaire_
             tbNomPrimeDepart, tbMaxPrimeDepart, tbNomAvNatDepart, tbMaxAvNatDepart, tbNomBonusDepart,
             tbMaxBonusDepart, tbplafondExonLicen, tbJrCongMois, tbSvrSMTP, tbPortSMTP, tbMailSender,
             tbNomSender, tbPassSender, tbCCMailSender, tbReplayMailSender, tbPathAttach;
+
+        TextBox tbCode, tbCodeN4, tbCodeCongesNonPris, tbCode0a5ans, tbCode5a10ans, tbCodeSup10ans, tbCodeSpecialEco,
+            tbCodePrimeDepart, tbCodeBonusDepart, tbCodeAvNatDepart, tbCodePreavis;
 
         Label lbNom, lbraisonsocial, lbAdresse, lbBoite, lbVille, lbPays, label1, label4, label6, label7, label8,
             label9, label10, label11, label13, label12, label12B2, label10B3, label11B4, label12x, label10Pre1,
@@ -155,11 +162,28 @@ namespace Salaire_
         }
 
         /// <summary>
+        /// Lie le controle a la colonne de la ligne courante du DataContext de son panneau
+        /// (texte, case a cocher, texte de liste ou date).
+        /// </summary>
+        private static T Lier<T>(T element, string colonne) where T : Control
+        {
+            DependencyProperty dp = element is CheckBox ? CheckBox.IsCheckedProperty : element is ComboBox ? ComboBox.TextProperty
+                : element is System.Windows.Controls.DatePicker ? System.Windows.Controls.DatePicker.SelectedDateProperty : TextBox.TextProperty;
+            element.SetBinding(dp, colonne);
+            return element;
+        }
+
+        /// <summary>
         /// Construit les controles de la fenetre et branche leurs evenements
         /// </summary>
         private void InitializeComponent()
         {
             Panel p;
+            Title = "Paramètres de configuration";
+            Width = 1000; Height = 700;
+            Resources.Add(typeof(TextBox), new Style(typeof(TextBox)) { Setters = { new Setter(MinWidthProperty, 120.0) } });
+            Resources.Add(typeof(PasswordBox), new Style(typeof(PasswordBox)) { Setters = { new Setter(MinWidthProperty, 120.0) } });
+            Resources.Add(typeof(ComboBox), new Style(typeof(ComboBox)) { Setters = { new Setter(MinWidthProperty, 120.0) } });
             Unloaded += Window_Unloaded;
 
             tbContParam = new TabControl();
@@ -167,761 +191,872 @@ namespace Salaire_
 
             //Raison sociale
             wpInfoSociete = new WrapPanel();
-            tbContParam.Items.Add(new TabItem { Content = wpInfoSociete });
+            tbContParam.Items.Add(new TabItem { Header = "Raison sociale", Content = new ScrollViewer { Content = wpInfoSociete } });
             p = wpInfoSociete;
-            lbNom = Ajouter(p, new Label());
-            tbNomSociete = Ajouter(p, new TextBox());
-            lbraisonsocial = Ajouter(p, new Label());
-            cbRaisonSociale = Ajouter(p, new ComboBox());
+            lbNom = Ajouter(p, new Label { Content = "Nom de la société :" });
+            tbNomSociete = Lier(Ajouter(p, new TextBox()), "NomSociete");
+            lbraisonsocial = Ajouter(p, new Label { Content = "Raison sociale :" });
+            cbRaisonSociale = Lier(Ajouter(p, new ComboBox { IsEditable = true }), "RaisonSocial");
             cbRaisonSociale.GotFocus += cbRaisonSociale_GotFocus;
-            btLoaderLogo = Ajouter(p, new Button());
+            btLoaderLogo = Ajouter(p, new Button { Content = "Logo" });
             btLoaderLogo.Click += btLoaderLogo_Click;
             imgLoaderLogo = Ajouter(p, new Image());
-            lbAdresse = Ajouter(p, new Label());
-            tbAdresse = Ajouter(p, new TextBox());
-            lbBoite = Ajouter(p, new Label());
-            tbBP = Ajouter(p, new TextBox());
-            lbVille = Ajouter(p, new Label());
-            tbVille = Ajouter(p, new TextBox());
-            lbPays = Ajouter(p, new Label());
-            tbPays = Ajouter(p, new TextBox());
-            label1 = Ajouter(p, new Label());
-            tbTel1 = Ajouter(p, new TextBox());
-            label4 = Ajouter(p, new Label());
-            tbTel2 = Ajouter(p, new TextBox());
-            label6 = Ajouter(p, new Label());
-            tbFax = Ajouter(p, new TextBox());
-            label7 = Ajouter(p, new Label());
-            tbGSM = Ajouter(p, new TextBox());
-            label8 = Ajouter(p, new Label());
-            tbEmail = Ajouter(p, new TextBox());
-            label9 = Ajouter(p, new Label());
-            tbSite = Ajouter(p, new TextBox());
-            label10 = Ajouter(p, new Label());
-            tbRCCM = Ajouter(p, new TextBox());
-            label11 = Ajouter(p, new Label());
-            tbNif = Ajouter(p, new TextBox());
-            label13 = Ajouter(p, new Label());
-            tbSecu = Ajouter(p, new TextBox());
-            label12 = Ajouter(p, new Label());
-            tbCompteBank = Ajouter(p, new TextBox());
-            label12B2 = Ajouter(p, new Label());
-            tbCompteBank2 = Ajouter(p, new TextBox());
-            label10B3 = Ajouter(p, new Label());
-            tbCompteBank3 = Ajouter(p, new TextBox());
-            label11B4 = Ajouter(p, new Label());
-            tbCompteBank4 = Ajouter(p, new TextBox());
-            label12x = Ajouter(p, new Label());
-            tbTextVirement = Ajouter(p, new TextBox());
-            label10Pre1 = Ajouter(p, new Label());
-            tbPreparePar = Ajouter(p, new TextBox());
-            label11Pre2 = Ajouter(p, new Label());
-            tbStPreparePar = Ajouter(p, new TextBox());
-            tbSignPreparePar = Ajouter(p, new TextBox());
+            lbAdresse = Ajouter(p, new Label { Content = "Adresse :" });
+            tbAdresse = Lier(Ajouter(p, new TextBox()), "AdresseSociete");
+            lbBoite = Ajouter(p, new Label { Content = "Boîte postale :" });
+            tbBP = Lier(Ajouter(p, new TextBox()), "BPSociete");
+            lbVille = Ajouter(p, new Label { Content = "Ville :" });
+            tbVille = Lier(Ajouter(p, new TextBox()), "VilleSociete");
+            lbPays = Ajouter(p, new Label { Content = "Pays :" });
+            tbPays = Lier(Ajouter(p, new TextBox()), "PaysSociete");
+            label1 = Ajouter(p, new Label { Content = "Téléphone 1 :" });
+            tbTel1 = Lier(Ajouter(p, new TextBox()), "Tel1Societe");
+            label4 = Ajouter(p, new Label { Content = "Téléphone 2 :" });
+            tbTel2 = Lier(Ajouter(p, new TextBox()), "Tel2Societe");
+            label6 = Ajouter(p, new Label { Content = "Fax :" });
+            tbFax = Lier(Ajouter(p, new TextBox()), "FaxSociete");
+            label7 = Ajouter(p, new Label { Content = "GSM :" });
+            tbGSM = Lier(Ajouter(p, new TextBox()), "GSMSociete");
+            label8 = Ajouter(p, new Label { Content = "Email :" });
+            tbEmail = Lier(Ajouter(p, new TextBox()), "EmailSociete");
+            label9 = Ajouter(p, new Label { Content = "Site web :" });
+            tbSite = Lier(Ajouter(p, new TextBox()), "SiteWebSociete");
+            label10 = Ajouter(p, new Label { Content = "RCCM :" });
+            tbRCCM = Lier(Ajouter(p, new TextBox()), "RegistreComSociete");
+            label11 = Ajouter(p, new Label { Content = "NIF :" });
+            tbNif = Lier(Ajouter(p, new TextBox()), "NifSociete");
+            label13 = Ajouter(p, new Label { Content = "N° sécurité sociale :" });
+            tbSecu = Lier(Ajouter(p, new TextBox()), "SecuSociete");
+            label12 = Ajouter(p, new Label { Content = "Compte bancaire 1 :" });
+            tbCompteBank = Lier(Ajouter(p, new TextBox()), "CompteBankSociete");
+            label12B2 = Ajouter(p, new Label { Content = "Compte bancaire 2 :" });
+            tbCompteBank2 = Lier(Ajouter(p, new TextBox()), "CompteBank2");
+            label10B3 = Ajouter(p, new Label { Content = "Compte bancaire 3 :" });
+            tbCompteBank3 = Lier(Ajouter(p, new TextBox()), "CompteBank3");
+            label11B4 = Ajouter(p, new Label { Content = "Compte bancaire 4 :" });
+            tbCompteBank4 = Lier(Ajouter(p, new TextBox()), "CompteBank4");
+            label12x = Ajouter(p, new Label { Content = "Texte de virement :" });
+            tbTextVirement = Lier(Ajouter(p, new TextBox()), "TextVirement");
+            label10Pre1 = Ajouter(p, new Label { Content = "Préparé par :" });
+            tbPreparePar = Lier(Ajouter(p, new TextBox()), "PreparePar");
+            label11Pre2 = Ajouter(p, new Label { Content = "Titre :" });
+            tbStPreparePar = Lier(Ajouter(p, new TextBox()), "StPreparePar");
+            tbSignPreparePar = Lier(Ajouter(p, new TextBox()), "SignPreparePar");
             tbSignPreparePar.TextChanged += tbSignPreparePar_TextChanged;
-            ckbisverifUsed = Ajouter(p, new CheckBox());
+            ckbisverifUsed = Ajouter(p, new CheckBox { Content = "Utilisé" });
             ckbisverifUsed.Checked += ckbisverifUsed_Checked;
             ckbisverifUsed.Unchecked += ckbisverifUsed_Unchecked;
-            label10Revu1 = Ajouter(p, new Label());
-            tbRevuPar = Ajouter(p, new TextBox());
-            label11Revu2 = Ajouter(p, new Label());
-            tbStRevuPar = Ajouter(p, new TextBox());
-            tbSignRevuPar = Ajouter(p, new TextBox());
+            label10Revu1 = Ajouter(p, new Label { Content = "Revu par :" });
+            tbRevuPar = Lier(Ajouter(p, new TextBox()), "RevuPar");
+            label11Revu2 = Ajouter(p, new Label { Content = "Titre :" });
+            tbStRevuPar = Lier(Ajouter(p, new TextBox()), "StRevuPar");
+            tbSignRevuPar = Lier(Ajouter(p, new TextBox()), "SignRevuPar");
             tbSignRevuPar.TextChanged += tbSignRevuPar_TextChanged;
-            ckbisRHUsed = Ajouter(p, new CheckBox());
+            ckbisRHUsed = Ajouter(p, new CheckBox { Content = "Utilisé" });
             ckbisRHUsed.Checked += ckbisRHUsed_Checked;
             ckbisRHUsed.Unchecked += ckbisRHUsed_Unchecked;
-            label10App3 = Ajouter(p, new Label());
-            tbAprouvPar2 = Ajouter(p, new TextBox());
-            label11App4 = Ajouter(p, new Label());
-            tbStAprouvPar2 = Ajouter(p, new TextBox());
-            tbSignAprouvPar2 = Ajouter(p, new TextBox());
+            label10App3 = Ajouter(p, new Label { Content = "Approuvé par (2) :" });
+            tbAprouvPar2 = Lier(Ajouter(p, new TextBox()), "AprouvPar2");
+            label11App4 = Ajouter(p, new Label { Content = "Titre :" });
+            tbStAprouvPar2 = Lier(Ajouter(p, new TextBox()), "StAprouvPar2");
+            tbSignAprouvPar2 = Lier(Ajouter(p, new TextBox()), "SignAprouvPar2");
             tbSignAprouvPar2.TextChanged += tbSignAprouvPar2_TextChanged;
-            ckbisFinanceUsed = Ajouter(p, new CheckBox());
+            ckbisFinanceUsed = Ajouter(p, new CheckBox { Content = "Utilisé" });
             ckbisFinanceUsed.Checked += ckbisFinanceUsed_Checked;
             ckbisFinanceUsed.Unchecked += ckbisFinanceUsed_Unchecked;
-            label10App1 = Ajouter(p, new Label());
-            tbAprouvPar1 = Ajouter(p, new TextBox());
-            label11App2 = Ajouter(p, new Label());
-            tbStAprouvPar1 = Ajouter(p, new TextBox());
-            tbSignAprouvPar1 = Ajouter(p, new TextBox());
+            label10App1 = Ajouter(p, new Label { Content = "Approuvé par (1) :" });
+            tbAprouvPar1 = Lier(Ajouter(p, new TextBox()), "AprouvPar1");
+            label11App2 = Ajouter(p, new Label { Content = "Titre :" });
+            tbStAprouvPar1 = Lier(Ajouter(p, new TextBox()), "StAprouvPar1");
+            tbSignAprouvPar1 = Lier(Ajouter(p, new TextBox()), "SignAprouvPar1");
             tbSignAprouvPar1.TextChanged += tbSignAprouvPar1_TextChanged;
-            ckbisAprovUsed = Ajouter(p, new CheckBox());
+            ckbisAprovUsed = Ajouter(p, new CheckBox { Content = "Utilisé" });
             ckbisAprovUsed.Checked += ckbisAprovUsed_Checked;
             ckbisAprovUsed.Unchecked += ckbisAprovUsed_Unchecked;
-            label10sign = Ajouter(p, new Label());
+            label10sign = Ajouter(p, new Label { Content = "Signataire :" });
             tbSignataire = Ajouter(p, new TextBox());
             tbSignataire.TextChanged += tbSignataire_TextChanged;
-            ckbisDRHsign = Ajouter(p, new CheckBox());
+            ckbisDRHsign = Ajouter(p, new CheckBox { Content = "Signataire DRH" });
             ckbisDRHsign.Checked += ckbisDRHsign_Checked;
             ckbisDRHsign.Unchecked += ckbisDRHsign_Unchecked;
-            btLoaderSign = Ajouter(p, new Button());
+            btLoaderSign = Ajouter(p, new Button { Content = "Signature" });
             btLoaderSign.Click += btLoaderSign_Click;
             imgLoaderSign = Ajouter(p, new Image());
-            label10haut = Ajouter(p, new Label());
-            tbLogoPays = Ajouter(p, new TextBox());
-            btUnSign = Ajouter(p, new Button());
+            label10haut = Ajouter(p, new Label { Content = "Logos (pays, DGI, CNSS) et chemin du logo :" });
+            tbLogoPays = Lier(Ajouter(p, new TextBox()), "LogoPays");
+            ButSelectPath = Ajouter(p, new Button { Content = "Logo pays" });
+            ButSelectPath.Click += ButSelectPath_Click;
+            btUnSign = Ajouter(p, new Button { Content = "Annuler la signature" });
             btUnSign.Click += btUnSign_Click;
-            tblogoDGI = Ajouter(p, new TextBox());
-            tbLogoCNSS = Ajouter(p, new TextBox());
-            tbCheminLogo = Ajouter(p, new TextBox());
+            tblogoDGI = Lier(Ajouter(p, new TextBox()), "logoDGI");
+            ButSelectSign = Ajouter(p, new Button { Content = "Logo DGI" });
+            ButSelectSign.Click += ButSelectSign_Click;
+            tbLogoCNSS = Lier(Ajouter(p, new TextBox()), "LogoCNSS");
+            ButSelectCNSS = Ajouter(p, new Button { Content = "Logo CNSS" });
+            ButSelectCNSS.Click += ButSelectCNSS_Click;
+            tbCheminLogo = Lier(Ajouter(p, new TextBox()), "LogoSociete");
+            Logo = Ajouter(p, new Button { Content = "Dossier du logo" });
+            Logo.Click += Logo_Click;
 
             //Comptabilite
             wpComptabilite = new WrapPanel();
-            tbContParam.Items.Add(new TabItem { Content = wpComptabilite });
+            tbContParam.Items.Add(new TabItem { Header = "Comptabilité", Content = new ScrollViewer { Content = wpComptabilite } });
             p = wpComptabilite;
-            label2 = Ajouter(p, new Label());
-            tbExercice = Ajouter(p, new TextBox());
+            label2 = Ajouter(p, new Label { Content = "Exercice :" });
+            tbExercice = Lier(Ajouter(p, new TextBox()), "Exercice");
             tbExercice.LostFocus += tbExercice_LostFocus;
             tbExercice.GotFocus += tbExercice_GotFocus;
-            lbDuree = Ajouter(p, new Label());
-            tbDureeExo = Ajouter(p, new TextBox());
-            lbDurxee = Ajouter(p, new Label());
-            cbPays = Ajouter(p, new ComboBox());
+            lbDuree = Ajouter(p, new Label { Content = "Durée (mois) :" });
+            tbDureeExo = Lier(Ajouter(p, new TextBox()), "DureeExo");
+            lbDurxee = Ajouter(p, new Label { Content = "Pays :" });
+            cbPays = Lier(Ajouter(p, new ComboBox { IsEditable = true }), "Pays");
             cbPays.GotFocus += cbPays_GotFocus;
             cbPays.LostFocus += cbPays_LostFocus;
-            label14 = Ajouter(p, new Label());
-            dPDebutExo = Ajouter(p, new System.Windows.Controls.DatePicker());
-            label15 = Ajouter(p, new Label());
-            dPFinExo = Ajouter(p, new System.Windows.Controls.DatePicker());
+            label14 = Ajouter(p, new Label { Content = "Début d'exercice :" });
+            dPDebutExo = Lier(Ajouter(p, new System.Windows.Controls.DatePicker()), "DebutExo");
+            label15 = Ajouter(p, new Label { Content = "Fin d'exercice :" });
+            dPFinExo = Lier(Ajouter(p, new System.Windows.Controls.DatePicker()), "FinExo");
             dPFinExo.LostFocus += dpFinExercice_LostFocus;
-            label15XS = Ajouter(p, new Label());
-            tbDatePaie = Ajouter(p, new TextBox());
-            label22 = Ajouter(p, new Label());
-            tbNomSB = Ajouter(p, new TextBox());
-            labxel24 = Ajouter(p, new Label());
-            ckbisPrimeAnc = Ajouter(p, new CheckBox());
-            label2x1 = Ajouter(p, new Label());
-            tbTauxMajoration = Ajouter(p, new TextBox());
-            label23 = Ajouter(p, new Label());
-            tbNomPrime = Ajouter(p, new TextBox());
-            label24 = Ajouter(p, new Label());
-            ckbisImpPrime = Ajouter(p, new CheckBox());
-            ckbisCtzPrime = Ajouter(p, new CheckBox());
-            label25 = Ajouter(p, new Label());
-            tbNomIndemL = Ajouter(p, new TextBox());
-            label26 = Ajouter(p, new Label());
-            ckbisImpIdemL = Ajouter(p, new CheckBox());
-            ckbisCtzIdemL = Ajouter(p, new CheckBox());
-            label25x = Ajouter(p, new Label());
-            tbNomIndemT = Ajouter(p, new TextBox());
-            label26x = Ajouter(p, new Label());
-            ckbisImpIdemT = Ajouter(p, new CheckBox());
-            ckbisCtzIdemT = Ajouter(p, new CheckBox());
-            label25y = Ajouter(p, new Label());
-            tbNomIndemR = Ajouter(p, new TextBox());
-            label26y = Ajouter(p, new Label());
-            ckbisImpIdemR = Ajouter(p, new CheckBox());
-            ckbisCtzIdemR = Ajouter(p, new CheckBox());
-            label25z = Ajouter(p, new Label());
-            tbNomIndemI = Ajouter(p, new TextBox());
-            label26z = Ajouter(p, new Label());
-            ckbisImpIdemI = Ajouter(p, new CheckBox());
-            ckbisCtzIdemI = Ajouter(p, new CheckBox());
-            label25t = Ajouter(p, new Label());
-            tbNomIndemE = Ajouter(p, new TextBox());
-            label26t = Ajouter(p, new Label());
-            ckbisImpIdemE = Ajouter(p, new CheckBox());
-            ckbisCtzIdemE = Ajouter(p, new CheckBox());
-            label25s = Ajouter(p, new Label());
-            tbNomIndemA = Ajouter(p, new TextBox());
-            label26s = Ajouter(p, new Label());
-            ckbisImpIdemA = Ajouter(p, new CheckBox());
-            ckbisCtzIdemA = Ajouter(p, new CheckBox());
-            label25q = Ajouter(p, new Label());
-            tbNomIndemU = Ajouter(p, new TextBox());
-            label26q = Ajouter(p, new Label());
-            ckbisImpIdemU = Ajouter(p, new CheckBox());
-            ckbisCtzIdemU = Ajouter(p, new CheckBox());
-            label25qv = Ajouter(p, new Label());
-            tbNomIndem3 = Ajouter(p, new TextBox());
-            label26qv = Ajouter(p, new Label());
-            ckbisImpIdem3 = Ajouter(p, new CheckBox());
-            ckbisCtzIdem3 = Ajouter(p, new CheckBox());
-            label25qs = Ajouter(p, new Label());
-            tbNomIndem4 = Ajouter(p, new TextBox());
-            label26qs = Ajouter(p, new Label());
-            ckbisImpIdem4 = Ajouter(p, new CheckBox());
-            ckbisCtzIdem4 = Ajouter(p, new CheckBox());
-            labelAvantageVariables = Ajouter(p, new Label());
-            label29 = Ajouter(p, new Label());
-            tbNomAutreAvan1 = Ajouter(p, new TextBox());
-            labxel26q = Ajouter(p, new Label());
-            ckbisImpAvan1 = Ajouter(p, new CheckBox());
-            ckbisCtzAvan1 = Ajouter(p, new CheckBox());
-            label30y = Ajouter(p, new Label());
-            tbNomAutreAvan2 = Ajouter(p, new TextBox());
-            labtel26q = Ajouter(p, new Label());
-            ckbisImpAvan2 = Ajouter(p, new CheckBox());
-            ckbisCtzAvan2 = Ajouter(p, new CheckBox());
-            label30z = Ajouter(p, new Label());
-            tbNomAutreAvan3 = Ajouter(p, new TextBox());
-            labtel26z = Ajouter(p, new Label());
-            ckbisImpAvan3 = Ajouter(p, new CheckBox());
-            ckbisCtzAvan3 = Ajouter(p, new CheckBox());
+            label15XS = Ajouter(p, new Label { Content = "Jour de paie :" });
+            tbDatePaie = Lier(Ajouter(p, new TextBox()), "Autre3");
+            label22 = Ajouter(p, new Label { Content = "Salaire de base :" });
+            tbNomSB = Lier(Ajouter(p, new TextBox()), "NomSB");
+            labxel24 = Ajouter(p, new Label { Content = "Prime d'ancienneté :" });
+            ckbisPrimeAnc = Lier(Ajouter(p, new CheckBox()), "isPrimeAnc");
+            ckbisPrimeAnc.Checked += ckbisPrimeAnc_Checked;
+            ckbisPrimeAnc.Unchecked += ckbisPrimeAnc_Unchecked;
+            label2x1 = Ajouter(p, new Label { Content = "Taux de majoration :" });
+            tbTauxMajoration = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "TauxMajoration");
+            label23 = Ajouter(p, new Label { Content = "Prime :" });
+            ckbisPrimeAnc1 = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisPrimeAnc1.Checked += ckbisPrimeAnc1_Checked;
+            ckbisPrimeAnc1.Unchecked += ckbisPrimeAnc1_Unchecked;
+            tbNomPrime = Lier(Ajouter(p, new TextBox()), "NomPrime");
+            label24 = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpPrime = Lier(Ajouter(p, new CheckBox { Content = "Imposable", IsEnabled = false }), "isImpPrime");
+            ckbisCtzPrime = Lier(Ajouter(p, new CheckBox { Content = "Cotisable", IsEnabled = false }), "isCtzPrime");
+            label25 = Ajouter(p, new Label { Content = "Indemnité de logement :" });
+            ckbisIndemL = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisIndemL.Checked += ckbisIndemL_Checked;
+            ckbisIndemL.Checked += ckbisIndemL_Checked1;
+            ckbisIndemL.Unchecked += ckbisCtzIdemL_Unchecked1;
+            tbNomIndemL = Lier(Ajouter(p, new TextBox()), "NomIndemL");
+            label26 = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpIdemL = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpIdemL");
+            ckbisCtzIdemL = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzIdemL");
+            label25x = Ajouter(p, new Label { Content = "Indemnité de transport :" });
+            ckbisIndemT = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisIndemT.Checked += ckbisIndemT_Checked;
+            ckbisIndemT.Checked += ckbisIndemT_Checked1;
+            ckbisIndemT.Unchecked += ckbisCtzIdemT_Unchecked1;
+            tbNomIndemT = Lier(Ajouter(p, new TextBox()), "NomIndemT");
+            label26x = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpIdemT = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpIdemT");
+            ckbisCtzIdemT = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzIdemT");
+            label25y = Ajouter(p, new Label { Content = "Indemnité de déplacement :" });
+            ckbisIndemR = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisIndemR.Checked += ckbisIndemR_Checked;
+            ckbisIndemR.Checked += ckbisIndemR_Checked1;
+            ckbisIndemR.Unchecked += ckbisCtzIdemR_Unchecked1;
+            tbNomIndemR = Lier(Ajouter(p, new TextBox()), "NomIndemR");
+            label26y = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpIdemR = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpIdemR");
+            ckbisCtzIdemR = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzIdemR");
+            label25z = Ajouter(p, new Label { Content = "Indemnité de technicité :" });
+            ckbisIndemI = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisIndemI.Checked += ckbisIndemI_Checked;
+            ckbisIndemI.Checked += ckbisIndemI_Checked1;
+            ckbisIndemI.Unchecked += ckbisCtzIdemI_Unchecked1;
+            tbNomIndemI = Lier(Ajouter(p, new TextBox()), "NomIndemI");
+            label26z = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpIdemI = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpIdemI");
+            ckbisCtzIdemI = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzIdemI");
+            label25t = Ajouter(p, new Label { Content = "Indemnité d'expatriation :" });
+            ckbisIndemE = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisIndemE.Checked += ckbisIndemE_Checked;
+            ckbisIndemE.Checked += ckbisIndemE_Checked1;
+            ckbisIndemE.Unchecked += ckbisCtzIdemE_Unchecked1;
+            tbNomIndemE = Lier(Ajouter(p, new TextBox()), "NomIndemE");
+            label26t = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpIdemE = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpIdemE");
+            ckbisCtzIdemE = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzIdemE");
+            label25s = Ajouter(p, new Label { Content = "Indemnité de danger :" });
+            ckbisIndemA = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisIndemA.Checked += ckbisIndemA_Checked;
+            ckbisIndemA.Checked += ckbisIndemA_Checked1;
+            ckbisIndemA.Unchecked += ckbisCtzIdemA_Unchecked1;
+            tbNomIndemA = Lier(Ajouter(p, new TextBox()), "NomIndemA");
+            label26s = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpIdemA = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpIdemA");
+            ckbisCtzIdemA = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzIdemA");
+            label25q = Ajouter(p, new Label { Content = "Indemnité de salissure :" });
+            ckbisIndemU = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisIndemU.Checked += ckbisIndemU_Checked;
+            ckbisIndemU.Checked += ckbisIndemU_Checked1;
+            ckbisIndemU.Unchecked += ckbisCtzIdemU_Unchecked1;
+            tbNomIndemU = Lier(Ajouter(p, new TextBox()), "NomIndemU");
+            label26q = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpIdemU = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpIdemU");
+            ckbisCtzIdemU = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzIdemU");
+            label25qv = Ajouter(p, new Label { Content = "Autre indemnité 3 :" });
+            ckbisIndem3 = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisIndem3.Checked += ckbisIndemTypeSpecifi3_Checked;
+            ckbisIndem3.Checked += ckbisIndem3_Checked1;
+            ckbisIndem3.Unchecked += ckbisCtzIdem3_Unchecked1;
+            tbNomIndem3 = Lier(Ajouter(p, new TextBox()), "NomIndem3");
+            label26qv = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpIdem3 = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpIdem3");
+            ckbisCtzIdem3 = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzIdem3");
+            label25qs = Ajouter(p, new Label { Content = "Autre indemnité 4 :" });
+            ckbisIndem4 = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisIndem4.Checked += ckbisIndemTypeSpecifi4_Checked;
+            ckbisIndem4.Checked += ckbisIndem4_Checked1;
+            ckbisIndem4.Unchecked += ckbisCtzIdem4_Unchecked1;
+            tbNomIndem4 = Lier(Ajouter(p, new TextBox()), "NomIndem4");
+            label26qs = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpIdem4 = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpIdem4");
+            ckbisCtzIdem4 = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzIdem4");
+            labelAvantageVariables = Ajouter(p, new Label { Content = "Avantages variables" });
+            label29 = Ajouter(p, new Label { Content = "Autre avantage 1 :" });
+            ckbisAvan1 = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisAvan1.Checked += ckbisAvan1_Checked;
+            ckbisAvan1.Checked += ckbisAvantage4_Checked;
+            ckbisAvan1.Unchecked += ckbisCtzAvantage4_Unchecked;
+            tbNomAutreAvan1 = Lier(Ajouter(p, new TextBox()), "NomAutreAvan1");
+            labxel26q = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpAvan1 = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpAvan1");
+            ckbisCtzAvan1 = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzAvan1");
+            label30y = Ajouter(p, new Label { Content = "Autre avantage 2 :" });
+            ckbisAvan2 = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisAvan2.Checked += ckbisAvan2_Checked;
+            ckbisAvan2.Checked += ckbisAvantage5_Checked;
+            ckbisAvan2.Unchecked += ckbisCtzAvantage5_Unchecked;
+            tbNomAutreAvan2 = Lier(Ajouter(p, new TextBox()), "NomAutreAvan2");
+            labtel26q = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpAvan2 = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpAvan2");
+            ckbisCtzAvan2 = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzAvan2");
+            label30z = Ajouter(p, new Label { Content = "Autre avantage 3 :" });
+            ckbisAvan3 = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisAvan3.Checked += ckbisIndem6_Checked1;
+            ckbisAvan3.Unchecked += ckbisCtzIdem6_Unchecked1;
+            tbNomAutreAvan3 = Lier(Ajouter(p, new TextBox()), "NomAutreAvan3");
+            labtel26z = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpAvan3 = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpAvan3");
+            ckbisCtzAvan3 = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzAvan3");
             labelVid = Ajouter(p, new Label());
-            btAjoutImdemnite = Ajouter(p, new Button());
+            btAjoutImdemnite = Ajouter(p, new Button { Content = "Autres indemnités" });
             btAjoutImdemnite.Click += btAjoutImdemnite_Click;
             labeltrait01 = Ajouter(p, new Label());
-            label25h = Ajouter(p, new Label());
-            tbNomHeureSup1 = Ajouter(p, new TextBox());
-            label26h = Ajouter(p, new Label());
-            ckbisImpHeureSup = Ajouter(p, new CheckBox());
-            ckbisCtzHeureSup = Ajouter(p, new CheckBox());
-            label28 = Ajouter(p, new Label());
-            label29x = Ajouter(p, new Label());
-            tbNomHeureSup2 = Ajouter(p, new TextBox());
-            label30x = Ajouter(p, new Label());
-            tbNomHeureSup3 = Ajouter(p, new TextBox());
-            label29y = Ajouter(p, new Label());
-            tbNomHeureSup4 = Ajouter(p, new TextBox());
+            label25h = Ajouter(p, new Label { Content = "Heures supplémentaires 1 :" });
+            ckbisHeureSup = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisHeureSup.Checked += ckbisHeureSup_Checked;
+            ckbisHeureSup.Unchecked += ckbisCtzHeureSup_Unchecked;
+            tbNomHeureSup1 = Lier(Ajouter(p, new TextBox()), "NomHeureSup1");
+            label26h = Ajouter(p, new Label { Content = "Soumis à :" });
+            ckbisImpHeureSup = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpHeureSup");
+            ckbisCtzHeureSup = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzHeureSup");
+            label28 = Ajouter(p, new Label { Content = "Autres heures supplémentaires" });
+            label29x = Ajouter(p, new Label { Content = "Heures supplémentaires 2 :" });
+            tbNomHeureSup2 = Lier(Ajouter(p, new TextBox()), "NomHeureSup2");
+            label30x = Ajouter(p, new Label { Content = "Heures supplémentaires 3 :" });
+            tbNomHeureSup3 = Lier(Ajouter(p, new TextBox()), "NomHeureSup3");
+            label29y = Ajouter(p, new Label { Content = "Heures supplémentaires 4 :" });
+            tbNomHeureSup4 = Lier(Ajouter(p, new TextBox()), "NomHeureSup4");
             labeltrait02 = Ajouter(p, new Label());
-            label30 = Ajouter(p, new Label());
-            tbNomAvance = Ajouter(p, new TextBox());
-            label30xy = Ajouter(p, new Label());
-            tbNomAutreRetenu1 = Ajouter(p, new TextBox());
-            labelx30 = Ajouter(p, new Label());
-            tbNomAutreRetenu2 = Ajouter(p, new TextBox());
-            labels30 = Ajouter(p, new Label());
-            tbNomAutreRetenu3 = Ajouter(p, new TextBox());
+            label30 = Ajouter(p, new Label { Content = "Avance :" });
+            tbNomAvance = Lier(Ajouter(p, new TextBox()), "NomAvance");
+            label30xy = Ajouter(p, new Label { Content = "Autre retenue 1 :" });
+            tbNomAutreRetenu1 = Lier(Ajouter(p, new TextBox()), "NomAutreRetenu1");
+            labelx30 = Ajouter(p, new Label { Content = "Autre retenue 2 :" });
+            tbNomAutreRetenu2 = Lier(Ajouter(p, new TextBox()), "NomAutreRetenu2");
+            labels30 = Ajouter(p, new Label { Content = "Autre retenue 3 :" });
+            tbNomAutreRetenu3 = Lier(Ajouter(p, new TextBox()), "NomAutreRetenu3");
             labelVidXw = Ajouter(p, new Label());
-            btAjoutRetenue = Ajouter(p, new Button());
+            btAjoutRetenue = Ajouter(p, new Button { Content = "Autres retenues" });
             btAjoutRetenue.Click += btAjoutRetenue_Click;
             labeltrait03 = Ajouter(p, new Label());
-            label31 = Ajouter(p, new Label());
-            tbNomCotiz = Ajouter(p, new TextBox());
-            label35 = Ajouter(p, new Label());
-            tbTauxCotizSal = Ajouter(p, new TextBox());
-            label36 = Ajouter(p, new Label());
-            tbTauxCotizPat = Ajouter(p, new TextBox());
-            label36cv = Ajouter(p, new Label());
-            tbMonantCotizMax = Ajouter(p, new TextBox());
-            ckbisIndiceCtz1 = Ajouter(p, new CheckBox());
-            ckbisCotiz1Deduc = Ajouter(p, new CheckBox());
-            label31x = Ajouter(p, new Label());
-            tbNomCotiz2 = Ajouter(p, new TextBox());
-            label35x = Ajouter(p, new Label());
-            tbTauxCotizSal2 = Ajouter(p, new TextBox());
-            label36x = Ajouter(p, new Label());
-            tbTauxCotizPat2 = Ajouter(p, new TextBox());
-            label36xcv = Ajouter(p, new Label());
-            tbMonantCotizMax2 = Ajouter(p, new TextBox());
-            ckbisIndiceCtz2 = Ajouter(p, new CheckBox());
-            ckbisCotiz2Deduc = Ajouter(p, new CheckBox());
-            label3y1 = Ajouter(p, new Label());
-            tbNomCotiz3 = Ajouter(p, new TextBox());
-            label35y = Ajouter(p, new Label());
-            tbTauxCotizSal3 = Ajouter(p, new TextBox());
-            label36y = Ajouter(p, new Label());
-            tbTauxCotizPat3 = Ajouter(p, new TextBox());
-            label36ycv = Ajouter(p, new Label());
-            tbMonantCotizMax3 = Ajouter(p, new TextBox());
-            ckbisIndiceCtz3 = Ajouter(p, new CheckBox());
-            ckbisCotiz3Deduc = Ajouter(p, new CheckBox());
-            label3z1 = Ajouter(p, new Label());
-            tbNomCotiz4 = Ajouter(p, new TextBox());
-            label35z = Ajouter(p, new Label());
-            tbTauxCotizSal4 = Ajouter(p, new TextBox());
-            label36z = Ajouter(p, new Label());
-            tbTauxCotizPat4 = Ajouter(p, new TextBox());
-            label36zcv = Ajouter(p, new Label());
-            tbMonantCotizMax4 = Ajouter(p, new TextBox());
-            ckbisIndiceCtz4 = Ajouter(p, new CheckBox());
-            ckbisCotiz4Deduc = Ajouter(p, new CheckBox());
+            label31 = Ajouter(p, new Label { Content = "Cotisation 1 :" });
+            ckbisCotiz1 = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisCotiz1.Checked += ckbisCotiz1_Checked;
+            ckbisCotiz1.Unchecked += ckbisCotiz1_Unchecked;
+            tbNomCotiz = Lier(Ajouter(p, new TextBox()), "NomCotiz");
+            label35 = Ajouter(p, new Label { Content = "Taux salarial :" });
+            tbTauxCotizSal = Lier(Ajouter(p, new TextBox()), "TauxCotizSal");
+            label36 = Ajouter(p, new Label { Content = "Taux patronal :" });
+            tbTauxCotizPat = Lier(Ajouter(p, new TextBox()), "TauxCotizPat");
+            label36cv = Ajouter(p, new Label { Content = "Montant plafond :" });
+            tbMonantCotizMax = Lier(Ajouter(p, new TextBox()), "MonantCotizMax");
+            ckbisIndiceCtz1 = Lier(Ajouter(p, new CheckBox { Content = "Indice" }), "isIndiceCtz1");
+            ckbisCotiz1Deduc = Lier(Ajouter(p, new CheckBox { Content = "Déductible" }), "isCotiz1Deduc");
+            label31x = Ajouter(p, new Label { Content = "Cotisation 2 :" });
+            ckbisCotiz2 = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisCotiz2.Checked += ckbisCotiz2_Checked;
+            ckbisCotiz2.Unchecked += ckbisCotiz2_Unchecked;
+            tbNomCotiz2 = Lier(Ajouter(p, new TextBox()), "NomCotiz2");
+            label35x = Ajouter(p, new Label { Content = "Taux salarial :" });
+            tbTauxCotizSal2 = Lier(Ajouter(p, new TextBox()), "TauxCotizSal2");
+            label36x = Ajouter(p, new Label { Content = "Taux patronal :" });
+            tbTauxCotizPat2 = Lier(Ajouter(p, new TextBox()), "TauxCotizPat2");
+            label36xcv = Ajouter(p, new Label { Content = "Montant plafond :" });
+            tbMonantCotizMax2 = Lier(Ajouter(p, new TextBox()), "MonantCotizMax2");
+            ckbisIndiceCtz2 = Lier(Ajouter(p, new CheckBox { Content = "Indice" }), "isIndiceCtz2");
+            ckbisCotiz2Deduc = Lier(Ajouter(p, new CheckBox { Content = "Déductible" }), "isCotiz2Deduc");
+            label3y1 = Ajouter(p, new Label { Content = "Cotisation 3 :" });
+            ckbisCotiz3 = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisCotiz3.Checked += ckbisCotiz3_Checked;
+            ckbisCotiz3.Unchecked += ckbisCotiz3_Unchecked;
+            tbNomCotiz3 = Lier(Ajouter(p, new TextBox()), "NomCotiz3");
+            label35y = Ajouter(p, new Label { Content = "Taux salarial :" });
+            tbTauxCotizSal3 = Lier(Ajouter(p, new TextBox()), "TauxCotizSal3");
+            label36y = Ajouter(p, new Label { Content = "Taux patronal :" });
+            tbTauxCotizPat3 = Lier(Ajouter(p, new TextBox()), "TauxCotizPat3");
+            label36ycv = Ajouter(p, new Label { Content = "Montant plafond :" });
+            tbMonantCotizMax3 = Lier(Ajouter(p, new TextBox()), "MonantCotizMax3");
+            ckbisIndiceCtz3 = Lier(Ajouter(p, new CheckBox { Content = "Indice" }), "isIndiceCtz3");
+            ckbisCotiz3Deduc = Lier(Ajouter(p, new CheckBox { Content = "Déductible" }), "isCotiz3Deduc");
+            label3z1 = Ajouter(p, new Label { Content = "Cotisation 4 :" });
+            ckbisCotiz4 = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisCotiz4.Checked += ckbisCotiz4_Checked;
+            ckbisCotiz4.Unchecked += ckbisCotiz4_Unchecked;
+            tbNomCotiz4 = Lier(Ajouter(p, new TextBox()), "NomCotiz4");
+            label35z = Ajouter(p, new Label { Content = "Taux salarial :" });
+            tbTauxCotizSal4 = Lier(Ajouter(p, new TextBox()), "TauxCotizSal4");
+            label36z = Ajouter(p, new Label { Content = "Taux patronal :" });
+            tbTauxCotizPat4 = Lier(Ajouter(p, new TextBox()), "TauxCotizPat4");
+            label36zcv = Ajouter(p, new Label { Content = "Montant plafond :" });
+            tbMonantCotizMax4 = Lier(Ajouter(p, new TextBox()), "MonantCotizMax4");
+            ckbisIndiceCtz4 = Lier(Ajouter(p, new CheckBox { Content = "Indice" }), "isIndiceCtz4");
+            ckbisCotiz4Deduc = Lier(Ajouter(p, new CheckBox { Content = "Déductible" }), "isCotiz4Deduc");
             labeltrait04 = Ajouter(p, new Label());
-            label32 = Ajouter(p, new Label());
-            tbNomImpo = Ajouter(p, new TextBox());
-            lbChargeProf = Ajouter(p, new Label());
-            tbChargeProf = Ajouter(p, new TextBox());
-            lbExpat = Ajouter(p, new Label());
-            tbAbatExpat = Ajouter(p, new TextBox());
-            label32X = Ajouter(p, new Label());
-            tbNomImpo2 = Ajouter(p, new TextBox());
-            label323X = Ajouter(p, new Label());
-            tbNomImpo3 = Ajouter(p, new TextBox());
+            label32 = Ajouter(p, new Label { Content = "Impôt 1 :" });
+            tbNomImpo = Lier(Ajouter(p, new TextBox()), "NomImpo");
+            lbChargeProf = Ajouter(p, new Label { Content = "Charge professionnelle :" });
+            tbChargeProf = Lier(Ajouter(p, new TextBox()), "ChargeProf");
+            lbExpat = Ajouter(p, new Label { Content = "Taux Expat. :" });
+            tbAbatExpat = Lier(Ajouter(p, new TextBox()), "AbatExpat");
+            label32X = Ajouter(p, new Label { Content = "Impôt 2 :" });
+            tbNomImpo2 = Lier(Ajouter(p, new TextBox()), "NomImpo2");
+            label323X = Ajouter(p, new Label { Content = "Impôt 3 :" });
+            tbNomImpo3 = Lier(Ajouter(p, new TextBox()), "NomImpo3");
             labeltrait05 = Ajouter(p, new Label());
-            label19 = Ajouter(p, new Label());
-            tbCompteSB = Ajouter(p, new TextBox());
-            label20 = Ajouter(p, new Label());
-            tbComptePrime = Ajouter(p, new TextBox());
-            label3 = Ajouter(p, new Label());
-            tbCompteIndem = Ajouter(p, new TextBox());
-            label5 = Ajouter(p, new Label());
-            tbCompteHeure = Ajouter(p, new TextBox());
-            label16 = Ajouter(p, new Label());
-            tbCompteAutreAvan = Ajouter(p, new TextBox());
-            label17 = Ajouter(p, new Label());
-            tbCompteAvance = Ajouter(p, new TextBox());
-            label18 = Ajouter(p, new Label());
-            tbCompteSecu = Ajouter(p, new TextBox());
-            label21 = Ajouter(p, new Label());
-            tbCompteImpot = Ajouter(p, new TextBox());
+            label19 = Ajouter(p, new Label { Content = "Compte salaire de base :" });
+            tbCompteSB = Lier(Ajouter(p, new TextBox()), "CompteSB");
+            label20 = Ajouter(p, new Label { Content = "Compte prime :" });
+            tbComptePrime = Lier(Ajouter(p, new TextBox()), "ComptePrime");
+            label3 = Ajouter(p, new Label { Content = "Compte indemnités :" });
+            tbCompteIndem = Lier(Ajouter(p, new TextBox()), "CompteIndem");
+            label5 = Ajouter(p, new Label { Content = "Compte heures supplémentaires :" });
+            tbCompteHeure = Lier(Ajouter(p, new TextBox()), "CompteHeure");
+            label16 = Ajouter(p, new Label { Content = "Compte autres avantages :" });
+            tbCompteAutreAvan = Lier(Ajouter(p, new TextBox()), "CompteAutreAvan");
+            label17 = Ajouter(p, new Label { Content = "Compte avance :" });
+            tbCompteAvance = Lier(Ajouter(p, new TextBox()), "CompteAvance");
+            label18 = Ajouter(p, new Label { Content = "Compte sécurité sociale :" });
+            tbCompteSecu = Lier(Ajouter(p, new TextBox()), "CompteSecu");
+            label21 = Ajouter(p, new Label { Content = "Compte impôt :" });
+            tbCompteImpot = Lier(Ajouter(p, new TextBox()), "CompteImpot");
             labelVidxr = Ajouter(p, new Label());
-            btAjoutCompte = Ajouter(p, new Button());
+            btAjoutCompte = Ajouter(p, new Button { Content = "Comptes" });
             btAjoutCompte.Click += btAjoutCompte_Click;
 
             //Parametres de calcul
             wpParmaLog = new WrapPanel();
-            tbContParam.Items.Add(new TabItem { Content = wpParmaLog });
+            tbContParam.Items.Add(new TabItem { Header = "Paramètres de calcul", Content = new ScrollViewer { Content = wpParmaLog } });
             p = wpParmaLog;
-            lbTitre = Ajouter(p, new Label());
-            lbNomxd = Ajouter(p, new Label());
+            lbTitre = Ajouter(p, new Label { Content = "Les taux progressifs des impôts par tranche" });
+            lbNomxd = Ajouter(p, new Label { Content = "Tranche 1 : de" });
             tbDT1 = Ajouter(p, new TextBox());
-            label37 = Ajouter(p, new Label());
+            label37 = Ajouter(p, new Label { Content = "à" });
             tbFT1 = Ajouter(p, new TextBox());
-            label38 = Ajouter(p, new Label());
+            label38 = Ajouter(p, new Label { Content = "taux (%) :" });
             tbTT1 = Ajouter(p, new TextBox());
-            label57 = Ajouter(p, new Label());
+            label57 = Ajouter(p, new Label { Content = "Tranche 2 : de" });
             tbDT2 = Ajouter(p, new TextBox());
-            label59 = Ajouter(p, new Label());
+            label59 = Ajouter(p, new Label { Content = "à" });
             tbFT2 = Ajouter(p, new TextBox());
-            label60 = Ajouter(p, new Label());
+            label60 = Ajouter(p, new Label { Content = "taux (%) :" });
             tbTT2 = Ajouter(p, new TextBox());
-            label61 = Ajouter(p, new Label());
+            label61 = Ajouter(p, new Label { Content = "Tranche 3 : de" });
             tbDT3 = Ajouter(p, new TextBox());
-            label62 = Ajouter(p, new Label());
+            label62 = Ajouter(p, new Label { Content = "à" });
             tbFT3 = Ajouter(p, new TextBox());
-            label63 = Ajouter(p, new Label());
+            label63 = Ajouter(p, new Label { Content = "taux (%) :" });
             tbTT3 = Ajouter(p, new TextBox());
-            label64 = Ajouter(p, new Label());
+            label64 = Ajouter(p, new Label { Content = "Tranche 4 : de" });
             tbDT4 = Ajouter(p, new TextBox());
-            label65 = Ajouter(p, new Label());
+            label65 = Ajouter(p, new Label { Content = "à" });
             tbFT4 = Ajouter(p, new TextBox());
-            label66 = Ajouter(p, new Label());
+            label66 = Ajouter(p, new Label { Content = "taux (%) :" });
             tbTT4 = Ajouter(p, new TextBox());
-            label67 = Ajouter(p, new Label());
+            label67 = Ajouter(p, new Label { Content = "Tranche 5 : de" });
             tbDT5 = Ajouter(p, new TextBox());
-            label68 = Ajouter(p, new Label());
+            label68 = Ajouter(p, new Label { Content = "à" });
             tbFT5 = Ajouter(p, new TextBox());
-            label69 = Ajouter(p, new Label());
+            label69 = Ajouter(p, new Label { Content = "taux (%) :" });
             tbTT5 = Ajouter(p, new TextBox());
-            label70 = Ajouter(p, new Label());
+            label70 = Ajouter(p, new Label { Content = "Tranche 6 : de" });
             tbDT6 = Ajouter(p, new TextBox());
-            label71 = Ajouter(p, new Label());
+            label71 = Ajouter(p, new Label { Content = "à" });
             tbFT6 = Ajouter(p, new TextBox());
-            label72 = Ajouter(p, new Label());
+            label72 = Ajouter(p, new Label { Content = "taux (%) :" });
             tbTT6 = Ajouter(p, new TextBox());
-            label73 = Ajouter(p, new Label());
+            label73 = Ajouter(p, new Label { Content = "Tranche 7 : de" });
             tbDT7 = Ajouter(p, new TextBox());
-            label74 = Ajouter(p, new Label());
+            label74 = Ajouter(p, new Label { Content = "à" });
             tbFT7 = Ajouter(p, new TextBox());
-            label75 = Ajouter(p, new Label());
+            label75 = Ajouter(p, new Label { Content = "taux (%) :" });
             tbTT7 = Ajouter(p, new TextBox());
-            label76 = Ajouter(p, new Label());
+            label76 = Ajouter(p, new Label { Content = "Tranche 8 : de" });
             tbDT8 = Ajouter(p, new TextBox());
-            label77 = Ajouter(p, new Label());
+            label77 = Ajouter(p, new Label { Content = "à" });
             tbFT8 = Ajouter(p, new TextBox());
-            label78 = Ajouter(p, new Label());
+            label78 = Ajouter(p, new Label { Content = "taux (%) :" });
             tbTT8 = Ajouter(p, new TextBox());
-            label79 = Ajouter(p, new Label());
+            label79 = Ajouter(p, new Label { Content = "Tranche 9 : de" });
             tbDT9 = Ajouter(p, new TextBox());
-            label80 = Ajouter(p, new Label());
+            label80 = Ajouter(p, new Label { Content = "à" });
             tbFT9 = Ajouter(p, new TextBox());
-            label81 = Ajouter(p, new Label());
+            label81 = Ajouter(p, new Label { Content = "taux (%) :" });
             tbTT9 = Ajouter(p, new TextBox());
-            label82 = Ajouter(p, new Label());
+            label82 = Ajouter(p, new Label { Content = "Tranche 10 : de" });
             tbDT10 = Ajouter(p, new TextBox());
-            label83 = Ajouter(p, new Label());
+            label83 = Ajouter(p, new Label { Content = "à" });
             tbFT10 = Ajouter(p, new TextBox());
-            label84 = Ajouter(p, new Label());
+            label84 = Ajouter(p, new Label { Content = "taux (%) :" });
             tbTT10 = Ajouter(p, new TextBox());
-            lbMRO = Ajouter(p, new Label());
-            tbAbatCharge0 = Ajouter(p, new TextBox());
-            label40 = Ajouter(p, new Label());
-            tbAbatCharge1 = Ajouter(p, new TextBox());
-            label41 = Ajouter(p, new Label());
-            tbAbatCharge2 = Ajouter(p, new TextBox());
-            label42 = Ajouter(p, new Label());
-            tbAbatCharge3 = Ajouter(p, new TextBox());
-            label43 = Ajouter(p, new Label());
-            tbAbatCharge4 = Ajouter(p, new TextBox());
-            label44 = Ajouter(p, new Label());
-            tbAbatCharge5 = Ajouter(p, new TextBox());
-            label45 = Ajouter(p, new Label());
-            tbAbatCharge6 = Ajouter(p, new TextBox());
-            label46 = Ajouter(p, new Label());
-            tbAbatCharge7 = Ajouter(p, new TextBox());
-            label47 = Ajouter(p, new Label());
-            tbAbatCharge8 = Ajouter(p, new TextBox());
-            label48 = Ajouter(p, new Label());
-            tbAbatCharge9 = Ajouter(p, new TextBox());
-            label49 = Ajouter(p, new Label());
-            tbAbatCharge10 = Ajouter(p, new TextBox());
-            label50 = Ajouter(p, new Label());
-            tbAbatCharge11 = Ajouter(p, new TextBox());
-            labelycfd8 = Ajouter(p, new Label());
-            ckbisImprAuto = Ajouter(p, new CheckBox());
-            ckbisSalCatg = Ajouter(p, new CheckBox());
-            lbDecimal = Ajouter(p, new Label());
-            tbDecimal = Ajouter(p, new TextBox());
-            lbRetraite = Ajouter(p, new Label());
-            tbRetraite = Ajouter(p, new TextBox());
-            ckbisProrata = Ajouter(p, new CheckBox());
-            ckbisAbsOnNet = Ajouter(p, new CheckBox());
-            lbDureeLegal = Ajouter(p, new Label());
-            cbJourToWork = Ajouter(p, new ComboBox());
+            lbMRO = Ajouter(p, new Label { Content = "Abattement pour charges 0 :" });
+            tbAbatCharge0 = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "AbatCharge0");
+            label40 = Ajouter(p, new Label { Content = "1 :" });
+            tbAbatCharge1 = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "AbatCharge1");
+            label41 = Ajouter(p, new Label { Content = "2 :" });
+            tbAbatCharge2 = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "AbatCharge2");
+            label42 = Ajouter(p, new Label { Content = "3 :" });
+            tbAbatCharge3 = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "AbatCharge3");
+            label43 = Ajouter(p, new Label { Content = "4 :" });
+            tbAbatCharge4 = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "AbatCharge4");
+            label44 = Ajouter(p, new Label { Content = "5 :" });
+            tbAbatCharge5 = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "AbatCharge5");
+            label45 = Ajouter(p, new Label { Content = "6 :" });
+            tbAbatCharge6 = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "AbatCharge6");
+            label46 = Ajouter(p, new Label { Content = "7 :" });
+            tbAbatCharge7 = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "AbatCharge7");
+            label47 = Ajouter(p, new Label { Content = "8 :" });
+            tbAbatCharge8 = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "AbatCharge8");
+            label48 = Ajouter(p, new Label { Content = "9 :" });
+            tbAbatCharge9 = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "AbatCharge9");
+            label49 = Ajouter(p, new Label { Content = "10 :" });
+            tbAbatCharge10 = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "AbatCharge10");
+            label50 = Ajouter(p, new Label { Content = "11 :" });
+            tbAbatCharge11 = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "AbatCharge11");
+            labelycfd8 = Ajouter(p, new Label { Content = "Options :" });
+            ckbisImprAuto = Lier(Ajouter(p, new CheckBox { Content = "Impression automatique" }), "isImprAuto");
+            ckbisSalCatg = Lier(Ajouter(p, new CheckBox { Content = "Salaire par catégorie" }), "isSalCatg");
+            ckbisSalCatg.Checked += ckbisSalCatg_Checked;
+            ckbisSalCatg.Unchecked += ckbisSalCatg_Unchecked;
+            lbDecimal = Ajouter(p, new Label { Content = "Décimales :" });
+            tbDecimal = Lier(Ajouter(p, new TextBox()), "PDecimal");
+            lbRetraite = Ajouter(p, new Label { Content = "Âge de la retraite :" });
+            tbRetraite = Lier(Ajouter(p, new TextBox()), "AnneeRetraite");
+            ckbisProrata = Lier(Ajouter(p, new CheckBox { Content = "Prorata" }), "isProrata");
+            ckbisAbsOnNet = Lier(Ajouter(p, new CheckBox { Content = "Absences sur le net" }), "isAbsOnNet");
+            lbDureeLegal = Ajouter(p, new Label { Content = "Durée légale de travail :" });
+            cbJourToWork = Lier(Ajouter(p, new ComboBox { IsEditable = true }), "JourToWork");
             cbJourToWork.GotFocus += cbJourToWork_GotFocus;
-            ckbaffichData = Ajouter(p, new CheckBox());
-            lbTrie = Ajouter(p, new Label());
+            ckbaffichData = Lier(Ajouter(p, new CheckBox { Content = "Afficher les données" }), "affichData");
+            lbTrie = Ajouter(p, new Label { Content = "Tri des données :" });
             cbDataSort = Ajouter(p, new ComboBox());
             cbDataSort.GotFocus += cbDataSort_GotFocus;
-            lbListe = Ajouter(p, new Label());
+            cbDataSort_GotFocus(cbDataSort, null);
+            cbDataSort.SetBinding(ComboBox.SelectedIndexProperty, "autParam");
+            lbListe = Ajouter(p, new Label { Content = "Listes déroulantes" });
 
             wplistDeroulANC = Ajouter(wpParmaLog, new WrapPanel());
             p = wplistDeroulANC;
-            labelx83 = Ajouter(p, new Label());
+            labelx83 = Ajouter(p, new Label { Content = "Libellé abrégé :" });
             tbNomListAb = Ajouter(p, new TextBox());
             lbvid0 = Ajouter(p, new Label());
-            labelx8 = Ajouter(p, new Label());
+            labelx8 = Ajouter(p, new Label { Content = "Libellé complet :" });
             tbNomListCp = Ajouter(p, new TextBox());
-            labely8 = Ajouter(p, new Label());
+            labely8 = Ajouter(p, new Label { Content = "Type de liste :" });
             cbTypeList = Ajouter(p, new ComboBox());
             cbTypeList.GotFocus += cbTypeList_GotFocus;
 
             wplistDeroulNEW = Ajouter(wpParmaLog, new WrapPanel());
             p = wplistDeroulNEW;
-            labelycf8 = Ajouter(p, new Label());
-            btDrFonction = Ajouter(p, new Button());
+            labelycf8 = Ajouter(p, new Label { Content = "Gérer la liste :" });
+            btDrFonction = Ajouter(p, new Button { Name = "btDrFonction", Content = "Fonction" });
             btDrFonction.Click += btListDeroulant_Click;
-            btDrDepartmn = Ajouter(p, new Button());
+            btDrDepartmn = Ajouter(p, new Button { Name = "btDrDepartmn", Content = "Département ou service" });
             btDrDepartmn.Click += btListDeroulant_Click;
-            btDrStatut = Ajouter(p, new Button());
+            btDrStatut = Ajouter(p, new Button { Name = "btDrStatut", Content = "Statut" });
             btDrStatut.Click += btListDeroulant_Click;
-            btDrCategori = Ajouter(p, new Button());
+            btDrCategori = Ajouter(p, new Button { Name = "btDrCategori", Content = "Catégorie" });
             btDrCategori.Click += btListDeroulant_Click;
 
             //Privilege
             wpPrivilege = new WrapPanel();
-            itPrivilege = new TabItem { Content = wpPrivilege };
+            itPrivilege = new TabItem { Header = "Privilèges", Content = new ScrollViewer { Content = wpPrivilege } };
             tbContParam.Items.Add(itPrivilege);
             p = wpPrivilege;
-            labepl5 = Ajouter(p, new Label());
-            tbLogin = Ajouter(p, new TextBox());
-            labelp43 = Ajouter(p, new Label());
-            tbNomUtilisateur = Ajouter(p, new TextBox());
-            labelp44 = Ajouter(p, new Label());
-            tbPrenom = Ajouter(p, new TextBox());
-            labelp45 = Ajouter(p, new Label());
-            tbPass = Ajouter(p, new TextBox());
+            labepl5 = Ajouter(p, new Label { Content = "Login :" });
+            tbLogin = Lier(Ajouter(p, new TextBox()), "LoginEmploye");
+            labelp43 = Ajouter(p, new Label { Content = "Nom :" });
+            tbNomUtilisateur = Lier(Ajouter(p, new TextBox()), "NomEmploye");
+            labelp44 = Ajouter(p, new Label { Content = "Prénom :" });
+            tbPrenom = Lier(Ajouter(p, new TextBox()), "PrenomEmploye");
+            labelp45 = Ajouter(p, new Label { Content = "Mot de passe :" });
+            tbPass = Lier(Ajouter(p, new TextBox { Foreground = Brushes.White }), "PassEmploye");
             tbPasseWord = Ajouter(p, new PasswordBox());
-            labelp46 = Ajouter(p, new Label());
+            labelp46 = Ajouter(p, new Label { Content = "Confirmation :" });
             tbPassConfirm = Ajouter(p, new PasswordBox());
             tbPassConfirm.PreviewKeyUp += Passer_PreviewKeyUp;
             tbPassConfirm.LostFocus += tbPassConfirm_LostFocus;
-            tbShowPass = Ajouter(p, new Button());
+            tbShowPass = Ajouter(p, new Button { Content = "Afficher" });
             tbShowPass.LostFocus += tbShowPass_LostFocus;
             tbShowPass.Click += tbShowPass_Click;
             lbtraitN1 = Ajouter(p, new Label());
-            labelp48 = Ajouter(p, new Label());
-            ckbConf = Ajouter(p, new CheckBox());
-            labelp49 = Ajouter(p, new Label());
-            ckbPrivi = Ajouter(p, new CheckBox());
-            labelp50 = Ajouter(p, new Label());
-            ckbGesPaie = Ajouter(p, new CheckBox());
-            label51 = Ajouter(p, new Label());
-            ckbTraitS = Ajouter(p, new CheckBox());
-            label52 = Ajouter(p, new Label());
-            ckbContrat = Ajouter(p, new CheckBox());
-            label53 = Ajouter(p, new Label());
-            ckbCV = Ajouter(p, new CheckBox());
-            label54 = Ajouter(p, new Label());
-            ckbSuivi = Ajouter(p, new CheckBox());
-            label55 = Ajouter(p, new Label());
-            ckbSalaire = Ajouter(p, new CheckBox());
-            label56 = Ajouter(p, new Label());
-            ckbAvantage = Ajouter(p, new CheckBox());
-            label58 = Ajouter(p, new Label());
-            ckbAvance = Ajouter(p, new CheckBox());
+            labelp48 = Ajouter(p, new Label { Content = "Configuration :" });
+            ckbConf = Lier(Ajouter(p, new CheckBox()), "AcesConf");
+            labelp49 = Ajouter(p, new Label { Content = "Privilèges :" });
+            ckbPrivi = Lier(Ajouter(p, new CheckBox()), "AcesPriv");
+            labelp50 = Ajouter(p, new Label { Content = "Gestion de la paie :" });
+            ckbGesPaie = Lier(Ajouter(p, new CheckBox()), "AcesGesP");
+            label51 = Ajouter(p, new Label { Content = "Traitement des salaires :" });
+            ckbTraitS = Lier(Ajouter(p, new CheckBox()), "AcesTraitS");
+            label52 = Ajouter(p, new Label { Content = "Contrats :" });
+            ckbContrat = Lier(Ajouter(p, new CheckBox()), "AcesContrat");
+            label53 = Ajouter(p, new Label { Content = "CV :" });
+            ckbCV = Lier(Ajouter(p, new CheckBox()), "AcesCV");
+            label54 = Ajouter(p, new Label { Content = "Suivi :" });
+            ckbSuivi = Lier(Ajouter(p, new CheckBox()), "AcesSuivi");
+            label55 = Ajouter(p, new Label { Content = "Salaires :" });
+            ckbSalaire = Lier(Ajouter(p, new CheckBox()), "AcesSalaire");
+            label56 = Ajouter(p, new Label { Content = "Avantages :" });
+            ckbAvantage = Lier(Ajouter(p, new CheckBox()), "AcesAvantage");
+            label58 = Ajouter(p, new Label { Content = "Avances :" });
+            ckbAvance = Lier(Ajouter(p, new CheckBox()), "AcesAvance");
             labeltrait0 = Ajouter(p, new Label());
-            labelAjout = Ajouter(p, new Label());
-            ckbAjout = Ajouter(p, new CheckBox());
-            labelModif = Ajouter(p, new Label());
-            ckbModif = Ajouter(p, new CheckBox());
-            labelToast = Ajouter(p, new Label());
-            ckbToast = Ajouter(p, new CheckBox());
+            labelAjout = Ajouter(p, new Label { Content = "Ajout du personnel :" });
+            ckbAjout = Lier(Ajouter(p, new CheckBox()), "AcesAjoutP");
+            labelModif = Ajouter(p, new Label { Content = "Modification du personnel :" });
+            ckbModif = Lier(Ajouter(p, new CheckBox()), "AcesModifP");
+            labelToast = Ajouter(p, new Label { Content = "Alertes :" });
+            ckbToast = Lier(Ajouter(p, new CheckBox()), "AcesCA");
             labeltrait = Ajouter(p, new Label());
-            labelfrais1 = Ajouter(p, new Label());
-            ckbFraisEcri = Ajouter(p, new CheckBox());
-            labelfrais2 = Ajouter(p, new Label());
-            ckbFraisLect = Ajouter(p, new CheckBox());
+            labelfrais1 = Ajouter(p, new Label { Content = "Frais médicaux (écriture) :" });
+            ckbFraisEcri = Lier(Ajouter(p, new CheckBox()), "AcesFraisEcri");
+            labelfrais2 = Ajouter(p, new Label { Content = "Frais médicaux (lecture) :" });
+            ckbFraisLect = Lier(Ajouter(p, new CheckBox()), "AcesFraisLect");
             lbtraitN2 = Ajouter(p, new Label());
-            labelp47 = Ajouter(p, new Label());
-            cbPrivilege = Ajouter(p, new ComboBox());
+            labelp47 = Ajouter(p, new Label { Content = "Filtre des données :" });
+            cbPrivilege = Lier(Ajouter(p, new ComboBox { IsEditable = true }), "PrivilegeEmploye");
             cbPrivilege.GotFocus += cbPrivilege_GotFocus;
-            tbTypeData = Ajouter(p, new TextBox());
+            cbPrivilege.LostFocus += cbPrivilege_LostFocus;
+            tbTypeData = Lier(Ajouter(p, new TextBox()), "Sticker2");
             lbtraitN3 = Ajouter(p, new Label());
 
             //Affichage bulletin
             wpAutres = new WrapPanel();
-            tbContParam.Items.Add(new TabItem { Content = wpAutres });
+            tbContParam.Items.Add(new TabItem { Header = "Affichage bulletin", Content = new ScrollViewer { Content = wpAutres } });
             p = wpAutres;
-            lbNomenTitre = Ajouter(p, new Label());
-            lbSecu = Ajouter(p, new Label());
-            tbAffSecu = Ajouter(p, new TextBox());
-            label23y = Ajouter(p, new Label());
-            tbAffPrime = Ajouter(p, new TextBox());
-            label25tx = Ajouter(p, new Label());
-            tbAffIndemL = Ajouter(p, new TextBox());
-            label25xx = Ajouter(p, new Label());
-            tbAffIndemT = Ajouter(p, new TextBox());
-            label25xy = Ajouter(p, new Label());
-            tbAffIndemR = Ajouter(p, new TextBox());
-            label25xz = Ajouter(p, new Label());
-            tbAffIndemI = Ajouter(p, new TextBox());
-            label25xt = Ajouter(p, new Label());
-            tbAffIndemE = Ajouter(p, new TextBox());
-            label25xs = Ajouter(p, new Label());
-            tbAffIndemA = Ajouter(p, new TextBox());
-            label25xq = Ajouter(p, new Label());
-            tbAffIndemU = Ajouter(p, new TextBox());
-            label25xfq = Ajouter(p, new Label());
-            tbAffIndem3 = Ajouter(p, new TextBox());
-            label25xfs = Ajouter(p, new Label());
-            tbAffIndem4 = Ajouter(p, new TextBox());
-            label2x9 = Ajouter(p, new Label());
-            tbAffAutreAvan1 = Ajouter(p, new TextBox());
-            label3x0y = Ajouter(p, new Label());
-            tbAffAutreAvan2 = Ajouter(p, new TextBox());
-            label3x0d = Ajouter(p, new Label());
-            tbAffAutreAvan3 = Ajouter(p, new TextBox());
-            label25xh = Ajouter(p, new Label());
-            tbAffHeureSup1 = Ajouter(p, new TextBox());
-            label2x9x = Ajouter(p, new Label());
-            tbAffHeureSup2 = Ajouter(p, new TextBox());
-            label30xx = Ajouter(p, new Label());
-            tbAffHeureSup3 = Ajouter(p, new TextBox());
-            label29xy = Ajouter(p, new Label());
-            tbAffHeureSup4 = Ajouter(p, new TextBox());
-            labelxx30 = Ajouter(p, new Label());
-            tbAffAvance = Ajouter(p, new TextBox());
-            labeltx30X = Ajouter(p, new Label());
-            tbAffAssurance = Ajouter(p, new TextBox());
-            label3x0xy = Ajouter(p, new Label());
-            tbAffAutreRetenu1 = Ajouter(p, new TextBox());
-            labeltx30 = Ajouter(p, new Label());
-            tbAffAutreRetenu2 = Ajouter(p, new TextBox());
-            labeltx30x = Ajouter(p, new Label());
-            tbAffAutreRetenu3 = Ajouter(p, new TextBox());
-            labeltx30xq = Ajouter(p, new Label());
-            tbAffAutreRetenu4 = Ajouter(p, new TextBox());
-            lb00 = Ajouter(p, new Label());
-            tbAffCRetenuEmpP1 = Ajouter(p, new TextBox());
-            lb01 = Ajouter(p, new Label());
-            tbAffCTauxEmpP1 = Ajouter(p, new TextBox());
-            lb02 = Ajouter(p, new Label());
-            tbAffCRetenuEmpP2 = Ajouter(p, new TextBox());
-            lb03 = Ajouter(p, new Label());
-            tbAffCTauxEmpP2 = Ajouter(p, new TextBox());
-            lb032 = Ajouter(p, new Label());
-            tbAffCRetenuEmpP3 = Ajouter(p, new TextBox());
-            lb033 = Ajouter(p, new Label());
-            tbAffCTauxEmpP3 = Ajouter(p, new TextBox());
-            lb032x = Ajouter(p, new Label());
-            tbAffCRetenuEmpP4 = Ajouter(p, new TextBox());
-            lb033x = Ajouter(p, new Label());
-            tbAffCTauxEmpP4 = Ajouter(p, new TextBox());
-            lb04 = Ajouter(p, new Label());
-            tbAffCRetenuPatP1 = Ajouter(p, new TextBox());
-            lb05 = Ajouter(p, new Label());
-            tbAffCTauxPatP1 = Ajouter(p, new TextBox());
-            lb06 = Ajouter(p, new Label());
-            tbAffCRetenuPatP2 = Ajouter(p, new TextBox());
-            lb07 = Ajouter(p, new Label());
-            tbAffCTauxPatP2 = Ajouter(p, new TextBox());
-            lb036 = Ajouter(p, new Label());
-            tbAffCRetenuPatP3 = Ajouter(p, new TextBox());
-            lb037 = Ajouter(p, new Label());
-            tbAffCTauxPatP3 = Ajouter(p, new TextBox());
-            lb036x = Ajouter(p, new Label());
-            tbAffCRetenuPatP4 = Ajouter(p, new TextBox());
-            lb037x = Ajouter(p, new Label());
-            tbAffCTauxPatP4 = Ajouter(p, new TextBox());
-            lb08 = Ajouter(p, new Label());
-            tbAffITSRetenuEmpP1 = Ajouter(p, new TextBox());
-            lb09 = Ajouter(p, new Label());
-            tbAffITSTauxP1 = Ajouter(p, new TextBox());
-            lb10 = Ajouter(p, new Label());
-            tbAffITSRetenuEmpP2 = Ajouter(p, new TextBox());
-            lb11 = Ajouter(p, new Label());
-            tbAffITSTauxP2 = Ajouter(p, new TextBox());
-            lb10igr = Ajouter(p, new Label());
-            tbAffITSRetenuEmpP3 = Ajouter(p, new TextBox());
-            lb11igr = Ajouter(p, new Label());
-            tbAffITSTauxP3 = Ajouter(p, new TextBox());
+            lbNomenTitre = Ajouter(p, new Label { Content = "Libellés du bulletin" });
+            lbSecu = Ajouter(p, new Label { Content = "N° sécurité sociale :" });
+            tbAffSecu = Lier(Ajouter(p, new TextBox()), "AffSecu");
+            label23y = Ajouter(p, new Label { Content = "Prime :" });
+            tbAffPrime = Lier(Ajouter(p, new TextBox()), "AffPrime");
+            label25tx = Ajouter(p, new Label { Content = "Indemnité de logement :" });
+            tbAffIndemL = Lier(Ajouter(p, new TextBox()), "AffIndemL");
+            label25xx = Ajouter(p, new Label { Content = "Indemnité de transport :" });
+            tbAffIndemT = Lier(Ajouter(p, new TextBox()), "AffIndemT");
+            label25xy = Ajouter(p, new Label { Content = "Indemnité de déplacement :" });
+            tbAffIndemR = Lier(Ajouter(p, new TextBox()), "AffIndemR");
+            label25xz = Ajouter(p, new Label { Content = "Indemnité de technicité :" });
+            tbAffIndemI = Lier(Ajouter(p, new TextBox()), "AffIndemI");
+            label25xt = Ajouter(p, new Label { Content = "Indemnité d'expatriation :" });
+            tbAffIndemE = Lier(Ajouter(p, new TextBox()), "AffIndemE");
+            label25xs = Ajouter(p, new Label { Content = "Indemnité de danger :" });
+            tbAffIndemA = Lier(Ajouter(p, new TextBox()), "AffIndemA");
+            label25xq = Ajouter(p, new Label { Content = "Indemnité de salissure :" });
+            tbAffIndemU = Lier(Ajouter(p, new TextBox()), "AffIndemU");
+            label25xfq = Ajouter(p, new Label { Content = "Autre indemnité 3 :" });
+            tbAffIndem3 = Lier(Ajouter(p, new TextBox()), "AffIndem3");
+            label25xfs = Ajouter(p, new Label { Content = "Autre indemnité 4 :" });
+            tbAffIndem4 = Lier(Ajouter(p, new TextBox()), "AffIndem4");
+            label2x9 = Ajouter(p, new Label { Content = "Autre avantage 1 :" });
+            tbAffAutreAvan1 = Lier(Ajouter(p, new TextBox()), "AffAutreAvan1");
+            label3x0y = Ajouter(p, new Label { Content = "Autre avantage 2 :" });
+            tbAffAutreAvan2 = Lier(Ajouter(p, new TextBox()), "AffAutreAvan2");
+            label3x0d = Ajouter(p, new Label { Content = "Autre avantage 3 :" });
+            ckbisAvantage3 = Ajouter(p, new CheckBox { Content = "Actif", IsChecked = true });
+            ckbisAvantage3.Checked += ckbisAvantage3_Checked;
+            ckbisAvantage3.Unchecked += ckbisCtzAvantage3_Unchecked;
+            tbAffAutreAvan3 = Lier(Ajouter(p, new TextBox()), "AffAutreAvan3");
+            label25xh = Ajouter(p, new Label { Content = "Heures supplémentaires 1 :" });
+            tbAffHeureSup1 = Lier(Ajouter(p, new TextBox()), "AffHeureSup1");
+            label2x9x = Ajouter(p, new Label { Content = "Heures supplémentaires 2 :" });
+            tbAffHeureSup2 = Lier(Ajouter(p, new TextBox()), "AffHeureSup2");
+            label30xx = Ajouter(p, new Label { Content = "Heures supplémentaires 3 :" });
+            tbAffHeureSup3 = Lier(Ajouter(p, new TextBox()), "AffHeureSup3");
+            label29xy = Ajouter(p, new Label { Content = "Heures supplémentaires 4 :" });
+            tbAffHeureSup4 = Lier(Ajouter(p, new TextBox()), "AffHeureSup4");
+            labelxx30 = Ajouter(p, new Label { Content = "Avance :" });
+            tbAffAvance = Lier(Ajouter(p, new TextBox()), "AffAvance");
+            labeltx30X = Ajouter(p, new Label { Content = "Assurance :" });
+            tbAffAssurance = Lier(Ajouter(p, new TextBox()), "AffAssurance");
+            label3x0xy = Ajouter(p, new Label { Content = "Autre retenue 1 :" });
+            tbAffAutreRetenu1 = Lier(Ajouter(p, new TextBox()), "AffAutreRetenu1");
+            labeltx30 = Ajouter(p, new Label { Content = "Autre retenue 2 :" });
+            tbAffAutreRetenu2 = Lier(Ajouter(p, new TextBox()), "AffAutreRetenu2");
+            labeltx30x = Ajouter(p, new Label { Content = "Autre retenue 3 :" });
+            tbAffAutreRetenu3 = Lier(Ajouter(p, new TextBox()), "AffAutreRetenu3");
+            labeltx30xq = Ajouter(p, new Label { Content = "Autre retenue 4 :" });
+            tbAffAutreRetenu4 = Lier(Ajouter(p, new TextBox()), "AffAutreRetenu4");
+            lb00 = Ajouter(p, new Label { Content = "Cotisation 1 employé :" });
+            tbAffCRetenuEmpP1 = Lier(Ajouter(p, new TextBox()), "AffCRetenuEmpP1");
+            lb01 = Ajouter(p, new Label { Content = "Taux cotisation 1 employé :" });
+            tbAffCTauxEmpP1 = Lier(Ajouter(p, new TextBox()), "AffCTauxEmpP1");
+            lb02 = Ajouter(p, new Label { Content = "Cotisation 2 employé :" });
+            tbAffCRetenuEmpP2 = Lier(Ajouter(p, new TextBox()), "AffCRetenuEmpP2");
+            lb03 = Ajouter(p, new Label { Content = "Taux cotisation 2 employé :" });
+            tbAffCTauxEmpP2 = Lier(Ajouter(p, new TextBox()), "AffCTauxEmpP2");
+            lb032 = Ajouter(p, new Label { Content = "Cotisation 3 employé :" });
+            tbAffCRetenuEmpP3 = Lier(Ajouter(p, new TextBox()), "AffCRetenuEmpP3");
+            lb033 = Ajouter(p, new Label { Content = "Taux cotisation 3 employé :" });
+            tbAffCTauxEmpP3 = Lier(Ajouter(p, new TextBox()), "AffCTauxEmpP3");
+            lb032x = Ajouter(p, new Label { Content = "Cotisation 4 employé :" });
+            tbAffCRetenuEmpP4 = Lier(Ajouter(p, new TextBox()), "AffCRetenuEmpP4");
+            lb033x = Ajouter(p, new Label { Content = "Taux cotisation 4 employé :" });
+            tbAffCTauxEmpP4 = Lier(Ajouter(p, new TextBox()), "AffCTauxEmpP4");
+            lb04 = Ajouter(p, new Label { Content = "Cotisation 1 patronale :" });
+            tbAffCRetenuPatP1 = Lier(Ajouter(p, new TextBox()), "AffCRetenuPatP1");
+            lb05 = Ajouter(p, new Label { Content = "Taux cotisation 1 patronale :" });
+            tbAffCTauxPatP1 = Lier(Ajouter(p, new TextBox()), "AffCTauxPatP1");
+            lb06 = Ajouter(p, new Label { Content = "Cotisation 2 patronale :" });
+            tbAffCRetenuPatP2 = Lier(Ajouter(p, new TextBox()), "AffCRetenuPatP2");
+            lb07 = Ajouter(p, new Label { Content = "Taux cotisation 2 patronale :" });
+            tbAffCTauxPatP2 = Lier(Ajouter(p, new TextBox()), "AffCTauxPatP2");
+            lb036 = Ajouter(p, new Label { Content = "Cotisation 3 patronale :" });
+            tbAffCRetenuPatP3 = Lier(Ajouter(p, new TextBox()), "AffCRetenuPatP3");
+            lb037 = Ajouter(p, new Label { Content = "Taux cotisation 3 patronale :" });
+            tbAffCTauxPatP3 = Lier(Ajouter(p, new TextBox()), "AffCTauxPatP3");
+            lb036x = Ajouter(p, new Label { Content = "Cotisation 4 patronale :" });
+            tbAffCRetenuPatP4 = Lier(Ajouter(p, new TextBox()), "AffCRetenuPatP4");
+            lb037x = Ajouter(p, new Label { Content = "Taux cotisation 4 patronale :" });
+            tbAffCTauxPatP4 = Lier(Ajouter(p, new TextBox()), "AffCTauxPatP4");
+            lb08 = Ajouter(p, new Label { Content = "Impôt 1 :" });
+            tbAffITSRetenuEmpP1 = Lier(Ajouter(p, new TextBox()), "AffITSRetenuEmpP1");
+            lb09 = Ajouter(p, new Label { Content = "Taux impôt 1 :" });
+            tbAffITSTauxP1 = Lier(Ajouter(p, new TextBox()), "AffITSTauxP1");
+            lb10 = Ajouter(p, new Label { Content = "Impôt 2 :" });
+            tbAffITSRetenuEmpP2 = Lier(Ajouter(p, new TextBox()), "AffITSRetenuEmpP2");
+            lb11 = Ajouter(p, new Label { Content = "Taux impôt 2 :" });
+            tbAffITSTauxP2 = Lier(Ajouter(p, new TextBox()), "AffITSTauxP2");
+            lb10igr = Ajouter(p, new Label { Content = "Impôt 3 :" });
+            tbAffITSRetenuEmpP3 = Lier(Ajouter(p, new TextBox()), "AffITSRetenuEmpP3");
+            lb11igr = Ajouter(p, new Label { Content = "Taux impôt 3 :" });
+            tbAffITSTauxP3 = Lier(Ajouter(p, new TextBox()), "AffITSTauxP3");
             tbConvention = Ajouter(p, new TextBox());
 
             //Centres de cout
-            wpCcout = new WrapPanel();
-            tbContParam.Items.Add(new TabItem { Content = wpCcout });
+            wpCcout = Ajouter(wpAutres, new WrapPanel());
             p = wpCcout;
-            lbccx1 = Ajouter(p, new Label());
-            lbcc1 = Ajouter(p, new Label());
-            tbProjet = Ajouter(p, new TextBox());
-            lbcc2 = Ajouter(p, new Label());
-            tbPourcentage = Ajouter(p, new TextBox());
-            lbc01 = Ajouter(p, new Label());
-            tbCode0 = Ajouter(p, new TextBox());
-            lbc02 = Ajouter(p, new Label());
-            tbCode1 = Ajouter(p, new TextBox());
-            lbc03 = Ajouter(p, new Label());
-            tbCode2 = Ajouter(p, new TextBox());
-            lbc04 = Ajouter(p, new Label());
-            tbCode3 = Ajouter(p, new TextBox());
-            lbc05 = Ajouter(p, new Label());
-            tbCode4 = Ajouter(p, new TextBox());
-            lbc06 = Ajouter(p, new Label());
-            tbCode5 = Ajouter(p, new TextBox());
-            lbc07 = Ajouter(p, new Label());
-            tbCode6 = Ajouter(p, new TextBox());
-            lbc08 = Ajouter(p, new Label());
-            tbCode7 = Ajouter(p, new TextBox());
-            lbc09 = Ajouter(p, new Label());
-            tbCode8 = Ajouter(p, new TextBox());
-            lbc10 = Ajouter(p, new Label());
-            tbCode9 = Ajouter(p, new TextBox());
+            lbccx1 = Ajouter(p, new Label { Content = "Centres de coût" });
+            lbcc1 = Ajouter(p, new Label { Content = "Projet :" });
+            tbProjet = Lier(Ajouter(p, new TextBox()), "Projet");
+            lbcc2 = Ajouter(p, new Label { Content = "Pourcentage :" });
+            tbPourcentage = Lier(Ajouter(p, new TextBox()), "Pourcentage");
+            lbc01 = Ajouter(p, new Label { Content = "Code 0 :" });
+            tbCode0 = Lier(Ajouter(p, new TextBox()), "Code0");
+            lbc02 = Ajouter(p, new Label { Content = "Code 1 :" });
+            tbCode1 = Lier(Ajouter(p, new TextBox()), "Code1");
+            lbc03 = Ajouter(p, new Label { Content = "Code 2 :" });
+            tbCode2 = Lier(Ajouter(p, new TextBox()), "Code2");
+            lbc04 = Ajouter(p, new Label { Content = "Code 3 :" });
+            tbCode3 = Lier(Ajouter(p, new TextBox()), "Code3");
+            lbc05 = Ajouter(p, new Label { Content = "Code 4 :" });
+            tbCode4 = Lier(Ajouter(p, new TextBox()), "Code4");
+            lbc06 = Ajouter(p, new Label { Content = "Code 5 :" });
+            tbCode5 = Lier(Ajouter(p, new TextBox()), "Code5");
+            lbc07 = Ajouter(p, new Label { Content = "Code 6 :" });
+            tbCode6 = Lier(Ajouter(p, new TextBox()), "Code6");
+            lbc08 = Ajouter(p, new Label { Content = "Code 7 :" });
+            tbCode7 = Lier(Ajouter(p, new TextBox()), "Code7");
+            lbc09 = Ajouter(p, new Label { Content = "Code 8 :" });
+            tbCode8 = Lier(Ajouter(p, new TextBox()), "Code8");
+            lbc10 = Ajouter(p, new Label { Content = "Code 9 :" });
+            tbCode9 = Lier(Ajouter(p, new TextBox()), "Code9");
 
             //Frais medicaux
             wpFrais = new WrapPanel();
-            tbContParam.Items.Add(new TabItem { Content = wpFrais });
+            tbContParam.Items.Add(new TabItem { Header = "Frais médicaux", Content = new ScrollViewer { Content = wpFrais } });
             p = wpFrais;
-            lbLibelleAnnee = Ajouter(p, new Label());
-            tbCodeAnnee = Ajouter(p, new TextBox());
-            lbBudgetAnnee = Ajouter(p, new Label());
-            tbBudgetAnnee = Ajouter(p, new TextBox());
-            lbProvisionIndAnneeP = Ajouter(p, new Label());
-            tbProvisionIndAnneeP = Ajouter(p, new TextBox());
+            lbLibelleAnnee = Ajouter(p, new Label { Content = "Année :" });
+            tbCodeAnnee = Lier(Ajouter(p, new TextBox()), "AnneeSuivi");
+            lbBudgetAnnee = Ajouter(p, new Label { Content = "Budget annuel :" });
+            tbBudgetAnnee = Lier(Ajouter(p, new TextBox()), "BudgetAnnee");
+            lbProvisionIndAnneeP = Ajouter(p, new Label { Content = "Provision annuelle :" });
+            tbProvisionIndAnneeP = Lier(Ajouter(p, new TextBox()), "ProvisionIndAnneeP");
             tbProvisionIndAnneeP.LostFocus += tbProvisionIndAnneeP_LostFocus;
-            lbProvisionIndAnneeM = Ajouter(p, new Label());
-            tbProvisionIndAnneeM = Ajouter(p, new TextBox());
-            labelbenef = Ajouter(p, new Label());
-            ckbisBenefReel = Ajouter(p, new CheckBox());
+            lbProvisionIndAnneeM = Ajouter(p, new Label { Content = "Provision mensuelle :" });
+            tbProvisionIndAnneeM = Lier(Ajouter(p, new TextBox()), "ProvisionIndAnneeM");
+            labelbenef = Ajouter(p, new Label { Content = "Bénéfice réel :" });
+            ckbisBenefReel = Lier(Ajouter(p, new CheckBox()), "isBenefReel");
+            butPlus = Ajouter(p, new Button { Content = "Nouvelle année" });
+            butPlus.Click += butPlus_Click;
             tbContFraisMedoc = Ajouter(p, new TabControl());
             tbContFraisMedoc.SelectionChanged += tbContFraisMedoc_SelectionChanged;
             dgListeTypeRembours = new System.Windows.Controls.DataGrid();
-            tbContFraisMedoc.Items.Add(new TabItem { Content = dgListeTypeRembours });
+            tbContFraisMedoc.Items.Add(new TabItem { Header = "Type de remboursement", Content = dgListeTypeRembours });
             dgListePrestataires = new System.Windows.Controls.DataGrid();
-            tbContFraisMedoc.Items.Add(new TabItem { Content = dgListePrestataires });
+            tbContFraisMedoc.Items.Add(new TabItem { Header = "Prestataire", Content = dgListePrestataires });
 
             //Cloture et mail
             wpCloture = new WrapPanel();
-            tbContParam.Items.Add(new TabItem { Content = wpCloture });
+            tbContParam.Items.Add(new TabItem { Header = "Clôture et mail", Content = new ScrollViewer { Content = wpCloture } });
             p = wpCloture;
-            lbClot1 = Ajouter(p, new Label());
-            lbClot2 = Ajouter(p, new Label());
-            tbNomPreavis = Ajouter(p, new TextBox());
-            lbClot3 = Ajouter(p, new Label());
-            tbDefautPreavis = Ajouter(p, new TextBox());
-            ckbisImpPreavis = Ajouter(p, new CheckBox());
-            ckbisCtzPreavis = Ajouter(p, new CheckBox());
-            lbClot4 = Ajouter(p, new Label());
-            tbNomCongesNonPris = Ajouter(p, new TextBox());
-            lbClot5 = Ajouter(p, new Label());
-            tbMaxJrsCong = Ajouter(p, new TextBox());
-            ckbisImpCongesNonPris = Ajouter(p, new CheckBox());
-            ckbisCtzCongesNonPris = Ajouter(p, new CheckBox());
-            lbClot6 = Ajouter(p, new Label());
-            tbNom0a5ans = Ajouter(p, new TextBox());
-            lbClot7 = Ajouter(p, new Label());
-            tbTaux0a5ans = Ajouter(p, new TextBox());
-            ckbisImp0a5ans = Ajouter(p, new CheckBox());
-            ckbisCtz0a5ans = Ajouter(p, new CheckBox());
-            lbClot8 = Ajouter(p, new Label());
-            tbNom5a10ans = Ajouter(p, new TextBox());
-            lbClot9 = Ajouter(p, new Label());
-            tbTaux5a10ans = Ajouter(p, new TextBox());
-            ckbisImp5a10ans = Ajouter(p, new CheckBox());
-            ckbisCtz5a10ans = Ajouter(p, new CheckBox());
-            lbClo10 = Ajouter(p, new Label());
-            tbNomSup10ans = Ajouter(p, new TextBox());
-            lbClo11 = Ajouter(p, new Label());
-            tbTauxSup10ans = Ajouter(p, new TextBox());
-            ckbisImpSup10ans = Ajouter(p, new CheckBox());
-            ckbisCtzSup10ans = Ajouter(p, new CheckBox());
-            lbClo12 = Ajouter(p, new Label());
-            tbNomSpecialEco = Ajouter(p, new TextBox());
-            lbClo13 = Ajouter(p, new Label());
-            tbTauxSpecialEco = Ajouter(p, new TextBox());
-            ckbisImpSpecialEco = Ajouter(p, new CheckBox());
-            ckbisCtzSpecialEco = Ajouter(p, new CheckBox());
-            lbClo14 = Ajouter(p, new Label());
-            tbNomPrimeDepart = Ajouter(p, new TextBox());
-            lbClo15 = Ajouter(p, new Label());
-            tbMaxPrimeDepart = Ajouter(p, new TextBox());
-            ckbisImpPrimeDepart = Ajouter(p, new CheckBox());
-            ckbisCtzPrimeDepart = Ajouter(p, new CheckBox());
-            lbClo18 = Ajouter(p, new Label());
-            tbNomAvNatDepart = Ajouter(p, new TextBox());
-            lbClo19 = Ajouter(p, new Label());
-            tbMaxAvNatDepart = Ajouter(p, new TextBox());
-            ckbisImpAvNatDepart = Ajouter(p, new CheckBox());
-            ckbisCtzAvNatDepart = Ajouter(p, new CheckBox());
-            lbClo16 = Ajouter(p, new Label());
-            tbNomBonusDepart = Ajouter(p, new TextBox());
-            lbClo17 = Ajouter(p, new Label());
-            tbMaxBonusDepart = Ajouter(p, new TextBox());
-            ckbisImpBonusDepart = Ajouter(p, new CheckBox());
-            ckbisCtzBonusDepart = Ajouter(p, new CheckBox());
-            lbClo20 = Ajouter(p, new Label());
+            lbClot1 = Ajouter(p, new Label { Content = "Clôture de contrat" });
+            lbClot2 = Ajouter(p, new Label { Content = "Préavis :" });
+            tbNomPreavis = Lier(Ajouter(p, new TextBox()), "NomPreavis");
+            lbClot3 = Ajouter(p, new Label { Content = "Durée par défaut :" });
+            tbDefautPreavis = Lier(Ajouter(p, new TextBox { IsEnabled = false }), "DefautPreavis");
+            ckbisImpPreavis = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpPreavis");
+            ckbisCtzPreavis = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzPreavis");
+            tbCodePreavis = Ajouter(p, new TextBox { IsEnabled = false });
+            ckbisImpPreavis.Checked += ckbisImpPreavis_Checked;
+            ckbisImpPreavis.Unchecked += ckbisImpPreavis_Unchecked;
+            lbClot4 = Ajouter(p, new Label { Content = "Congés non pris :" });
+            tbNomCongesNonPris = Lier(Ajouter(p, new TextBox()), "NomCongesNonPris");
+            lbClot5 = Ajouter(p, new Label { Content = "Maximum de jours de congé :" });
+            tbMaxJrsCong = Lier(Ajouter(p, new TextBox()), "MaxJrsCong");
+            ckbisImpCongesNonPris = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpCongesNonPris");
+            ckbisCtzCongesNonPris = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzCongesNonPris");
+            tbCodeCongesNonPris = Ajouter(p, new TextBox { IsEnabled = false });
+            ckbisImpCongesNonPris.Checked += ckbisImpCongesNonPris_Checked;
+            ckbisImpCongesNonPris.Unchecked += ckbisImpCongesNonPris_Unchecked;
+            lbClot6 = Ajouter(p, new Label { Content = "Indemnité de 0 à 5 ans :" });
+            tbNom0a5ans = Lier(Ajouter(p, new TextBox()), "Nom0a5ans");
+            lbClot7 = Ajouter(p, new Label { Content = "Taux :" });
+            tbTaux0a5ans = Lier(Ajouter(p, new TextBox()), "Taux0a5ans");
+            ckbisImp0a5ans = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImp0a5ans");
+            ckbisCtz0a5ans = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtz0a5ans");
+            tbCode0a5ans = Ajouter(p, new TextBox { IsEnabled = false });
+            ckbisImp0a5ans.Checked += ckbisImp0a5ans_Checked;
+            ckbisImp0a5ans.Unchecked += ckbisImp0a5ans_Unchecked;
+            lbClot8 = Ajouter(p, new Label { Content = "Indemnité de 5 à 10 ans :" });
+            tbNom5a10ans = Lier(Ajouter(p, new TextBox()), "Nom5a10ans");
+            lbClot9 = Ajouter(p, new Label { Content = "Taux :" });
+            tbTaux5a10ans = Lier(Ajouter(p, new TextBox()), "Taux5a10ans");
+            ckbisImp5a10ans = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImp5a10ans");
+            ckbisCtz5a10ans = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtz5a10ans");
+            tbCode5a10ans = Ajouter(p, new TextBox { IsEnabled = false });
+            ckbisImp5a10ans.Checked += ckbisImp5a10ans_Checked;
+            ckbisImp5a10ans.Unchecked += ckbisImp5a10ans_Unchecked;
+            lbClo10 = Ajouter(p, new Label { Content = "Indemnité de plus de 10 ans :" });
+            tbNomSup10ans = Lier(Ajouter(p, new TextBox()), "NomSup10ans");
+            lbClo11 = Ajouter(p, new Label { Content = "Taux :" });
+            tbTauxSup10ans = Lier(Ajouter(p, new TextBox()), "TauxSup10ans");
+            ckbisImpSup10ans = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpSup10ans");
+            ckbisCtzSup10ans = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzSup10ans");
+            tbCodeSup10ans = Ajouter(p, new TextBox { IsEnabled = false });
+            ckbisImpSup10ans.Checked += ckbisImpSup10ans_Checked;
+            ckbisImpSup10ans.Unchecked += ckbisImpSup10ans_Unchecked;
+            lbClo12 = Ajouter(p, new Label { Content = "Indemnité spéciale économique :" });
+            tbNomSpecialEco = Lier(Ajouter(p, new TextBox()), "NomSpecialEco");
+            lbClo13 = Ajouter(p, new Label { Content = "Taux :" });
+            tbTauxSpecialEco = Lier(Ajouter(p, new TextBox()), "TauxSpecialEco");
+            ckbisImpSpecialEco = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpSpecialEco");
+            ckbisCtzSpecialEco = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzSpecialEco");
+            tbCodeSpecialEco = Ajouter(p, new TextBox { IsEnabled = false });
+            ckbisImpSpecialEco.Checked += ckbisImpSpecialEco_Checked;
+            ckbisImpSpecialEco.Unchecked += ckbisImpSpecialEco_Unchecked;
+            lbClo14 = Ajouter(p, new Label { Content = "Prime de départ :" });
+            tbNomPrimeDepart = Lier(Ajouter(p, new TextBox()), "NomPrimeDepart");
+            lbClo15 = Ajouter(p, new Label { Content = "Maximum :" });
+            tbMaxPrimeDepart = Lier(Ajouter(p, new TextBox()), "MaxPrimeDepart");
+            ckbisImpPrimeDepart = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpPrimeDepart");
+            ckbisCtzPrimeDepart = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzPrimeDepart");
+            tbCodePrimeDepart = Ajouter(p, new TextBox { IsEnabled = false });
+            ckbisImpPrimeDepart.Checked += ckbisImpPrimeDepart_Checked;
+            ckbisImpPrimeDepart.Unchecked += ckbisImpPrimeDepart_Unchecked;
+            lbClo18 = Ajouter(p, new Label { Content = "Avantage en nature de départ :" });
+            tbNomAvNatDepart = Lier(Ajouter(p, new TextBox()), "NomAvNatDepart");
+            lbClo19 = Ajouter(p, new Label { Content = "Maximum :" });
+            tbMaxAvNatDepart = Lier(Ajouter(p, new TextBox()), "MaxAvNatDepart");
+            ckbisImpAvNatDepart = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpAvNatDepart");
+            ckbisCtzAvNatDepart = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzAvNatDepart");
+            tbCodeAvNatDepart = Ajouter(p, new TextBox { IsEnabled = false });
+            ckbisImpAvNatDepart.Checked += ckbisImpAvNatDepart_Checked;
+            ckbisImpAvNatDepart.Unchecked += ckbisImpAvNatDepart_Unchecked;
+            lbClo16 = Ajouter(p, new Label { Content = "Bonus de départ :" });
+            tbNomBonusDepart = Lier(Ajouter(p, new TextBox()), "NomBonusDepart");
+            lbClo17 = Ajouter(p, new Label { Content = "Maximum :" });
+            tbMaxBonusDepart = Lier(Ajouter(p, new TextBox()), "MaxBonusDepart");
+            ckbisImpBonusDepart = Lier(Ajouter(p, new CheckBox { Content = "Imposable" }), "isImpBonusDepart");
+            ckbisCtzBonusDepart = Lier(Ajouter(p, new CheckBox { Content = "Cotisable" }), "isCtzBonusDepart");
+            tbCodeBonusDepart = Ajouter(p, new TextBox { IsEnabled = false });
+            ckbisImpBonusDepart.Checked += ckbisImpBonusDepart_Checked;
+            ckbisImpBonusDepart.Unchecked += ckbisImpBonusDepart_Unchecked;
+            lbClo20 = Ajouter(p, new Label { Content = "Plafond d'exonération du licenciement :" });
             tbplafondExonLicen = Ajouter(p, new TextBox());
-            lbClo20x = Ajouter(p, new Label());
+            lbClo20x = Ajouter(p, new Label { Content = "Jours de congé par mois :" });
             tbJrCongMois = Ajouter(p, new TextBox());
-            ckbisRefBrut = Ajouter(p, new CheckBox());
-            ckbisDetayRubrq = Ajouter(p, new CheckBox());
-            lbClo20y = Ajouter(p, new Label());
-            tbQuelBulletin = Ajouter(p, new ComboBox());
-            lbClo20z = Ajouter(p, new Label());
-            tbQuelEtat = Ajouter(p, new ComboBox());
-            ckbisNormSal = Ajouter(p, new CheckBox());
-            lbMail1 = Ajouter(p, new Label());
-            lbMail2 = Ajouter(p, new Label());
-            tbSvrSMTP = Ajouter(p, new TextBox());
-            lbMail3 = Ajouter(p, new Label());
-            tbPortSMTP = Ajouter(p, new TextBox());
-            lbMail5 = Ajouter(p, new Label());
-            tbMailSender = Ajouter(p, new TextBox());
-            lbMail6 = Ajouter(p, new Label());
-            tbNomSender = Ajouter(p, new TextBox());
-            lbMail7 = Ajouter(p, new Label());
+            ckbisRefBrut = Lier(Ajouter(p, new CheckBox { Content = "Référence au brut" }), "isRefBrut");
+            ckbisDetayRubrq = Lier(Ajouter(p, new CheckBox { Content = "Détailler les rubriques par centre de coût" }), "isDetayRubrq");
+            lbClo20y = Ajouter(p, new Label { Content = "Bulletin :" });
+            tbQuelBulletin = Ajouter(p, new ComboBox { IsEditable = true });
+            lbClo20z = Ajouter(p, new Label { Content = "État :" });
+            tbQuelEtat = Ajouter(p, new ComboBox { IsEditable = true });
+            ckbisNormSal = Ajouter(p, new CheckBox { Content = "Salaire normal" });
+            lbMail1 = Ajouter(p, new Label { Content = "Mail" });
+            lbMail2 = Ajouter(p, new Label { Content = "Serveur SMTP :" });
+            tbSvrSMTP = Lier(Ajouter(p, new TextBox()), "SvrSMTP");
+            lbMail3 = Ajouter(p, new Label { Content = "Port SMTP :" });
+            tbPortSMTP = Lier(Ajouter(p, new TextBox()), "PortSMTP");
+            lbMail5 = Ajouter(p, new Label { Content = "Adresse de l'expéditeur :" });
+            tbMailSender = Lier(Ajouter(p, new TextBox()), "MailSender");
+            lbMail6 = Ajouter(p, new Label { Content = "Nom de l'expéditeur :" });
+            tbNomSender = Lier(Ajouter(p, new TextBox()), "NomSender");
+            lbMail7 = Ajouter(p, new Label { Content = "Mot de passe :" });
             pbPassSender = Ajouter(p, new PasswordBox());
-            tbPassSender = Ajouter(p, new TextBox());
-            lbMail7x = Ajouter(p, new Label());
+            tbPassSender = Lier(Ajouter(p, new TextBox()), "PassSender");
+            lbMail7x = Ajouter(p, new Label { Content = "Confirmation :" });
             tbConfimPassSender = Ajouter(p, new PasswordBox());
             tbConfimPassSender.LostFocus += tbConfimPassSender_LostFocus;
-            lbMail8 = Ajouter(p, new Label());
-            tbCCMailSender = Ajouter(p, new TextBox());
-            lbMail9 = Ajouter(p, new Label());
-            tbReplayMailSender = Ajouter(p, new TextBox());
-            lbMai10 = Ajouter(p, new Label());
-            tbPathAttach = Ajouter(p, new TextBox());
+            lbMail8 = Ajouter(p, new Label { Content = "Copie à :" });
+            tbCCMailSender = Lier(Ajouter(p, new TextBox()), "CCMailSender");
+            lbMail9 = Ajouter(p, new Label { Content = "Répondre à :" });
+            tbReplayMailSender = Lier(Ajouter(p, new TextBox()), "ReplayMailSender");
+            lbMai10 = Ajouter(p, new Label { Content = "Dossier des pièces jointes :" });
+            tbPathAttach = Lier(Ajouter(p, new TextBox()), "PathAttach");
 
             //Boutons de navigation
             wpBoutons = new WrapPanel();
             p = wpBoutons;
-            btEnregister = Ajouter(p, new Button());
+            btEnregister = Ajouter(p, new Button { Content = "Enregistrer" });
             btEnregister.Click += btEnregistrer_Click;
-            btNewOn = Ajouter(p, new Button());
+            btNewOn = Ajouter(p, new Button { Content = "Nouveau", IsEnabled = false });
             btNewOn.Click += btNewOn_Click;
-            btSuivant = Ajouter(p, new Button());
+            btSuivant = Ajouter(p, new Button { Content = "Suivant", IsEnabled = false });
             btSuivant.Click += btSuivant_Click;
-            btPrecedent = Ajouter(p, new Button());
+            btPrecedent = Ajouter(p, new Button { Content = "Précédent", IsEnabled = false });
             btPrecedent.Click += btPrecedent_Click;
 
             //Bloc des numeros de compte
-            _blocNumCompte = new Border();
+            _blocNumCompte = new Border { Background = Brushes.White };
             _blocNumCompte.Visibility = Visibility.Collapsed;
             wpNumCompte = new WrapPanel();
             _blocNumCompte.Child = wpNumCompte;
             p = wpNumCompte;
-            lbTitre2 = Ajouter(p, new Label());
+            lbTitre2 = Ajouter(p, new Label { Content = "Numéros de compte" });
             lbNbrCarc = Ajouter(p, new Label());
             lbForfait = Ajouter(p, new Label());
-            btQuitF = Ajouter(p, new Button());
+            btQuitF = Ajouter(p, new Button { Content = "Quitter" });
             btQuitF.Click += btQuitF_Click;
             lbtrait2 = Ajouter(p, new Label());
             dgComptes = Ajouter(p, new System.Windows.Controls.DataGrid());
             lbtrait12 = Ajouter(p, new Label());
             lbvidecs2f = Ajouter(p, new Label());
-            btValiderCompte = Ajouter(p, new Button());
+            btValiderCompte = Ajouter(p, new Button { Content = "Valider" });
             btValiderCompte.Click += btValiderCompte_Click;
 
             dkpContenu = new DockPanel();
@@ -939,22 +1074,11 @@ namespace Salaire_
 
         #region gestion menu
 
-        /// <summary>
-        /// Unloading this window shuts down the whole application, not just this window.
-        /// </summary>
-        private void Window_Unloaded(object sender, RoutedEventArgs e)
-        {
-            Application.Current.Shutdown();
-            Process.GetCurrentProcess().CloseMainWindow();
-        }
-
-        private void tbContParam_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-        }
         #endregion
 
         #region RAISON SOCIAL
         DataTable structtbInfoSocie;
+        DataTable structtbLivreDePaie;
         DataRow RwInfoSocie;
         /// <summary>
         /// Builds an empty company row. Indexes 0 to 43 must follow the column order of
@@ -1267,10 +1391,6 @@ namespace Salaire_
             return rw;
         }
 
-        private void cbRaisonSociale_GotFocus(object sender, RoutedEventArgs e)
-        {
-            InitialiseList(cbRaisonSociale, "RaisonSocial");
-        }
         /// <summary>
         /// Foction quinitialise la liste FormeJuridiq
         /// </summary>
@@ -1349,38 +1469,8 @@ namespace Salaire_
                 }            
         }
 
-        private void btLoaderLogo_Click(object sender, RoutedEventArgs e)
-        {
-            fileOpen = new OpenFileDialog();
-            fileOpen.Title = "Choisissez un logo pour votre entreprise";
-            fileOpen.Multiselect = false;
-            fileOpen.Filter = "Image Files (*.jpg;*.gif;*.png) | *.jpg;*.gif;*.png";
-            fileOpen.InitialDirectory = ControleMedote.DefauPath;            
-            // ShowDialog returns a nullable bool. The cast reads it as true only when the user
-            // confirmed a file.
-            if ((bool)fileOpen.ShowDialog())
-            {
-                // The file name is a full path, so an absolute Uri is built directly from it.
-                imgLoaderLogo.Source = new BitmapImage(new Uri(fileOpen.FileName));
-            }
-            
-        }
-
         //-----Recuperation chemin du logo signature
         OpenFileDialog fileOpen;
-        private void btLoaderSign_Click(object sender, RoutedEventArgs e)
-        {
-            fileOpen = new OpenFileDialog();
-            fileOpen.Title = "Chargement d'une image";
-            fileOpen.Multiselect = false;
-            fileOpen.Filter = "Image Files (*.jpg;*.gif;*.png) | *.jpg;*.gif;*.png";
-            fileOpen.InitialDirectory = ControleMedote.DefauPath;
-            if ((bool)fileOpen.ShowDialog())
-            {
-                imgLoaderSign.Source = new BitmapImage(new Uri(fileOpen.FileName));
-            }
-            
-        }
         #endregion
 
 
@@ -1406,57 +1496,11 @@ namespace Salaire_
             }
         }        
 
-        /// <summary>
-        /// The current year acts as a default that is cleared when the user enters the box.
-        /// tbExercice_LostFocus puts it back if the box is left empty.
-        /// </summary>
-        private void tbExercice_GotFocus(object sender, RoutedEventArgs e)
-        {
-            if (tbExercice.Text == DateTime.Now.Year.ToString())
-            {
-                tbExercice.Text = "";
-            }
-        }
-        private void tbExercice_LostFocus(object sender, RoutedEventArgs e)
-        {
-            if (tbExercice.Text == "")
-            {
-                tbExercice.Text = DateTime.Now.Year.ToString();
-            }
-        }
-
-        /// <summary>
-        /// Closes the list on focus loss, because InitialiseList can open a drop-down on focus.
-        /// </summary>
-        private void cbPays_LostFocus(object sender, RoutedEventArgs e)
-        {
-            cbPays.IsDropDownOpen = false;
-        }
-
-        private void cbPays_GotFocus(object sender, RoutedEventArgs e)
-        {
-            InitialiseList(cbPays, "Autres");
-        }
-
-        private void cbDataSort_GotFocus(object sender, RoutedEventArgs e)
-        {
-            InitialiseList(cbDataSort, "Autres");
-        }
-
-
-        private void cbJourToWork_GotFocus(object sender, RoutedEventArgs e)
-        {
-            InitialiseList(cbJourToWork, "Autres");
-        }
 
         #endregion
 
         #region Vriables de Cloture
 
-        private void cbTypeList_GotFocus(object sender, RoutedEventArgs e)
-        {
-            InitialiseList(cbTypeList, "Autres");
-        }
         #endregion
 
 
@@ -1771,59 +1815,13 @@ namespace Salaire_
         #endregion
         #region Privilege
   
-        private void cbPrivilege_GotFocus(object sender, RoutedEventArgs e)
-        {
-            InitialiseList(cbPrivilege, "Autres");
-        }
-      
 
         #endregion
 
-        #region Gestion Compte Bancaire
-
-        /// <summary>
-        /// Every key release in these fields runs GetCompte again.
-        /// </summary>
-        private void tbNomGetCompte_KeyUp(object sender, KeyEventArgs e)
-        {
-            GetCompte();
-        }
-
-        private void tbNumeroCompteBank_KeyUp(object sender, KeyEventArgs e)
-        {
-            GetCompte();
-        }
-
-        private void tbBanque_KeyUp(object sender, KeyEventArgs e)
-        {
-            GetCompte();
-        }
-
-        private void tbTypeSpecifi3_KeyUp(object sender, KeyEventArgs e)
-        {
-            GetCompte();
-        }
-
-        private void tbTypeSpecifi4_KeyUp(object sender, KeyEventArgs e)
-        {
-            GetCompte();
-        }
-        
-        #endregion
         #region création de compte
 
         #endregion
 
-        private void tbProvisionIndAnneeP_LostFocus(object sender, RoutedEventArgs e)
-        {
-           
-
-        }
-
-        private void tbContFraisMedoc_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-           
-        }
         #region Variables de Cloture
         /// <summary>
         /// Checking assigns a fixed item code: 899 here, and 500 to 507 for the other
@@ -1954,32 +1952,7 @@ namespace Salaire_
         #endregion
 
               
-        private void tbSignPreparePar_TextChanged(object sender, TextChangedEventArgs e)
-        {
-           
-        }
-
-        private void tbSignRevuPar_TextChanged(object sender, TextChangedEventArgs e)
-        {
-           
-        }
-
-        private void tbSignAprouvPar2_TextChanged(object sender, TextChangedEventArgs e)
-        {
-           
-        }
-
                       
-        private void tbSignAprouvPar1_TextChanged(object sender, TextChangedEventArgs e)
-        {
-           
-        }
-
-        private void tbSignataire_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            
-        }
-
         #region Variables de Mail 
       
         #endregion
