@@ -22,13 +22,9 @@ namespace Salaire_
     public partial class Window1 : Window
     {
         #region /* Mon caisse a outil */
-        public int _larechage = 0;
         #region /* Envoi mail */
-        private MailMessage LeMail;
-        private SmtpClient LeSmtp;
         #endregion
         #endregion
-        DataTable mesTrait;
 
         private void btEnvoyerMail_Click(object sender, RoutedEventArgs e)
         {
@@ -138,17 +134,6 @@ namespace Salaire_
             }
         }
 
-        private lesUsers _Lutilisateur = new lesUsers();
-        private string _adressSender = "";
-        private string _nomAdressSender = "";
-        private string _pasAdressSender = "";
-        private string _adressCC = "";
-        private string _adressRepaly = "";
-        private string _hostSmtp = "";
-        private string _hostport = "";
-        private string _dossierFileAttach = "";
-        string _staffEnours = "";
-        RegexUtilities _valMail = new RegexUtilities();
         /// <summary>
         /// Methode qui va permettre d'envoyer un email!
         /// </summary>

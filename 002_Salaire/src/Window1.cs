@@ -35,9 +35,9 @@ namespace Salaire_
         int dgListeSelectedIndex;
         public int _larechage;
 
-        TraitSalaire _newTraitSalaire = new TraitSalaire();
-        Carriere _newCarriere = new Carriere();
-        Ccout _newCcout = new Ccout();
+        TraitSalaire _newTraitSalaire;
+        Carriere _newCarriere;
+        Ccout _newCcout;
 
         bool _isShowTrait = false;
         bool caloer;
@@ -66,6 +66,16 @@ namespace Salaire_
         private string[] _vlFiniMfied;
 
         private string[] _critereSystem;
+
+        // Read only by ckbisAlloc_Click (child counts), BindDataRepeater, InitMessage and the
+        // web-service handler below; nothing sets them.
+        int TbenfacgeMax;
+        int TbenfActifMax;
+        object _easyQuery;
+        string EmailEmploye;
+        string EmailCC;
+        bool _WsfoncStatus;
+        bool _WsReaload;
 
         #region métho tous
         private void tbIdemType_GotFocus(object sender, RoutedEventArgs e)
@@ -137,10 +147,6 @@ namespace Salaire_
 
 
         #region Change Page
-        private void btPrecedent_Click(object sender, RoutedEventArgs e)
-        {
-
-        }
         #endregion
 
         #region fonction en haut
@@ -285,14 +291,7 @@ namespace Salaire_
 
         #endregion
 
-        private void dgListe_Sorting(object sender, System.Windows.Controls.DataGridSortingEventArgs e)
-        {
 
-        }
-
-        private void dgListe_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-        }
 
         #endregion
         #endregion
