@@ -12,6 +12,7 @@ namespace Salaire_
     {
         public static string _stringCon = "";
         public static string _dirPath = "";
+        public static string _smsGateway = "";
 
         static ConnexionDATA()
         {
@@ -19,15 +20,16 @@ namespace Salaire_
         }
 
         /// <summary>
-        /// Reads GRH-SALAIRE/parametres (hotesvr, theversion, dirpath); the last one wins. A missing
-        /// file leaves both values empty. A relative dirpath is taken from the program's folder.
+        /// Reads GRH-SALAIRE/parametres (hotesvr, theversion, dirpath, optional smsgateway); the last
+        /// one wins. A missing file leaves the values empty. A relative dirpath is taken from the
+        /// program's folder. smsgateway is the address of the SMS gateway, empty when absent.
         /// </summary>
         public static void ChargerParametres(string fichier)
         {
             if (!File.Exists(fichier))
                 return;
             XDocument MonXML = XDocument.Load(fichier);
-            string hostsvr = "", theversion = "", dirpath = "";
+            string hostsvr = "", theversion = "", dirpath = "", smsgateway = "";
             foreach (XElement nd in MonXML.Descendants("GRH-SALAIRE").Descendants("parametres"))
             {
                 hostsvr = nd.Element("hotesvr").Value;
@@ -35,10 +37,12 @@ namespace Salaire_
                 theversion = (!string.IsNullOrEmpty(theversion)) ? theversion : "1.9";
                 dirpath = nd.Element("dirpath").Value;
                 dirpath = (!string.IsNullOrEmpty(dirpath)) ? dirpath : "\\\\" + hostsvr + "\\Quatetor\\GRH-Salaire+" + theversion;
+                smsgateway = (nd.Element("smsgateway") != null) ? nd.Element("smsgateway").Value : "";
             }
             if (dirpath.StartsWith("."))
                 dirpath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(fichier)), dirpath)).TrimEnd('\\', '/');
             _dirPath = dirpath;
+            _smsGateway = smsgateway;
             _stringCon = "Provider=Microsoft.ACE.OLEDB.12.0;Data source=" + dirpath + "\\" + "bdfbz; Jet OLEDB:Database Password=YOUR_DB_PASSWORD;";
         }
     }

@@ -57,6 +57,8 @@ namespace Salaire_
                 // method through the outer catch. An empty or null value gives 20.
                 this._forfait = (!string.IsNullOrEmpty(varsGlobe.ForfaitSMS)) ? int.Parse(varsGlobe.ForfaitSMS) : 20;
                 this.lbForfait.Content = "Forfait : " + this._forfait;
+                // Without an SMS gateway in connexion_data.xml, the send button goes to the mail.
+                this.btEnvoyer2.IsEnabled = !string.IsNullOrEmpty(ConnexionDATA._smsGateway);
                 this.tbFrom2.Text = this._nomS;
                 this.lbIDBIS.Content = this.lbRCCM.Content + " || " + this.lbNumSSS.Content;
                 this.btPlannig.IsEnabled = this._Lutilisateur._AcesSuivi;
@@ -141,6 +143,7 @@ namespace Salaire_
                 {
                 }
                 this.tbDossier.IsEnabled = this._Lutilisateur._AcesTraitS;
+                this.tbDossier.Text = this._dossierFileAttach;
                 lesCarte._annees = DateTime.Today.Year.ToString();
                 lesCarte._logoCarte = this._chLogo;
                 // The entries in _nomModified and _critereSystem are paired by index, as display

@@ -555,6 +555,14 @@ namespace Salaire_
             return decimal.Parse(texte, NumberStyles.Float, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
         }
 
+        /// <summary>
+        /// Random suffix, from 0 to max - 1, added to the ticks of a tb_SuiviModif key.
+        /// </summary>
+        private int random_num(int max)
+        {
+            return _aleat.Next(max);
+        }
+
 
 
 

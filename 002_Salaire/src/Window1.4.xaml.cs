@@ -447,6 +447,57 @@ namespace Salaire_
             }
         }
 
+        /// <summary>
+        /// Reloads the list with the covered employees matching the filter: for "Employé" the value
+        /// is looked for in the matricule, identifier, name and first name; "Tous" or no criterion
+        /// gives every covered employee. As in TraitSalaire's ChargerEmp, a set _andor keeps the
+        /// previous value (_wher1) and joins its condition to the new one. mesEmp keeps every
+        /// covered employee for the other jobs.
+        /// </summary>
+        private void btFiltrer_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                string _critere = "(NumMatricule like ? or NumIdent like ? or NomEmp like ? or PrenomEmp like ?)";
+                _wher1 = string.IsNullOrEmpty(_andor) ? "" : _where;
+                _where = (cbVariableFiltre.Text != "" && cbVariableFiltre.Text != "Tous") ? tbValeurFiltre.Text : "";
+                string[] _valeurs = _where == "" ? new string[0] : _wher1 == "" ? new string[] { _where } : new string[] { _wher1, _where };
+                string sqlEmploye = "select * from tb_Emp where (" + varsGlobe._CovEmp + ")"
+                    + (_valeurs.Length > 0 ? " and (" + string.Join(_andor, _valeurs.Select(_v => _critere)) + ")" : "")
+                    + " order by " + _sortData;
+                _andor = "";
+
+                var myComm = new OleDbCommand(sqlEmploye, Conn);
+                foreach (string valeur in _valeurs)
+                {
+                    for (int i = 0; i < 4; i++) { myComm.Parameters.AddWithValue("?", "%" + valeur + "%"); }
+                }
+                Conn.ConnectionString = StrConn;
+                Conn.Open();
+                DataTable mesFiltre = new DataTable();
+                new OleDbDataAdapter(myComm).Fill(mesFiltre);
+                Conn.Close();
+
+                dgListe.ItemsSource = mesFiltre.AsDataView();
+                wpNumCV.DataContext = dgListe.ItemsSource;
+                wpEtacivil.DataContext = dgListe.ItemsSource;
+                wpInfoEmp.DataContext = dgListe.ItemsSource;
+                wpInfoEmp2.DataContext = dgListe.ItemsSource;
+                wpInfoEmp3.DataContext = dgListe.ItemsSource;
+                wpInfoEmp4.DataContext = dgListe.ItemsSource;
+                wpConjoint.DataContext = dgListe.ItemsSource;
+                Soumission.DataContext = dgListe.ItemsSource;
+                myNav = System.Windows.Data.CollectionViewSource.GetDefaultView(dgListe.ItemsSource);
+                myNav.MoveCurrentToFirst();
+                dgListeSelectedIndex = 0;
+            }
+            catch (Exception ex)
+            {
+                Conn.Close();
+                MessageBox.Show(ex.Message + "\nErreur dans vos données", @"Salaire+ : Filtre", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+        }
+
         private void tbChercher_GotFocus(object sender, RoutedEventArgs e)
         {
             // _rech marks that the box still holds the hint text, so it is cleared only on the

@@ -262,6 +262,9 @@ namespace Salaire_
         private void btQuitF_Click(object sender, RoutedEventArgs e)
         { _blocFormation.Visibility = Visibility.Hidden; _typOp = ""; }
 
+        private void btValiderEnf_Click(object sender, RoutedEventArgs e)
+        { ManipSuivi(_typOp); }
+
         #region LesListes
         private void tbListing_Click(object sender, RoutedEventArgs e)
         { ListEmp _list = new ListEmp(); _list.Show(); }
@@ -323,6 +326,43 @@ namespace Salaire_
             {
                 if (_larechage > 0)
                 { _newCarriere = new Carriere(tbCode.Text); _newCarriere.Show(); }
+                else { MessageBox.Show("Vous n'avez plus de crédit, veuillez recharger votre logiciel", "Salaire+ : Recharge", MessageBoxButton.OK, MessageBoxImage.Exclamation); }
+            }
+            catch (Exception) { }
+        }
+        #endregion
+
+        #region Cloture, competences, planification
+        private void btClotureEmp_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                // The final settlement is computed at the employee's exit date.
+                if (dpDateSortie.SelectedDate.HasValue)
+                { _newCloture = new Cloture(tbCode.Text, _larechage.ToString(), _NomLicence, _Lutilisateur, dpDateSortie.SelectedDate.Value); _newCloture.Show(); }
+                else { MessageBox.Show("Indiquez d'abord la date de sortie de l'employé", "Salaire+ : Clôture", MessageBoxButton.OK, MessageBoxImage.Exclamation); }
+            }
+            catch (Exception an) { MessageBox.Show(an.Message); }
+        }
+
+        private void btCompetence_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                if (_larechage > 0)
+                { Competence _competence = new Competence(tbCode.Text); _competence.Show(); }
+                else { MessageBox.Show("Vous n'avez plus de crédit, veuillez recharger votre logiciel", "Salaire+ : Recharge", MessageBoxButton.OK, MessageBoxImage.Exclamation); }
+            }
+            catch (Exception) { }
+        }
+
+        private void btPlanification_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                // The leave plan of every covered employee, for the current year.
+                if (_larechage > 0)
+                { Planification _planif = new Planification(mesEmp, DateTime.Today, _chLogo); _planif.Show(); }
                 else { MessageBox.Show("Vous n'avez plus de crédit, veuillez recharger votre logiciel", "Salaire+ : Recharge", MessageBoxButton.OK, MessageBoxImage.Exclamation); }
             }
             catch (Exception) { }

@@ -10,6 +10,7 @@ using System.Windows.Input;
 using System.Windows.Documents;
 using System.ComponentModel;
 using System.Data;
+using System.Data.OleDb;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 
@@ -363,6 +364,88 @@ namespace Salaire_
             }
             else
                 btEnvoyerMail_Click(sender, e);
+        }
+
+        /// <summary>
+        /// Sends the message by SMS to the selected employees, at their ContactEmp number prefixed
+        /// with the country's dialling code. Each message costs _nbrSMS SMS (160 characters each)
+        /// from the forfait; the remaining forfait is written back to tb_ybnLicence.
+        /// </summary>
+        private void btEnvoyer2_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                TextRange textRange1 = new TextRange(rbMessage.Document.ContentStart, rbMessage.Document.ContentEnd);
+                // The "<br/>" typed for the mail are dropped; the sender's name signs the SMS.
+                string _nMessage = textRange1.Text.Replace("<br/>", "").Trim();
+                if (!string.IsNullOrEmpty(_nMessage))
+                {
+                    lstECHEC.Items.Clear();
+                    _nMessage = _nMessage + "\n" + tbFrom2.Text;
+                    string _mes_NomTo = "", _numero = "", _texte = "", _QuelError = "", _isFail = "";
+                    bool _isSmsOK = false;
+
+                    foreach (DataRowView r in dgListe.SelectedItems)
+                    {
+                        _mes_NomTo = r["NomEmp"] + " " + r["PrenomEmp"];
+                        _numero = r["ContactEmp"].ToString().Replace(" ", "").Replace(".", "").Replace("-", "");
+                        // "*#" is the recipient-name placeholder, as in the mail.
+                        _texte = _nMessage.Replace("*#", _mes_NomTo);
+                        _nbrSMS = Math.Max(1, (_texte.Length + 159) / 160);
+                        if (_numero == "" || !_numero.All(char.IsDigit)) { _QuelError = " ||>> Numéro erroné"; }
+                        else if (_forfait < _nbrSMS) { _QuelError = " ||>> Forfait SMS épuisé"; }
+                        else if (BoozSendSMS(_indicatif + _numero, _texte)) { _forfait -= _nbrSMS; _isSmsOK = true; continue; }
+                        else { _QuelError = " ||>> Problème de connexion"; }
+                        lstECHEC.Items.Add(_mes_NomTo + _QuelError);
+                        _isFail = (_isFail + r["NumMatricule"] + " | " + _mes_NomTo + "\n");
+                    }
+                    this.lbForfait.Content = "Forfait : " + this._forfait;
+
+                    if (_isSmsOK)
+                    {
+                        varsGlobe.ForfaitSMS = _forfait.ToString();
+                        Conn.ConnectionString = StrConn;
+                        Conn.Open();
+                        OleDbCommand myCmd = new OleDbCommand("update tb_ybnLicence set ForfaitSMS = ?", Conn);
+                        myCmd.Parameters.AddWithValue("?", _forfait.ToString());
+                        myCmd.ExecuteNonQuery();
+                        Conn.Close();
+                        System.Windows.MessageBox.Show("SMS envoyé avec succès!!!", "ConnectM : Envoi SMS", System.Windows.MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                    }
+                    if (!string.IsNullOrEmpty(_isFail))
+                    {
+                        System.Windows.MessageBox.Show("Le message n'a pas pu être envoyé pour les employés suivant :\n" + _isFail, "ConnectM : Envoi SMS", System.Windows.MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        spEchecEvoiMail.Visibility = System.Windows.Visibility.Visible;
+                    }
+                }
+                else
+                {
+                    System.Windows.MessageBox.Show("Vous devez saisir un message d'abord !!", "ConnectM : Envoi SMS", System.Windows.MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                }
+            }
+            catch (Exception ex)
+            {
+                Conn.Close();
+                System.Windows.MessageBox.Show(ex.Message, "ConnectM : Envoi SMS", System.Windows.MessageBoxButton.OK, MessageBoxImage.Hand);
+            }
+        }
+
+        /// <summary>
+        /// Sends one SMS through the gateway set in connexion_data.xml (smsgateway): a GET request
+        /// with the number and the text as the query parameters "to" and "text".
+        /// </summary>
+        private bool BoozSendSMS(string _numero, string _texte)
+        {
+            try
+            {
+                string _adresse = ConnexionDATA._smsGateway + (ConnexionDATA._smsGateway.Contains("?") ? "&" : "?");
+                _webAd.DownloadString(_adresse + "to=" + Uri.EscapeDataString(_numero) + "&text=" + Uri.EscapeDataString(_texte));
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         private void tbDossier_LostFocus(object sender, RoutedEventArgs e)
