@@ -67,8 +67,8 @@ namespace Salaire_
 
         private string[] _critereSystem;
 
-        // Read only by ckbisAlloc_Click (child counts), BindDataRepeater, InitMessage and the
-        // web-service handler below; nothing sets them.
+        // Used only by ckbisAlloc_Click (child counts), BindDataRepeater, InitMessage and the
+        // web-service handler below.
         int TbenfacgeMax;
         int TbenfActifMax;
         object _easyQuery;
