@@ -1005,7 +1005,7 @@ namespace Salaire_
             lbClo20y = Ajouter(p, new Label { Content = "Bulletin :" });
             tbQuelBulletin = Ajouter(p, new ComboBox { IsEditable = true });
             lbClo20z = Ajouter(p, new Label { Content = "État :" });
-            tbQuelEtat = Ajouter(p, new ComboBox { IsEditable = true });
+            tbQuelEtat = Ajouter(p, new ComboBox { IsEditable = true, ItemsSource = new[] { "Standard", "SAM", "WVMRT", "WORLD" } });
             ckbisNormSal = Ajouter(p, new CheckBox { Content = "Salaire normal" });
             lbMail1 = Ajouter(p, new Label { Content = "Mail" });
             lbMail2 = Ajouter(p, new Label { Content = "Serveur SMTP :" });
