@@ -387,6 +387,12 @@ namespace Salaire_
 
                     foreach (DataRowView r in dgListe.SelectedItems)
                     {
+                        // As for the mail, the module sends only while _larechage exceeds 900.
+                        if (_larechage <= 900)
+                        {
+                            System.Windows.MessageBox.Show("Il vous faut une licence et un contrat de maintenance pour continuer à utiliser ce module!!!", "ConnectM : Envoi SMS", System.Windows.MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                            continue;
+                        }
                         _mes_NomTo = r["NomEmp"] + " " + r["PrenomEmp"];
                         _numero = r["ContactEmp"].ToString().Replace(" ", "").Replace(".", "").Replace("-", "");
                         // "*#" is the recipient-name placeholder, as in the mail.
