@@ -52,19 +52,20 @@ namespace Salaire_.Tests
     {
         private readonly string _dir = Directory.CreateTempSubdirectory().FullName;
 
-        private string Fichier(string dirpath, string version = "2.0")
+        private string Fichier(string dirpath, string version = "2.0", string autre = "")
         {
             string f = Path.Combine(_dir, "connexion_data.xml");
             File.WriteAllText(f, "<configuration><GRH-SALAIRE><parametres><hotesvr>srv</hotesvr><theversion>" + version
-                + "</theversion><dirpath>" + dirpath + "</dirpath></parametres></GRH-SALAIRE></configuration>");
+                + "</theversion><dirpath>" + dirpath + "</dirpath>" + autre + "</parametres></GRH-SALAIRE></configuration>");
             return f;
         }
 
         [Fact]
         public void Reads_the_data_folder_into_the_connection_string()
         {
-            ConnexionDATA.ChargerParametres(Fichier(@"D:\Paie"));
+            ConnexionDATA.ChargerParametres(Fichier(@"D:\Paie", autre: "<smsgateway>http://localhost:8080/sms</smsgateway>"));
             Assert.Equal(@"D:\Paie", ConnexionDATA._dirPath);
+            Assert.Equal("http://localhost:8080/sms", ConnexionDATA._smsGateway);
             Assert.Equal(@"Provider=Microsoft.ACE.OLEDB.12.0;Data source=D:\Paie\bdfbz; Jet OLEDB:Database Password=YOUR_DB_PASSWORD;", ConnexionDATA._stringCon);
         }
 
@@ -73,6 +74,7 @@ namespace Salaire_.Tests
         {
             ConnexionDATA.ChargerParametres(Fichier("", ""));
             Assert.Equal(@"\\srv\Quatetor\GRH-Salaire+1.9", ConnexionDATA._dirPath);
+            Assert.Equal("", ConnexionDATA._smsGateway);
             ConnexionDATA.ChargerParametres(Fichier("."));
             Assert.Equal(_dir.TrimEnd('/'), ConnexionDATA._dirPath);
             ConnexionDATA.ChargerParametres(Path.Combine(_dir, "absent.xml"));
