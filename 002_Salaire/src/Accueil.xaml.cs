@@ -109,6 +109,7 @@ namespace Salaire_
             {
                 Conn.ConnectionString = StrConn;
                 Conn.Open();
+                dsAccueil.Clear();
                 _larechage = 0;
                 foreach (DataRow dr in Charger("select Credit from tb_galdevelLicence where NumControle = ?", "tb_galdevelLicence", "galdevel").Rows)
                     _larechage = Convert.ToInt32(dr["Credit"]);
