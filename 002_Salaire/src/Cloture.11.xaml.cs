@@ -12,6 +12,24 @@ namespace Salaire_
     /// </summary>
     public partial class Cloture : Window
     {
+        /// <summary>
+        /// Puts back the contribution rates of the configuration before a new calculation.
+        /// </summary>
+        private void RestaurerTauxCotiz()
+        {
+            _tauxCotizEmp  = _tCtz1E;
+            _tauxCotizPat  =  _tCtz1P;
+
+            _tauxCotizEmp2 =  _tCtz2E; 
+            _tauxCotizPat2 =  _tCtz2P;
+
+            _tauxCotizEmp3 =  _tCtz3E;
+            _tauxCotizPat3 =  _tCtz3P;
+
+            _tauxCotizEmp4 =  _tCtz4E;
+            _tauxCotizPat4 =  _tCtz4P;
+        }
+
         private void btEnregistrer_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -89,15 +107,7 @@ namespace Salaire_
                 string[] avan = { tbRevenuAutreAvan1.Text, tbRevenuAutreAvan2.Text, tbRevenuAutreAvan3.Text };
                 string[] ret = { tbRetenuAutreRetenu1.Text, tbRetenuAutreRetenu2.Text, tbRetenuAutreRetenu3.Text };
 
-                _tauxCotizEmp = _tCtz1E;
-                _tauxCotizPat = _tCtz1P;
-                _tauxCotizEmp2 = _tCtz2E;
-                _tauxCotizPat2 = _tCtz2P;
-                _tauxCotizEmp3 = _tCtz3E;
-                _tauxCotizPat3 = _tCtz3P;
-                _tauxCotizEmp4 = _tCtz4E;
-                _tauxCotizPat4 = _tCtz4P;
-
+                RestaurerTauxCotiz();
                 loadTrait(false);
 
                 tbRevenuAutreAvan1.Text = avan[0];

@@ -653,17 +653,7 @@ namespace Salaire_
                 else if (_larechage>0 && !string.IsNullOrEmpty(_codeEmp))
                 {
                     // The configured rates are restored before loadTrait.
-                    _tauxCotizEmp  = _tCtz1E;
-                    _tauxCotizPat  =  _tCtz1P;
-
-                    _tauxCotizEmp2 =  _tCtz2E; 
-                    _tauxCotizPat2 =  _tCtz2P;
-
-                    _tauxCotizEmp3 =  _tCtz3E;
-                    _tauxCotizPat3 =  _tCtz3P;
-
-                    _tauxCotizEmp4 =  _tCtz4E;
-                    _tauxCotizPat4 =  _tCtz4P;
+                    RestaurerTauxCotiz();
 
                     loadTrait(false);
                     

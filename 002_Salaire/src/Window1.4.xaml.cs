@@ -454,6 +454,27 @@ namespace Salaire_
         /// previous value (_wher1) and joins its condition to the new one. mesEmp keeps every
         /// covered employee for the other jobs.
         /// </summary>
+        /// <summary>
+        /// Shows the employees in dgListe and points the employee panels and myNav at its rows.
+        /// </summary>
+        private void AfficherEmployes(DataView lesEmp)
+        {
+            dgListe.ItemsSource = lesEmp;
+            wpNumCV.DataContext = dgListe.ItemsSource;
+            wpEtacivil.DataContext = dgListe.ItemsSource;
+            wpInfoEmp.DataContext = dgListe.ItemsSource;
+            wpInfoEmp2.DataContext = dgListe.ItemsSource;
+            wpInfoEmp3.DataContext = dgListe.ItemsSource;
+            wpInfoEmp4.DataContext = dgListe.ItemsSource;
+            wpConjoint.DataContext = dgListe.ItemsSource;
+            Soumission.DataContext = dgListe.ItemsSource;
+            myNav = System.Windows.Data.CollectionViewSource.GetDefaultView(dgListe.ItemsSource);
+            // Places the shared view on the first employee so all bound panels show the same
+            // row.
+            myNav.MoveCurrentToFirst();
+            dgListeSelectedIndex = 0;
+        }
+
         private void btFiltrer_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -478,18 +499,7 @@ namespace Salaire_
                 new OleDbDataAdapter(myComm).Fill(mesFiltre);
                 Conn.Close();
 
-                dgListe.ItemsSource = mesFiltre.AsDataView();
-                wpNumCV.DataContext = dgListe.ItemsSource;
-                wpEtacivil.DataContext = dgListe.ItemsSource;
-                wpInfoEmp.DataContext = dgListe.ItemsSource;
-                wpInfoEmp2.DataContext = dgListe.ItemsSource;
-                wpInfoEmp3.DataContext = dgListe.ItemsSource;
-                wpInfoEmp4.DataContext = dgListe.ItemsSource;
-                wpConjoint.DataContext = dgListe.ItemsSource;
-                Soumission.DataContext = dgListe.ItemsSource;
-                myNav = System.Windows.Data.CollectionViewSource.GetDefaultView(dgListe.ItemsSource);
-                myNav.MoveCurrentToFirst();
-                dgListeSelectedIndex = 0;
+                AfficherEmployes(mesFiltre.AsDataView());
             }
             catch (Exception ex)
             {

@@ -243,23 +243,7 @@ namespace Salaire_
                 // built from those rows.
                 CreateAutres();
                               
-                dgListe.ItemsSource = mesEmp.AsDataView();
-                              
-                wpNumCV.DataContext = dgListe.ItemsSource;
-                wpEtacivil.DataContext = dgListe.ItemsSource;
-                wpInfoEmp.DataContext = dgListe.ItemsSource;
-                wpInfoEmp2.DataContext = dgListe.ItemsSource;
-                wpInfoEmp3.DataContext = dgListe.ItemsSource;
-                wpInfoEmp4.DataContext = dgListe.ItemsSource;
-                wpConjoint.DataContext = dgListe.ItemsSource;
-                Soumission.DataContext = dgListe.ItemsSource;
-
-
-                myNav = (ICollectionView)System.Windows.Data.CollectionViewSource.GetDefaultView(dgListe.ItemsSource);
-                // Places the shared view on the first employee so all bound panels show the same
-                // row.
-                myNav.MoveCurrentToFirst();
-                dgListeSelectedIndex = 0;
+                AfficherEmployes(mesEmp.AsDataView());
 
                 // If several config rows come back for the year, the last one wins for each
                 // setting.
