@@ -250,6 +250,7 @@ namespace Salaire_
                     {
                         var p = new Process();
                         p.StartInfo.FileName = tbActe.Text;
+                        p.StartInfo.UseShellExecute = true;
                         p.Start();
                         p.Close();
                         msgFich = msgFich1;
@@ -308,6 +309,7 @@ namespace Salaire_
                     {
                         var p = new Process();
                         p.StartInfo.FileName = tbCV.Text;
+                        p.StartInfo.UseShellExecute = true;
                         p.Start();
                         p.Close();
                         msgFich = msgFich1;
@@ -364,6 +366,7 @@ namespace Salaire_
                     {
                         var p = new Process();
                         p.StartInfo.FileName = tbContrat.Text;
+                        p.StartInfo.UseShellExecute = true;
                         p.Start();
                         p.Close();
                         msgFich = msgFich1;

@@ -87,11 +87,11 @@ namespace skyToastService
                             textWritter.WriteEndElement();
                             textWritter.WriteEndDocument();
                             textWritter.Close();
-                            System.Threading.Thread.Sleep(3000);
                             Process myprocess = new Process();
                             myprocess.StartInfo.FileName =  AppDomain.CurrentDomain.BaseDirectory + "\\" + "skyToast.exe";
                             myprocess.Start();
                             myprocess.Close();
+                            System.Threading.Thread.Sleep(3000);
                             SystemSounds.Exclamation.Play();
                             strCMD = "update tb_SuiviModif set [" + _controleur.Replace("]", "]]") + "]=1 where CodeSuiviModif = ?";
                             OleDbCommand cmd = new OleDbCommand(strCMD, Conn);
