@@ -102,15 +102,21 @@ namespace Salaire_
                             ManipTrait('D');
                     }
                 }
-                else
+                else if (mesTrait.AsEnumerable().Any(_TE => _TE.Field<string>("CodePeriode") == Convert.ToString(lbCodePeriode.Content)))
                 {
                     ManipTrait('D');
+                }
+                else
+                {
+                    MessageBox.Show("Il n'y a aucun bulletin enregistré à supprimer", "Salaire+ : Suppression bulettin", MessageBoxButton.OK, MessageBoxImage.Information);
+                    return;
                 }
 
                 string msgs = "Bulettin supprimé avec succès...";
                 MessageBox.Show(msgs, "Salaire+ : Suppression bulettin", MessageBoxButton.OK, MessageBoxImage.Information);
                 
                 btImprimer.IsEnabled = false;
+                btSupprimer.IsEnabled = false;
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -108,11 +109,15 @@ namespace Salaire_
                 spSoc.Children.Add(texteB(Convert.ToString(lbNumSSS.Content), 380));
                 pEnt.Inlines.Add(spSoc);
                 StackPanel spTitre = new StackPanel();
-                _MoisLettre = DecodeCode(Convert.ToString(lbCodePeriode.Content));
+                // The month label from the period code, without DecodeCode, which also recomputes the slip.
+                string[] _per = Convert.ToString(lbCodePeriode.Content).Split('-');
+                string _code = _per.Length > 1 ? _per[1] : "";
+                string _moisLettre = (IsNumeric(_code) ? new DateTime(2000, int.Parse(_code), 1).ToString("MMMM", CultureInfo.GetCultureInfo("fr-FR")).ToUpper()
+                    : _code.StartsWith("C") ? "CONGES" : _code.StartsWith("13") ? "TREIZIEME MOIS" : _code.StartsWith("G") ? "GRATIFICATION" : "SOLDE DU COMPTE") + " " + _per[0];
                 TextBlock tbTitre = texteB("BULLETIN DE SALAIRE", 240);
                 tbTitre.FontWeight = FontWeights.Bold; tbTitre.FontSize = 14; tbTitre.Foreground = Brushes.Green; tbTitre.TextAlignment = TextAlignment.Right;
                 spTitre.Children.Add(tbTitre);
-                TextBlock tbMois = texteB(_MoisLettre, 240);
+                TextBlock tbMois = texteB(_moisLettre, 240);
                 tbMois.FontWeight = FontWeights.Bold; tbMois.TextAlignment = TextAlignment.Right;
                 spTitre.Children.Add(tbMois);
                 TextBlock tbDates = texteB("Du " + (dpDateDu.SelectedDate != null ? dpDateDu.SelectedDate.Value.ToShortDateString() : "") + " au " + (dpDateAu.SelectedDate != null ? dpDateAu.SelectedDate.Value.ToShortDateString() : ""), 240);
@@ -139,7 +144,7 @@ namespace Salaire_
                 wpEmp.Children.Add(texteB("Catégorie : " + tbCatg.Text, 180));
                 wpEmp.Children.Add(texteB("Statut : " + tbStatut.Text, 180));
                 wpEmp.Children.Add(texteB("Département : " + tbDeptEmp.Text, 365));
-                wpEmp.Children.Add(texteB("Date d'entrée : " + (DateTime.TryParse(tbDateEntre.Text, out DateTime dEnt) ? dEnt.ToShortDateString() : tbDateEntre.Text), 180));
+                wpEmp.Children.Add(texteB("Date d'entrée : " + (monEmp.Rows.Count > 0 && monEmp.Rows[0]["DateEntreEmp"] is DateTime dEnt ? dEnt.ToShortDateString() : ""), 180));
                 wpEmp.Children.Add(texteB("Ancienneté : " + tbAnciennete.Text, 180));
                 wpEmp.Children.Add(texteB("Compte bancaire : " + tbNumBank.Text, 365));
                 wpEmp.Children.Add(texteB("Nbr de charges : " + tbNbrCharge.Text, 180));
