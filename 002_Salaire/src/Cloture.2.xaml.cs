@@ -662,12 +662,22 @@ namespace Salaire_
                     btEnregistrer.IsEnabled = true;
                     btImprimer.IsEnabled = false;
                 }
+                else
+                {
+                    // No closing loaded nor prepared: nothing of the previous employee may be saved, printed or deleted.
+                    codeModif = "";
+                    btEnregistrer.IsEnabled = false;
+                    btImprimer.IsEnabled = false;
+                }
             }
             catch (Exception)
             {
                 // Every failure in this method, not only connection errors, ends here with the
                 // database message, and the connection is closed even when it was already closed.
                 Conn.Close();
+                codeModif = "";
+                btEnregistrer.IsEnabled = false;
+                btImprimer.IsEnabled = false;
                 MessageBox.Show("Erreur survenue lors de la connexion à la base de données... " + "\nVérifiez si elle n'est pas ouverte ailleurs ou un accès concurrentiel réseau", "Salaire+ : Connexion à la base", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 

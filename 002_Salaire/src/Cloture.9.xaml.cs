@@ -507,12 +507,12 @@ namespace Salaire_
         {
             // Loads the employees that btvaliderNT_Click reads, and lists in cbEmploye those
             // present on the period date (same filter as btvaliderNT_Click, so the selected index
-            // matches). With _filtr, only the employees whose number, identifier or names contain
-            // the text of tbValeurFiltre are loaded.
+            // matches), among the user's covered employees. With _filtr, only those whose number,
+            // identifier or names contain the text of tbValeurFiltre are loaded.
             try
             {
                 string _qwery = "select NumIdent, (PrenomEmp+' '+NomEmp) as leNom, DateSortieEmp, DateEntreEmp, DateCongeEmp from tb_Emp";
-                _qwery += _filtr ? " where (NumMatricule like ? or NumIdent like ? or NomEmp like ? or PrenomEmp like ?)" : "";
+                _qwery += " where (" + varsGlobe._CovEmp + ")" + (_filtr ? " and (NumMatricule like ? or NumIdent like ? or NomEmp like ? or PrenomEmp like ?)" : "");
                 _qwery += " order by NumIdent;";
                 Conn.ConnectionString = this.StrConn;
                 Conn.Open();

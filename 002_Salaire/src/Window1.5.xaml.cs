@@ -339,7 +339,13 @@ namespace Salaire_
             {
                 // The final settlement is computed at the employee's exit date.
                 if (dpDateSortie.SelectedDate.HasValue)
-                { _newCloture = new Cloture(tbCode.Text, _larechage.ToString(), _NomLicence, _Lutilisateur, dpDateSortie.SelectedDate.Value); _newCloture.Show(); }
+                {
+                    // A negative credit would read as a period code and leave Cloture its default credit.
+                    _newCloture = new Cloture(tbCode.Text, Math.Max(0, _larechage).ToString(), _NomLicence, _Lutilisateur, dpDateSortie.SelectedDate.Value);
+                    // What the closing spent comes back here when its window closes.
+                    _newCloture.Closed += (s, a) => _larechage = ((Cloture)s)._larechage;
+                    _newCloture.Show();
+                }
                 else { MessageBox.Show("Indiquez d'abord la date de sortie de l'employé", "Salaire+ : Clôture", MessageBoxButton.OK, MessageBoxImage.Exclamation); }
             }
             catch (Exception an) { MessageBox.Show(an.Message); }
