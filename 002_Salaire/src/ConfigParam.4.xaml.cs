@@ -13,6 +13,7 @@ namespace Salaire_ {
         /// was.
         /// </summary>
         private void cbPays_LostFocus(object sender, RoutedEventArgs e) {
+            cbPays.IsDropDownOpen = false;
             // Any exception thrown while filling the fields is swallowed by the empty catch below.
             // The fields set before the failure keep their new values, the rest keep their old
             // ones, and reT is not reset, so the window can be left with a mix of two countries.

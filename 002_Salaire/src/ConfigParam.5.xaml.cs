@@ -23,6 +23,10 @@ namespace Salaire_
 
         private void tbExercice_LostFocus(object sender, RoutedEventArgs e)
         {
+            if (tbExercice.Text == "")
+            {
+                tbExercice.Text = DateTime.Now.Year.ToString();
+            }
             try
             {
                 // Typing a year in the exercise box resets the fiscal year to the full calendar
@@ -42,6 +46,12 @@ namespace Salaire_
             // Keeps the year as it was on entering the box, so _Exo holds the value from before
             // the edit.
             _Exo = tbExercice.Text;
+            // The current year acts as a default that is cleared when the user enters the box.
+            // tbExercice_LostFocus puts it back if the box is left empty.
+            if (tbExercice.Text == DateTime.Now.Year.ToString())
+            {
+                tbExercice.Text = "";
+            }
         }
 
         private void btLoaderLogo_Click(object sender, RoutedEventArgs e)
@@ -61,6 +71,7 @@ namespace Salaire_
                     {
                         OpenFileDialog ab = new OpenFileDialog();
                         ab.Filter = "Image Files(*.png;*.jpg; *.jpeg; *.gif; *.bmp)|*.png;*.jpg; *.jpeg; *.gif; *.bmp";
+                        ab.Title = "Choisissez un logo pour votre entreprise";
 
                         // ShowDialog returns bool?; the cast throws if it returns null, and the
                         // catch below reports that as a logo loading error.
@@ -88,6 +99,7 @@ namespace Salaire_
                 {
                     OpenFileDialog ab = new OpenFileDialog();
                     ab.Filter = "Image Files(*.png;*.jpg; *.jpeg; *.gif; *.bmp)|*.png;*.jpg; *.jpeg; *.gif; *.bmp";
+                    ab.Title = "Choisissez un logo pour votre entreprise";
 
                     if ((bool)ab.ShowDialog() == true)
                     {
@@ -497,6 +509,7 @@ namespace Salaire_
 
                     OpenFileDialog ab = new OpenFileDialog();
                     ab.Filter = "Image Files(*.png;*.jpg; *.jpeg; *.gif; *.bmp)|*.png;*.jpg; *.jpeg; *.gif; *.bmp";
+                    ab.Title = "Chargement d'une image";
 
                     if ((bool)ab.ShowDialog() == true)
                     {

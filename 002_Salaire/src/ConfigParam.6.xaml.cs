@@ -33,7 +33,7 @@ namespace Salaire_
 
         Button btLoaderLogo, btLoaderSign, btUnSign, btAjoutImdemnite, btAjoutRetenue, btAjoutCompte,
             btDrFonction, btDrDepartmn, btDrStatut, btDrCategori, tbShowPass, btEnregister, btNewOn,
-            btSuivant, btPrecedent, btQuitF, btValiderCompte, ButSelectPath, ButSelectSign, ButSelectCNSS, Logo, butPlus;
+            btSuivant, btPrecedent, btQuitF, btValiderCompte, ButSelectSign, ButSelectCNSS;
 
         PasswordBox tbPasseWord, tbPassConfirm, pbPassSender, tbConfimPassSender;
 
@@ -243,7 +243,7 @@ namespace Salaire_
             tbStPreparePar = Lier(Ajouter(p, new TextBox()), "StPreparePar");
             tbSignPreparePar = Lier(Ajouter(p, new TextBox()), "SignPreparePar");
             tbSignPreparePar.TextChanged += tbSignPreparePar_TextChanged;
-            ckbisverifUsed = Ajouter(p, new CheckBox { Content = "Utilisé" });
+            ckbisverifUsed = Ajouter(p, new CheckBox { Content = "Utilisé", IsChecked = true });
             ckbisverifUsed.Checked += ckbisverifUsed_Checked;
             ckbisverifUsed.Unchecked += ckbisverifUsed_Unchecked;
             label10Revu1 = Ajouter(p, new Label { Content = "Revu par :" });
@@ -252,7 +252,7 @@ namespace Salaire_
             tbStRevuPar = Lier(Ajouter(p, new TextBox()), "StRevuPar");
             tbSignRevuPar = Lier(Ajouter(p, new TextBox()), "SignRevuPar");
             tbSignRevuPar.TextChanged += tbSignRevuPar_TextChanged;
-            ckbisRHUsed = Ajouter(p, new CheckBox { Content = "Utilisé" });
+            ckbisRHUsed = Ajouter(p, new CheckBox { Content = "Utilisé", IsChecked = true });
             ckbisRHUsed.Checked += ckbisRHUsed_Checked;
             ckbisRHUsed.Unchecked += ckbisRHUsed_Unchecked;
             label10App3 = Ajouter(p, new Label { Content = "Approuvé par (2) :" });
@@ -261,7 +261,7 @@ namespace Salaire_
             tbStAprouvPar2 = Lier(Ajouter(p, new TextBox()), "StAprouvPar2");
             tbSignAprouvPar2 = Lier(Ajouter(p, new TextBox()), "SignAprouvPar2");
             tbSignAprouvPar2.TextChanged += tbSignAprouvPar2_TextChanged;
-            ckbisFinanceUsed = Ajouter(p, new CheckBox { Content = "Utilisé" });
+            ckbisFinanceUsed = Ajouter(p, new CheckBox { Content = "Utilisé", IsChecked = true });
             ckbisFinanceUsed.Checked += ckbisFinanceUsed_Checked;
             ckbisFinanceUsed.Unchecked += ckbisFinanceUsed_Unchecked;
             label10App1 = Ajouter(p, new Label { Content = "Approuvé par (1) :" });
@@ -270,7 +270,7 @@ namespace Salaire_
             tbStAprouvPar1 = Lier(Ajouter(p, new TextBox()), "StAprouvPar1");
             tbSignAprouvPar1 = Lier(Ajouter(p, new TextBox()), "SignAprouvPar1");
             tbSignAprouvPar1.TextChanged += tbSignAprouvPar1_TextChanged;
-            ckbisAprovUsed = Ajouter(p, new CheckBox { Content = "Utilisé" });
+            ckbisAprovUsed = Ajouter(p, new CheckBox { Content = "Utilisé", IsChecked = true });
             ckbisAprovUsed.Checked += ckbisAprovUsed_Checked;
             ckbisAprovUsed.Unchecked += ckbisAprovUsed_Unchecked;
             label10sign = Ajouter(p, new Label { Content = "Signataire :" });
@@ -284,8 +284,6 @@ namespace Salaire_
             imgLoaderSign = Ajouter(p, new Image());
             label10haut = Ajouter(p, new Label { Content = "Logos (pays, DGI, CNSS) et chemin du logo :" });
             tbLogoPays = Lier(Ajouter(p, new TextBox()), "LogoPays");
-            ButSelectPath = Ajouter(p, new Button { Content = "Logo pays" });
-            ButSelectPath.Click += ButSelectPath_Click;
             btUnSign = Ajouter(p, new Button { Content = "Annuler la signature" });
             btUnSign.Click += btUnSign_Click;
             tblogoDGI = Lier(Ajouter(p, new TextBox()), "logoDGI");
@@ -295,8 +293,6 @@ namespace Salaire_
             ButSelectCNSS = Ajouter(p, new Button { Content = "Logo CNSS" });
             ButSelectCNSS.Click += ButSelectCNSS_Click;
             tbCheminLogo = Lier(Ajouter(p, new TextBox()), "LogoSociete");
-            Logo = Ajouter(p, new Button { Content = "Dossier du logo" });
-            Logo.Click += Logo_Click;
 
             //Comptabilite
             wpComptabilite = new WrapPanel();
@@ -901,8 +897,6 @@ namespace Salaire_
             tbProvisionIndAnneeM = Lier(Ajouter(p, new TextBox()), "ProvisionIndAnneeM");
             labelbenef = Ajouter(p, new Label { Content = "Bénéfice réel :" });
             ckbisBenefReel = Lier(Ajouter(p, new CheckBox()), "isBenefReel");
-            butPlus = Ajouter(p, new Button { Content = "Nouvelle année" });
-            butPlus.Click += butPlus_Click;
             tbContFraisMedoc = Ajouter(p, new TabControl());
             tbContFraisMedoc.SelectionChanged += tbContFraisMedoc_SelectionChanged;
             dgListeTypeRembours = new System.Windows.Controls.DataGrid();
@@ -1477,6 +1471,13 @@ namespace Salaire_
         #region Variables de Bulletin 
         private void dpFinExercice_LostFocus(object sender, RoutedEventArgs e)
         {
+            try
+            {
+                DateTime? deDebutE = dPDebutExo.SelectedDate;
+                DateTime? deFinE = dPFinExo.SelectedDate;
+                // Nullable comparison: if either date picker has no date, the comparison is false
+                // and no warning appears. The message only warns; the dates are left as entered.
+                if (deDebutE > deFinE) MessageBox.Show("La date de fin d'exercice doit être forcement supérieur à celle du début d'exercice", "Salaire+: Date non logique");
             if (dPFinExo.SelectedDate != null)
             {
                 // Uses the 30-day month count from NbrMois, so a year of 365 or 366 days still
@@ -1493,6 +1494,10 @@ namespace Salaire_
                     // The duration is only written when the span is accepted.
                     tbDureeExo.Text = NbrMois(dPDebutExo.SelectedDate.Value, dPFinExo.SelectedDate.Value).ToString();
                 }
+            }
+            }
+            catch (Exception)
+            {
             }
         }        
 

@@ -258,12 +258,13 @@ namespace Salaire_
         #endregion
 
         /// <summary>
-        /// Opens the cost-centre split for the chosen filter and value (a period code when the
-        /// filter is a "Période", otherwise a year-month; empty means the current month).
+        /// Opens the cost-centre split for the chosen filter and value when the filter is the
+        /// period ("Période": a period code, "Mois": a month); any other filter gives the current month.
         /// </summary>
         private void btRepartCout_Click(object sender, RoutedEventArgs e)
         {
-            _newRepartCout = new RepartCout(cbVariableFiltre.Text, tbValeurFiltre.Text, _autrReten, lesRet);
+            bool _parPeriode = cbVariableFiltre.Text == "Période" || cbVariableFiltre.Text == "Mois";
+            _newRepartCout = new RepartCout(_parPeriode ? cbVariableFiltre.Text : "", _parPeriode ? tbValeurFiltre.Text : "", _autrReten, lesRet);
             _newRepartCout.Show();
         }
     }
