@@ -1000,6 +1000,9 @@ namespace Salaire_
 
         private void btActualiser_Click(object sender, RoutedEventArgs e)
         {
+            // The chart is drawn again from its first column.
+            _interF = 0; _interC = 0; _anGraf = 0;
+            wpPlan30.Children.Clear();
             ChargerSuiviCar();
         }
 

@@ -451,13 +451,6 @@ namespace Salaire_
         }
 
         /// <summary>
-        /// Reloads the list with the covered employees matching the filter: for "Employé" the value
-        /// is looked for in the matricule, identifier, name and first name; "Tous" or no criterion
-        /// gives every covered employee. As in TraitSalaire's ChargerEmp, a set _andor keeps the
-        /// previous value (_wher1) and joins its condition to the new one. mesEmp keeps every
-        /// covered employee for the other jobs.
-        /// </summary>
-        /// <summary>
         /// Shows the employees in dgListe and points the employee panels and myNav at its rows.
         /// </summary>
         private void AfficherEmployes(DataView lesEmp)
@@ -478,23 +471,24 @@ namespace Salaire_
             dgListeSelectedIndex = 0;
         }
 
+        /// <summary>
+        /// Reloads the list with the covered employees matching the filter: for "Employé" the value
+        /// is looked for in the matricule, identifier, name and first name; "Tous" or no criterion
+        /// gives every covered employee. mesEmp keeps every covered employee for the other jobs.
+        /// </summary>
         private void btFiltrer_Click(object sender, RoutedEventArgs e)
         {
             try
             {
-                string _critere = "(NumMatricule like ? or NumIdent like ? or NomEmp like ? or PrenomEmp like ?)";
-                _wher1 = string.IsNullOrEmpty(_andor) ? "" : _where;
                 _where = (cbVariableFiltre.Text != "" && cbVariableFiltre.Text != "Tous") ? tbValeurFiltre.Text : "";
-                string[] _valeurs = _where == "" ? new string[0] : _wher1 == "" ? new string[] { _where } : new string[] { _wher1, _where };
                 string sqlEmploye = "select * from tb_Emp where (" + varsGlobe._CovEmp + ")"
-                    + (_valeurs.Length > 0 ? " and (" + string.Join(_andor, _valeurs.Select(_v => _critere)) + ")" : "")
+                    + (_where != "" ? " and (NumMatricule like ? or NumIdent like ? or NomEmp like ? or PrenomEmp like ?)" : "")
                     + " order by " + _sortData;
-                _andor = "";
 
                 var myComm = new OleDbCommand(sqlEmploye, Conn);
-                foreach (string valeur in _valeurs)
+                if (_where != "")
                 {
-                    for (int i = 0; i < 4; i++) { myComm.Parameters.AddWithValue("?", "%" + valeur + "%"); }
+                    for (int i = 0; i < 4; i++) { myComm.Parameters.AddWithValue("?", "%" + _where + "%"); }
                 }
                 Conn.ConnectionString = StrConn;
                 Conn.Open();
