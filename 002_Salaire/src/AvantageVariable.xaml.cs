@@ -224,7 +224,7 @@ namespace Salaire_
                     tbL_change.Clear();
                     // Only modified rows are sent; added or deleted rows in the grid are not
                     // saved.
-                    tbL_change = mesAvtg.GetChanges(DataRowState.Modified);
+                    tbL_change = mesAvtg.GetChanges(DataRowState.Modified) ?? mesAvtg.Clone();
 
                     if (tbL_change.HasErrors)
                     {
