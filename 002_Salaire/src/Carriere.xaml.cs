@@ -1029,9 +1029,9 @@ namespace Salaire_
                         // generated.
                         OleDbCommandBuilder objCB = new OleDbCommandBuilder(MyAdapter0);
                         tbL_change.Clear();
-                        tbL_change = maCarr.GetChanges(DataRowState.Modified);
-                        // tbL_change is null when maCarr has no modified rows, for example when
-                        // only other tables changed.
+                        tbL_change = maCarr.GetChanges(DataRowState.Modified) ?? new DataTable();
+                        // GetChanges returns null when maCarr has no modified rows, for example when
+                        // only other tables changed; an empty table is used then.
                         if (tbL_change.HasErrors)
                         {
                             string mess = "Impossible de valider l'historique";
@@ -1139,6 +1139,7 @@ namespace Salaire_
             try
             {
                 dgPlanSelectedIndex = dgPlan.SelectedIndex;
+                _dateDeb = "";
                 myNav.MoveCurrentToPosition(dgPlanSelectedIndex);
             }
             catch (Exception)
@@ -1153,6 +1154,7 @@ namespace Salaire_
             try
             {
                 dgFormSelectedIndex = dgForm.SelectedIndex;
+                _numForm = "";
                 myNav2.MoveCurrentToPosition(dgFormSelectedIndex);
             }
             catch (Exception)
@@ -1492,8 +1494,7 @@ namespace Salaire_
                     string _emp = (_themp ?? "").Replace("'", "''");
 
                     // An existing row with that order in mesSucc is updated, otherwise a row is
-                    // inserted. mesSucc reflects the last load, so saving twice without reloading
-                    // inserts the same order again.
+                    // inserted. mesSucc is reloaded after each successful save.
                     for (int i = 1; i < 4; i++)
                     {
                         var _lesSucc = mesSucc.AsEnumerable().Where(_info => _info.Field<string>("Ordre") == i.ToString());
@@ -1527,6 +1528,10 @@ namespace Salaire_
                     }
 
                     myTrans.Commit();
+                    mesSucc.Clear();
+                    MyAdapter.SelectCommand = new OleDbCommand("select * from tb_Succession where NumIdent = ?", Conn);
+                    MyAdapter.SelectCommand.Parameters.AddWithValue("@NumIdent", _themp ?? "");
+                    MyAdapter.Fill(mesSucc);
 
                     Conn.Close();
                     string m1 = "Succession validée avec succès...";
