@@ -380,6 +380,16 @@ namespace Salaire_
 
                     photoCarte = item["PhotoEmp"].ToString();
                   
+                    try
+                    {
+                        imgLoaderPhoto.Source = new BitmapImage(new Uri(photoCarte, UriKind.RelativeOrAbsolute));
+                    }
+                    catch (Exception)
+                    {
+                        isValide = false;
+                        break;
+                    }
+
                     // The path tests are plain substring checks on the stored text, so any path
                     // containing these names counts as missing.
                     if (String.IsNullOrEmpty(photoCarte) || photoCarte.Contains("photoEmploye.png") || photoCarte.Contains("ToReplace"))
