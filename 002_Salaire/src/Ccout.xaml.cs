@@ -242,7 +242,7 @@ namespace Salaire_
                         // The builder must exist before Update runs, because it supplies the
                         // commands Update issues for MyAdapter.
                         OleDbCommandBuilder Builder = new OleDbCommandBuilder(MyAdapter);
-                        tbL_change.Clear();
+                        if (tbL_change != null) tbL_change.Clear();
                         if (_manip == "n")
                         {
                             // Only changes of the chosen mode are sent. When no row is in that
@@ -268,7 +268,11 @@ namespace Salaire_
                         else
                         {
                             MyAdapter.Update(tbL_change);
-                            mesCC.AcceptChanges();
+                            DataViewRowState etat = (_manip == "n") ? DataViewRowState.Added : (_manip == "s") ? DataViewRowState.Deleted : DataViewRowState.ModifiedCurrent;
+                            foreach (DataRow dr in mesCC.Select(null, null, etat))
+                            {
+                                dr.AcceptChanges();
+                            }
                             MessageBox.Show("Données validées avec succès !!!", "GRH-Salaire+ : centre des coûts", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                             _manip = "";
                         }
