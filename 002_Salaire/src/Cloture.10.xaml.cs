@@ -92,8 +92,9 @@ namespace Salaire_
         private void btApercu_Click(object sender, RoutedEventArgs e)
         {
             Classes.DatasYear dy = new Classes.DatasYear();
-            // SelectedDate.Value throws if no pay date is chosen, so a pay date must be set before
-            // preview. The pay year is loaded before the report is built.
+            // Without a chosen pay date the preview does nothing. The pay year is loaded before
+            // the report is built.
+            if (dpDatePaie.SelectedDate == null) return;
             dy.RecupAnnee(dpDatePaie.SelectedDate.Value.Year);
             ////GÉNÉRATION DE L'APERCU 
             //------- On récupère l'entête de la table
@@ -233,7 +234,8 @@ namespace Salaire_
             ///-----------------------------------------            
             Classes.DatasYear dy = new Classes.DatasYear();
             // This has the same pay-date precondition as the preview: printing without a selected
-            // date throws here.
+            // date does nothing.
+            if (dpDatePaie.SelectedDate == null) return;
             dy.RecupAnnee(dpDatePaie.SelectedDate.Value.Year);
             ////GÉNÉRATION DE L'APERCU 
             //------- On récupère l'entête de la table
