@@ -53,13 +53,13 @@ namespace Salaire_
                 // index 4. Changing the row layout means changing these indexes here and in
                 // ReccupereData.
                 tb      = wp.Children[5] as TextBox;
-                montant = tb.Tag.ToString();
+                string colonne = tb.Tag.ToString(); montant = "";
 
                 // If several rows share the period, each one overwrites montant, so the last row's
                 // value is the one kept.
                 foreach (DataRow info in _aut2)
                 {
-                    montant = info[montant].ToString();
+                    montant = info[colonne].ToString();
                 }
 
                 // An empty database value counts as 0, so it shows as 0 and adds nothing to the
@@ -81,11 +81,11 @@ namespace Salaire_
             {
                 wp      = spAutIdVar.Children[x] as WrapPanel;
                 tb      = wp.Children[5] as TextBox;
-                montant = tb.Tag.ToString();
+                string colonne = tb.Tag.ToString(); montant = "";
 
                 foreach (DataRow info in _aut2)
                 {
-                    montant = info[montant].ToString();
+                    montant = info[colonne].ToString();
                 }
 
                 montant   = string.IsNullOrEmpty(montant) ? "0" : montant;
@@ -101,11 +101,11 @@ namespace Salaire_
             {
                 wp      = spAutRet.Children[x] as WrapPanel;
                 tb      = wp.Children[4] as TextBox;
-                montant = tb.Tag.ToString();
+                string colonne = tb.Tag.ToString(); montant = "";
 
                 foreach (DataRow info in _aut3)
                 {
-                    montant = info[montant].ToString();
+                    montant = info[colonne].ToString();
                 }
 
                 montant   = string.IsNullOrEmpty(montant) ? "0" : montant;
