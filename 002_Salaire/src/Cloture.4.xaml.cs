@@ -407,8 +407,8 @@ namespace Salaire_
                 impIdemJ += ckbisImpIdemR.IsChecked.Value ? _cResp : 0.0f;
                 ctzIdemJ += ckbisCtzIdemR.IsChecked.Value ? _cResp : 0.0f;
                  // These A3–A5 partial sums are added into the gross totals here. The A6 block
-                 // then adds the whole running impIdemJ and ctzIdemJ again, so the A3–A5 amounts
-                 // are counted twice in _ImposableBrut and _CotisableBrut.
+                 // then adds only its own amount, so the A3–A5 amounts are counted once in
+                 // _ImposableBrut and _CotisableBrut.
                  _ImposableBrut += impIdemJ;
                  _CotisableBrut += ctzIdemJ;
                 #endregion
@@ -427,8 +427,8 @@ namespace Salaire_
                 revenuImpo += _cRisk;
                 impIdemJ += ckbisImpIdemI.IsChecked.Value ? _cRisk : 0.0f;
                 ctzIdemJ += ckbisCtzIdemI.IsChecked.Value ? _cRisk : 0.0f;
-                _ImposableBrut += impIdemJ;
-                 _CotisableBrut += ctzIdemJ;
+                _ImposableBrut += ckbisImpIdemI.IsChecked.Value ? _cRisk : 0.0f;
+                 _CotisableBrut += ckbisCtzIdemI.IsChecked.Value ? _cRisk : 0.0f;
                 #endregion
                 #region TOTAL INDEMNITE PLUS LES AUTRES REVENUS
                 // _indem sums A3 to A6 only. A1 and A2 are shown separately.
@@ -710,9 +710,9 @@ namespace Salaire_
                             break;
                         default:
                             _impot1 = !string.IsNullOrEmpty(tbRetenuImpot.Text) ? float.Parse(tbRetenuImpot.Text.Replace(".", ",")) : 0.0f;
-                            _impot2_f = !string.IsNullOrEmpty(tbRetenuImpot2.Text) ? float.Parse(tbRetenuImpot2.Text.Replace(".", ",")) : 0.0f;
-                            _impot3_f = !string.IsNullOrEmpty(tbRetenuImpot3.Text) ? float.Parse(tbRetenuImpot3.Text.Replace(".", ",")) : 0.0f;
-                            _impot4_f = !string.IsNullOrEmpty(tbRetenuImpot4.Text) ? float.Parse(tbRetenuImpot4.Text.Replace(".", ",")) : 0.0f;
+                            _impotF2 = !string.IsNullOrEmpty(tbRetenuImpot2.Text) ? float.Parse(tbRetenuImpot2.Text.Replace(".", ",")) : 0.0f;
+                            _impotF3 = !string.IsNullOrEmpty(tbRetenuImpot3.Text) ? float.Parse(tbRetenuImpot3.Text.Replace(".", ",")) : 0.0f;
+                            _impotF4 = !string.IsNullOrEmpty(tbRetenuImpot4.Text) ? float.Parse(tbRetenuImpot4.Text.Replace(".", ",")) : 0.0f;
                             break;
                     }
                 }
@@ -743,16 +743,15 @@ namespace Salaire_
                 {
                     // impot contrib de l'etat
                     _impot1 += Calcul_IGR_CI(impIndmJ, _impot1, int.Parse(_charge), _okMarieMali);
-                    _impot1b += Calcul_IGR_CI(impIndmP, _impot1, int.Parse(_charge), _okMarieMali);
-                    _impot1c += Calcul_IGR_CI(impIdemJ, _impot1, int.Parse(_charge), _okMarieMali);
-                    _impot1d += Calcul_IGR_CI(impAutAv, _impot1, int.Parse(_charge), _okMarieMali);
+                    _impot1b += Calcul_IGR_CI(impIndmP, _impot1b, int.Parse(_charge), _okMarieMali);
+                    _impot1c += Calcul_IGR_CI(impIdemJ, _impot1c, int.Parse(_charge), _okMarieMali);
+                    _impot1d += Calcul_IGR_CI(impAutAv, _impot1d, int.Parse(_charge), _okMarieMali);
                 }
                 #endregion
 
                 _abatPro = _PDecimal == "" ? int.Parse(float_to_int(_abatPro)) : _abatPro;
-                // A zero tax keeps the _impotF value, which is still 0. This means that in the
-                // default branch the amounts read into _impot2_f, _impot3_f and _impot4_f are not
-                // shown.
+                // A zero tax keeps the _impotF value: 0, or for lines 2 to 4 the amount typed in
+                // the tax box and read in the default branch.
                 _impotF1 = _impot1 != 0 ? _impot1 : _impotF1;
                 _impotF2 = _impot1b != 0 ? _impot1b : _impotF2;
                 _impotF3 = _impot1c != 0 ? _impot1c : _impotF3;
