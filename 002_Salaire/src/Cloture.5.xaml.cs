@@ -11,9 +11,12 @@ namespace Salaire_ {
     // Calcul du Cumul de l'annee encours
 
     public void CumulAnneeEncours() {
-      // Selects every saved pay run of the current employee, whatever its period. Field<string>
-      // throws if CodeEmp holds a value that is not a string.
-      EnumerableRowCollection<DataRow> _cumuls = mesTrait.AsEnumerable().Where(_cum => _cum.Field<string>("CodeEmp").ToString() == _codeEmp);
+      // Selects the saved pay runs of the current employee that start in the closing's year,
+      // other than the closing itself. Field<string> throws if CodeEmp holds a value that is not
+      // a string.
+      EnumerableRowCollection<DataRow> _cumuls = mesTrait.AsEnumerable().Where(_cum => _cum.Field<string>("CodeEmp").ToString() == _codeEmp
+        && _cum.Field<string>("CodePeriode") != _codePerio
+        && _cum["DebutP"] is DateTime _debCum && _debCum.Year == laDate_periode.Year);
       _cou = 0;
       _chargP = 0;
       _salBrut = 0;
@@ -278,9 +281,9 @@ namespace Salaire_ {
 
         #region Calcul des Cumuls
         CumulAnneeEncours();
-        // The year-to-date value is the sum of the stored runs plus the run now displayed. If the
-        // current run is itself stored in mesTrait for this employee, it counts twice. This step
-        // must run after the loop above has filled the current-period text boxes.
+        // The year-to-date value is the sum of the year's other stored runs plus the run now
+        // displayed. This step must run after the loop above has filled the current-period text
+        // boxes.
         tbCoutTotalC.Text = (_cou + float.Parse(tbCoutTotalP.Text.Replace(".", ","))).ToString();
         tbChargePatC.Text = (_chargP + float.Parse(tbChargePatP.Text.Replace(".", ","))).ToString();
         tbSalaireBruteC.Text = (_salBrut + float.Parse(tbSalaireBruteP.Text.Replace(".", ","))).ToString();
