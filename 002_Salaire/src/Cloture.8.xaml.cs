@@ -61,7 +61,10 @@ namespace Salaire_
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Salaire+ : Enregistrement bulletin de salaire", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
         private void btModifer_Click(object sender, RoutedEventArgs e)
