@@ -660,8 +660,8 @@ namespace Salaire_
                     {
                         tbJourCong.Text = (nbj - int.Parse(_jourDeducCong)).ToString();
                         // When a decimal format is set, this overwrite shows the capped accrual
-                        // without the _jourDeducCong deduction.
-                        if (_PDecimal != "") { var fo = format(nbj.ToString(), PDecimal); tbJourCong.Text = nbj.ToString(fo); }
+                        // less the _jourDeducCong deduction in that format.
+                        if (_PDecimal != "") { var fo = format(nbj.ToString(), PDecimal); tbJourCong.Text = (nbj - int.Parse(_jourDeducCong)).ToString(fo); }
                     }
                     else
                     {
@@ -688,11 +688,11 @@ namespace Salaire_
                 nb -= _nbrCngP;
                 dpDateRetCong.SelectedDate = dpDateCongeEmp.SelectedDate.Value.AddDays(nb);
                 // The notice count is 3 for a cadre and 1 otherwise. It becomes 0 unless the end
-                // reason contains "licen". It is applied with AddDays to get the last-salary date.
+                // reason contains "licen". It is applied with AddMonths to get the last-salary date.
                 _nbrMoisPreavis = isCadre ? "3" : "1";
                 _nbrMoisPreavis = tbMotifFin.Text.ToLower().Contains("licen") ? _nbrMoisPreavis : "0";
                 nb = int.Parse(_nbrMoisPreavis);
-                dpDateDerSal.SelectedDate = dpDateFin.SelectedDate.Value.AddDays(-nb);
+                dpDateDerSal.SelectedDate = dpDateFin.SelectedDate.Value.AddMonths(-nb);
                 _dtDrSal = dpDateDerSal.SelectedDate.Value.ToString();
                 // Remaining leave is recomputed only after the return and last-salary dates are
                 // set, because it reads dpDateRetCong.
