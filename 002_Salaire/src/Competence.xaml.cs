@@ -147,7 +147,7 @@ namespace Salaire_
                         // The builder supplies the commands that Update uses, so it must be
                         // created before Update runs.
                         OleDbCommandBuilder Builder = new OleDbCommandBuilder(MyAdapter);
-                        tbL_change.Clear();
+                        if (tbL_change != null) tbL_change.Clear();
                         if (_manip == "n")
                         {
                             // Only changes of the chosen mode are sent. GetChanges returns null
@@ -171,7 +171,8 @@ namespace Salaire_
                         else
                         {
                             MyAdapter.Update(tbL_change);
-                            mesCompetence.AcceptChanges();
+                            DataViewRowState etat = _manip == "n" ? DataViewRowState.Added : _manip == "s" ? DataViewRowState.Deleted : DataViewRowState.ModifiedCurrent;
+                            foreach (DataRow r in mesCompetence.Select("", "", etat)) r.AcceptChanges();
                             MessageBox.Show("Données validées avec succès !!!", "GRH-Salaire+ : Enregistremnt des compétences", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                             _manip = "";
                         }
