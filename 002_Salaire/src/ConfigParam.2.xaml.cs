@@ -244,7 +244,7 @@ namespace Salaire_
                 if (_tab == 0)
                 {
                     //Si on veut ajouter des lignes
-                    if (dsConfigFM.HasChanges(DataRowState.Added))
+                    if (mesTypeRembours.GetChanges(DataRowState.Added) != null)
                     {
                         // An OleDbCommandBuilder attaches itself to the adapter and builds the
                         // insert, update and delete commands from the adapter's select command.
@@ -264,16 +264,17 @@ namespace Salaire_
                         else
                         {
                             // Only the rows copied by GetChanges are sent to the database.
-                            // AcceptChanges then clears the pending state on the source table, so
-                            // the grid no longer shows those rows as pending.
+                            // AcceptChanges then clears the pending state of those added rows in the
+                            // source table, so the grid no longer shows those rows as pending.
                             MyAdapterFM1.Update(tbL_change);
-                            mesTypeRembours.AcceptChanges();
+                            foreach (DataRow r in mesTypeRembours.Select("", "", DataViewRowState.Added))
+                                r.AcceptChanges();
                         }
 
                     }
 
                     //Si on veut modifier des lignes
-                    if (dsConfigFM.HasChanges(DataRowState.Modified))
+                    if (mesTypeRembours.GetChanges(DataRowState.Modified) != null)
                     {
                         // The builder is attached again here because each change type runs on its
                         // own, and any of them may be the only one pending.
@@ -289,12 +290,13 @@ namespace Salaire_
                         else
                         {
                             MyAdapterFM1.Update(tbL_change);
-                            mesTypeRembours.AcceptChanges();
+                            foreach (DataRow r in mesTypeRembours.Select("", "", DataViewRowState.ModifiedCurrent))
+                                r.AcceptChanges();
                         }
                     }
 
                     //Si on veut effacer des lignes
-                    if (dsConfigFM.HasChanges(DataRowState.Deleted))
+                    if (mesTypeRembours.GetChanges(DataRowState.Deleted) != null)
                     {
                         new OleDbCommandBuilder(MyAdapterFM1);
                         tbL_change.Clear();
@@ -308,7 +310,8 @@ namespace Salaire_
                         else
                         {
                             MyAdapterFM1.Update(tbL_change);
-                            mesTypeRembours.AcceptChanges();
+                            foreach (DataRow r in mesTypeRembours.Select("", "", DataViewRowState.Deleted))
+                                r.AcceptChanges();
                         }
 
                     }
@@ -320,7 +323,7 @@ namespace Salaire_
                 if (_tab == 1)
                 {
                     //Si on veut ajouter des lignes
-                    if (dsConfigFM.HasChanges(DataRowState.Added))
+                    if (mesPresta.GetChanges(DataRowState.Added) != null)
                     {
                         // The providers use a second adapter because the command builder derives
                         // its commands from the adapter's own select. Sharing one adapter with the
@@ -337,13 +340,14 @@ namespace Salaire_
                         else
                         {
                             MyAdapterFM2.Update(tbL_change);
-                            mesPresta.AcceptChanges();
+                            foreach (DataRow r in mesPresta.Select("", "", DataViewRowState.Added))
+                                r.AcceptChanges();
                         }
 
                     }
 
                     //Si on veut modifier des lignes
-                    if (dsConfigFM.HasChanges(DataRowState.Modified))
+                    if (mesPresta.GetChanges(DataRowState.Modified) != null)
                     {
                         new OleDbCommandBuilder(MyAdapterFM2);
                         tbL_change.Clear();
@@ -357,12 +361,13 @@ namespace Salaire_
                         else
                         {
                             MyAdapterFM2.Update(tbL_change);
-                            mesPresta.AcceptChanges();
+                            foreach (DataRow r in mesPresta.Select("", "", DataViewRowState.ModifiedCurrent))
+                                r.AcceptChanges();
                         }
                     }
 
                     //Si on veut effacer des lignes
-                    if (dsConfigFM.HasChanges(DataRowState.Deleted))
+                    if (mesPresta.GetChanges(DataRowState.Deleted) != null)
                     {
                         new OleDbCommandBuilder(MyAdapterFM2);
                         tbL_change.Clear();
@@ -376,7 +381,8 @@ namespace Salaire_
                         else
                         {
                             MyAdapterFM2.Update(tbL_change);
-                            mesPresta.AcceptChanges();
+                            foreach (DataRow r in mesPresta.Select("", "", DataViewRowState.Deleted))
+                                r.AcceptChanges();
                         }
 
                     }
