@@ -131,8 +131,8 @@ namespace Salaire_
         {
             try
             {
-                // Clearing the list can drop the item that was selected before the list is filled
-                // again.
+                // The item selected before clearing is selected again once the list is filled.
+                object _selRaison = cbRaisonSociale.SelectedItem;
                 cbRaisonSociale.Items.Clear();
                 cbRaisonSociale.Items.Add("EI  : Entreprise Individuelle");
                 cbRaisonSociale.Items.Add("EURL: Entreprise Unipersonnelle à Responsabilité Limitée");
@@ -145,6 +145,7 @@ namespace Salaire_
                 cbRaisonSociale.Items.Add("SAS : Société par Action Simplifiée");
                 cbRaisonSociale.Items.Add("SCA : Société en Commandite par Action");
                 cbRaisonSociale.Items.Add("SEL : Société d'Exercice Libéral");
+                cbRaisonSociale.SelectedItem = _selRaison;
             }
             catch (Exception)
             {
@@ -159,6 +160,7 @@ namespace Salaire_
         {
             try
             {
+                object _selPays = cbPays.SelectedItem;
                 cbPays.Items.Clear();
                 cbPays.Items.Add("Algérie");
                 cbPays.Items.Add("Benin");
@@ -176,6 +178,7 @@ namespace Salaire_
                 cbPays.Items.Add("Togo");
                 cbPays.Items.Add("Tunisie");
                 cbPays.Items.Add("Autre");
+                cbPays.SelectedItem = _selPays;
             }
             catch (Exception)
             {
