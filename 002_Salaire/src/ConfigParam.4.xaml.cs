@@ -18,6 +18,20 @@ namespace Salaire_ {
             // The fields set before the failure keep their new values, the rest keep their old
             // ones, and reT is not reset, so the window can be left with a mix of two countries.
             try {
+                // Fields that only the ivoire branch fills are put back to their general values
+                // when another listed country is chosen.
+                if (Array.IndexOf(new[] { "Niger", "Mali", "Burkina", "Sénégal", "Maroc", "Algérie", "Tunisie", "Cameroun", "Benin", "Togo", "Congo", "Tchad", "Mauritanie", "Centrafrique" }, cbPays.Text) >= 0) {
+                    tbNomCotiz4.Text = "";
+                    tbNomImpo3.Text = "";
+                    ckbisCotiz2Deduc.IsChecked = true;
+                    ckbisCotiz3Deduc.IsChecked = true;
+                    ckbisCotiz4Deduc.IsChecked = true;
+                    lbTitre.Content = "Les taux progressifs des impôts par tranche";
+                    tbAffCTauxEmpP4.Text = "";
+                    tbAffCRetenuEmpP4.Text = "";
+                    tbAffCTauxPatP4.Text = "";
+                    tbAffCRetenuPatP4.Text = "";
+                }
                 // Each branch fills the same groups in the same order: surcharge rate and "same
                 // as" checkboxes, the two reused abatement captions, contribution and tax names,
                 // up to four contribution slots (employee rate, employer rate, ceiling), the
@@ -1468,9 +1482,8 @@ namespace Salaire_ {
                     tbNomCotiz2.Text = "CNPS, Prestation familiale";
                     tbNomCotiz3.Text = "CNPS, Accident du travail";
                     // The fourth contribution name, the third tax name, the boxes for deductions 2
-                    // to 4 and the P4 payslip labels are set only in this branch. The other
-                    // branches never write them. After picking this country and then another one,
-                    // these fields keep the values set here until the user edits them.
+                    // to 4 and the P4 payslip labels are set only in this branch. When another
+                    // listed country is picked, the block at the top of the method resets them.
                     tbNomCotiz4.Text = "CMU obligatoire";
                     tbNomImpo.Text = "Retenue ITS";
                     tbNomImpo2.Text = "Retenue CN";
@@ -1480,7 +1493,7 @@ namespace Salaire_ {
                     tbTauxCotizPat.Text = "7,7";
                     tbMonantCotizMax.Text = "0";
                     // All four deductibility boxes are cleared here. Every other branch sets only
-                    // the first one, to true, and leaves boxes 2 to 4 untouched.
+                    // the first one, to true; boxes 2 to 4 are set by the block at the top.
                     ckbisCotiz1Deduc.IsChecked = false;
                     ckbisCotiz2Deduc.IsChecked = false;
                     ckbisCotiz3Deduc.IsChecked = false;
@@ -1519,8 +1532,8 @@ namespace Salaire_ {
                     tbAbatCharge11.Text = "5";
 
                     // The bracket title is changed only in this branch, so the table below is
-                    // labelled as the CN scale. Other countries leave lbTitre with whatever text
-                    // it already had, including this one after this country was picked once.
+                    // labelled as the CN scale. Other listed countries get the general title
+                    // back from the block at the top of the method.
                     lbTitre.Content = "Les taux progressifs des impôts par tranche (CN)";
                     // Only four distinct brackets are used here. Rows 5 to 10 copy row 4 exactly,
                     // so the top rate of 10 starts at 200001 and covers every row after it.
