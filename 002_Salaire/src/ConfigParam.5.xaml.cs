@@ -456,8 +456,8 @@ namespace Salaire_
 
         private void btValiderCompte_Click(object sender, RoutedEventArgs e)
         {
-            // Only modified rows are saved. Rows added or deleted in mesComptes are not sent to
-            // the database by this button.
+            // Saving starts only when a row is modified. Rows added or deleted in mesComptes are
+            // then sent to the database together with the modified ones.
             if (dsConfigCpt.HasChanges(DataRowState.Modified))
             {                
                 string ValiderCompte = "Voulez vous validez ces données de comptes?";
@@ -472,7 +472,7 @@ namespace Salaire_
                         // Clear runs on the previous change table; if tbL_change is still null at
                         // this point, the call throws and the catch below reports the error.
                         tbL_change.Clear();
-                        tbL_change = mesComptes.GetChanges(DataRowState.Modified);
+                        tbL_change = mesComptes.GetChanges();
                         if (tbL_change.HasErrors)
                         {
                             MessageBox.Show("Impossible de valider les comptes", "GRH-Salaire+ : Erreur d'enregistrement", MessageBoxButton.OK, MessageBoxImage.Error);
@@ -647,7 +647,7 @@ namespace Salaire_
             // "OK" and "NO#N" mark whether each signature block is used. The TextChanged handlers
             // below turn any text without "NO#N" back into a checked box, so a file path also
             // counts as used.
-            tbSignPreparePar.Text="OK";
+            if (tbSignPreparePar.Text.Contains("NO#N")) tbSignPreparePar.Text = "OK";
         }
 
         private void ckbisverifUsed_Unchecked(object sender, RoutedEventArgs e)
@@ -657,7 +657,7 @@ namespace Salaire_
 
         private void ckbisRHUsed_Checked(object sender, RoutedEventArgs e)
         {
-            tbSignRevuPar.Text = "OK";
+            if (tbSignRevuPar.Text.Contains("NO#N")) tbSignRevuPar.Text = "OK";
         }
 
         private void ckbisRHUsed_Unchecked(object sender, RoutedEventArgs e)
@@ -667,7 +667,7 @@ namespace Salaire_
 
         private void ckbisFinanceUsed_Checked(object sender, RoutedEventArgs e)
         {
-            tbSignAprouvPar2.Text = "OK";
+            if (tbSignAprouvPar2.Text.Contains("NO#N")) tbSignAprouvPar2.Text = "OK";
         }
 
         private void ckbisFinanceUsed_Unchecked(object sender, RoutedEventArgs e)
@@ -677,7 +677,7 @@ namespace Salaire_
 
         private void ckbisAprovUsed_Checked(object sender, RoutedEventArgs e)
         {
-            tbSignAprouvPar1.Text = "OK";
+            if (tbSignAprouvPar1.Text.Contains("NO#N")) tbSignAprouvPar1.Text = "OK";
         }
 
         private void ckbisAprovUsed_Unchecked(object sender, RoutedEventArgs e)
