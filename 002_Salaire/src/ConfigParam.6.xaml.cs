@@ -1478,7 +1478,7 @@ namespace Salaire_
                 // Nullable comparison: if either date picker has no date, the comparison is false
                 // and no warning appears. The message only warns; the dates are left as entered.
                 if (deDebutE > deFinE) MessageBox.Show("La date de fin d'exercice doit être forcement supérieur à celle du début d'exercice", "Salaire+: Date non logique");
-            if (dPFinExo.SelectedDate != null)
+            if (dPFinExo.SelectedDate != null && dPDebutExo.SelectedDate != null)
             {
                 // Uses the 30-day month count from NbrMois, so a year of 365 or 366 days still
                 // passes as 12 months.
