@@ -50,15 +50,14 @@ namespace Salaire_
 
 
         /// <summary>
-        /// Picks a folder, not a file, for the logo path. The selected path is written whatever
-        /// button closes the dialog.
+        /// Picks a folder, not a file, for the logo path. The selected path is written only when
+        /// the dialog is confirmed.
         /// </summary>
         private void Logo_Click(object sender, RoutedEventArgs e)
         {
             System.Windows.Forms.FolderBrowserDialog dialoggw = new System.Windows.Forms.FolderBrowserDialog();
-            dialoggw.ShowDialog();
-
-            this.tbCheminLogo.Text = dialoggw.SelectedPath;
+            if (dialoggw.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                this.tbCheminLogo.Text = dialoggw.SelectedPath;
         }
 
         /// <summary>
