@@ -93,13 +93,13 @@ namespace Salaire_
                             // The _isFemm flags record which spouse slots were filled. They stay
                             // valid only while spouses come first and in this order, because
                             // ManipSuivi maps beneficiary index 1 to 4 back to a spouse.
-                            if (!_bf) { _cc = _dr["PrenomConjointEmp"].ToString(); _charge[index] = _cc; _isFemm1 = true; index++; }
+                            if (!_bf && !string.IsNullOrEmpty(_dr["PrenomConjointEmp"].ToString())) { _cc = _dr["PrenomConjointEmp"].ToString(); _charge[index] = _cc; _isFemm1 = true; index++; }
                             _bf = bool.Parse(_dr["ConjointSalarie2"].ToString());
-                            if (!_bf) { _cc = _dr["PrenomConjoint2Emp"].ToString(); _charge[index] = _cc; _isFemm2 = true; index++; }
+                            if (!_bf && !string.IsNullOrEmpty(_dr["PrenomConjoint2Emp"].ToString())) { _cc = _dr["PrenomConjoint2Emp"].ToString(); _charge[index] = _cc; _isFemm2 = true; index++; }
                             _bf = bool.Parse(_dr["ConjointSalarie3"].ToString());
-                            if (!_bf) { _cc = _dr["PrenomConjoint3Emp"].ToString(); _charge[index] = _cc; _isFemm3 = true; index++; }
+                            if (!_bf && !string.IsNullOrEmpty(_dr["PrenomConjoint3Emp"].ToString())) { _cc = _dr["PrenomConjoint3Emp"].ToString(); _charge[index] = _cc; _isFemm3 = true; index++; }
                             _bf = bool.Parse(_dr["ConjointSalarie4"].ToString());
-                            if (!_bf) { _cc = _dr["PrenomConjoint4Emp"].ToString(); _charge[index] = _cc; _isFemm4 = true; index++; }
+                            if (!_bf && !string.IsNullOrEmpty(_dr["PrenomConjoint4Emp"].ToString())) { _cc = _dr["PrenomConjoint4Emp"].ToString(); _charge[index] = _cc; _isFemm4 = true; index++; }
                         }
                         foreach (DataRow _dr in _icib)
                         {
@@ -246,14 +246,11 @@ namespace Salaire_
                     if (_bnfSelIndex == 0) tbLien.Text = _luiElle;
                     else if (isBenefReel)
                     {
-                        // Beneficiary index 0 is always the employee. Indexes 1 to 4 are a spouse
-                        // only when that spouse slot was filled; any other index falls back to
-                        // "Enfant". Each later line keeps the earlier result unless its own slot
-                        // matches.
-                        tbLien.Text = _isFemm1 && _bnfSelIndex == 1 ? _conjoint : "Enfant";
-                        tbLien.Text = _isFemm2 && _bnfSelIndex == 2 ? _conjoint : tbLien.Text;
-                        tbLien.Text = _isFemm3 && _bnfSelIndex == 3 ? _conjoint : tbLien.Text;
-                        tbLien.Text = _isFemm4 && _bnfSelIndex == 4 ? _conjoint : tbLien.Text;
+                        // Beneficiary index 0 is always the employee. Filled spouse slots come
+                        // first and packed, so indexes 1 up to the number of filled slots are a
+                        // spouse; any other index falls back to "Enfant".
+                        int _nbConj = (_isFemm1 ? 1 : 0) + (_isFemm2 ? 1 : 0) + (_isFemm3 ? 1 : 0) + (_isFemm4 ? 1 : 0);
+                        tbLien.Text = _bnfSelIndex <= _nbConj ? _conjoint : "Enfant";
                     }
                     else tbLien.Text = tbBeneficiaire.Text;
                 }
@@ -361,6 +358,7 @@ namespace Salaire_
                 else if (_manip.Name.Contains("Supprim")) { lbTitre.Content = "Suppression de remboursement REF : "; lbTitre.Foreground = Brushes.Red; _typOp = "del"; ChargeAncPlafond(); _isReadOnly = ckbisValide.IsChecked.Value; }
                 else { lbTitre.Content = "Modification de remboursement REF : "; lbTitre.Foreground = Brushes.Blue; _typOp = "upd"; ChargeAncPlafond(); _isReadOnly = ckbisValide.IsChecked.Value; }
                 lbLannee.Content = tbAnnee.Text;
+                _ancMontantPris = false;
                 _blocFormation.Visibility = Visibility.Visible;
                 tbReference.Focus();
             }
@@ -518,6 +516,7 @@ namespace Salaire_
                                             ManipSuivi(_typOp);
                                             MessageBox.Show(msgfAjout, "Salaire+ : Modification suivi", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                                             _ancMontant = 0;
+                                            _ancMontantPris = false;
                                         }
                                         else MessageBox.Show("Cet enregistrement ne peut plus être modifié !!!", "Salaire+ : Modification suivi", MessageBoxButton.OK, MessageBoxImage.Warning);
                                     }
@@ -573,11 +572,12 @@ namespace Salaire_
             }
         }
 
+        private bool _ancMontantPris = false;
         private void tbMontantRembours_GotFocus(object sender, RoutedEventArgs e)
         {
             // The amount saved before editing is kept so that validation can count only the
             // difference.
-            if (_typOp == "upd") _ancMontant = IsFloat(tbMontantRembours.Text) ? float.Parse(tbMontantRembours.Text) : 0;
+            if (_typOp == "upd" && !_ancMontantPris) { _ancMontant = IsFloat(tbMontantRembours.Text) ? float.Parse(tbMontantRembours.Text) : 0; _ancMontantPris = true; }
         }
         private void tbMontantRembours_LostFocus(object sender, RoutedEventArgs e)
         {
