@@ -53,11 +53,12 @@ namespace Salaire_
                         while ((tbNomP.Text.ToUpper().StartsWith(texteR)) != true)
                         {
                             n++;
-                            // Past the last row nothing matched. The navigator is moved one step
-                            // before the warning is shown.
+                            // Past the last row nothing matched. The navigator returns to the
+                            // previous selection before the warning is shown.
                             if (n >= nmax)
                             {
-                                myNav.MoveCurrentToNext();
+                                n = -1;
+                                myNav.MoveCurrentToPosition(dgListeSelectedIndex);
                                 MessageBox.Show("Aucun employé ne correspond à vos données de recherche !!!", "Salaire+ : Recherche", MessageBoxButton.OK, MessageBoxImage.Warning);
                                 break;
                             }
