@@ -5,6 +5,7 @@ using System.Windows.Media.Effects;
 using System.Windows.Documents;
 using System.Windows.Controls;
 using System.Data.OleDb;
+using System.Globalization;
 
 using System.Data;
 using System.Data.SqlClient;
@@ -61,6 +62,7 @@ namespace Salaire_
                 string[] lien = new string[totaligne + 2];
                 string[] depens = new string[totaligne + 2];
                 float flos = 0;
+                NumberFormatInfo virgule = new NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = " " };
                 string slos;
                 string drty;
                 int ii = 0;
@@ -80,12 +82,12 @@ namespace Salaire_
                     taux[ii] = slos;
 
 
-                    // The decimal point is swapped for a comma before float.Parse, so parsing
-                    // depends on the current culture using ',' as its decimal separator. An empty
+                    // The decimal point is swapped for a comma before float.Parse, which reads
+                    // ',' as the decimal separator whatever the current culture. An empty
                     // or non-numeric cell throws here, and the catch at the end then shows a
                     // message and returns the document built up to that point.
                     slos = post["Provision Annuelle"].ToString().Replace(".", ",");
-                    flos = float.Parse(slos);
+                    flos = float.Parse(slos, virgule);
                     drty = format(slos, 0);
                     // The same parsed value is formatted back with the pattern that format builds
                     // from the cleaned string, so the printed text can differ from the raw cell
@@ -93,12 +95,12 @@ namespace Salaire_
                     benef[ii] = flos.ToString(drty);
 
                     slos = post["Total Remboursé"].ToString().Replace(".", ",");
-                    flos = float.Parse(slos);
+                    flos = float.Parse(slos, virgule);
                     drty = format(slos, 0);
                     lien[ii] = flos.ToString(drty);
 
                     slos = post["Reliquat"].ToString().Replace(".", ",");
-                    flos = float.Parse(slos);
+                    flos = float.Parse(slos, virgule);
                     drty = format(slos, 0);
                     depens[ii] = flos.ToString(drty);
 
