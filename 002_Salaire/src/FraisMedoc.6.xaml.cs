@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -77,11 +78,10 @@ namespace Salaire_
                     tabNature[n] = s;
                     s = row["Prestataire"].ToString();
                     tabPrestataire[n] = s;
-                    // Dots are turned into commas before float.Parse, which uses the current
-                    // culture. The amount only parses as expected where the comma is the decimal
-                    // separator.
+                    // Dots are turned into commas for the display pattern. The amount is parsed
+                    // with the invariant culture, with the comma read back as the decimal point.
                     s = row["Facture"].ToString().Replace(".", ",");
-                    val = float.Parse(s);
+                    val = float.Parse(s.Replace(",", "."), CultureInfo.InvariantCulture);
                     // format builds the display pattern from the raw text. The same pattern is
                     // then used on the parsed value, so each row keeps the precision of its source
                     // text.
@@ -91,7 +91,7 @@ namespace Salaire_
                     s = row["LeTaux"].ToString();
                     tabTaux[n] = s;
                     s = row["Remboursé"].ToString().Replace(".", ",");
-                    val = float.Parse(s);
+                    val = float.Parse(s.Replace(",", "."), CultureInfo.InvariantCulture);
                     f = format(s, 0);
                     tabRbmé[n] = val.ToString(f);
                     tblRemb = tblRemb + val;
