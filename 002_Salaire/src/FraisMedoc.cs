@@ -437,7 +437,7 @@ namespace Salaire_
             //chargement des informations de l'entreprise
             try
             {
-                imgLogoS.ToolTip = _nomS.ToUpper() + " " + _raisonS.ToUpper(); lbNomSociete.Content = _raisonS != "" ? _nomS + " " + _raisonS.Substring(0, 4) : _nomS; lbNomSociete.Content += ", " + _AdressS; lbAdresse.Content = "BP : " + _Boite; lbContact.Content = "Tel : " + _TelS; lbRCCM.Content = "RC N° : " + _rccm; lbNIF.Content += _nif; lbNumSSS.Content += _numSecu;
+                imgLogoS.ToolTip = _nomS.ToUpper() + " " + _raisonS.ToUpper(); lbNomSociete.Content = _raisonS != "" ? _nomS + " " + _raisonS.Substring(0, Math.Min(4, _raisonS.Length)) : _nomS; lbNomSociete.Content += ", " + _AdressS; lbAdresse.Content = "BP : " + _Boite; lbContact.Content = "Tel : " + _TelS; lbRCCM.Content = "RC N° : " + _rccm; lbNIF.Content += _nif; lbNumSSS.Content += _numSecu;
             }
             catch (Exception) { }
         }
