@@ -265,10 +265,7 @@ namespace Salaire_
 									+ " TrancheFin =" + FT.Replace(",", ".") + ","
 									+ " TauxImpot =" + IT.Replace(",", ".")
 									+ " where Code='" + i + "'";
-									if (i != 10)
-									{
-										OleDbCommand cdl_enrego_fact = new OleDbCommand(_requete, Conn, _trans); cdl_enrego_fact.ExecuteNonQuery();
-									}
+									OleDbCommand cdl_enrego_fact = new OleDbCommand(_requete, Conn, _trans); cdl_enrego_fact.ExecuteNonQuery();
 								}
 							#endregion
 							}
