@@ -736,7 +736,6 @@ namespace Salaire_
                     lb207.BorderBrush = System.Windows.Media.Brushes.Gray;
                     lb207.Content = "(6)";
                     paragraph110.Inlines.Add(lb207);
-                    Tablecell11.Blocks.Add(paragraph110);
                     Label lb210 = new Label();
                     lb210.Width = lb111.Width;
                     lb210.HorizontalContentAlignment = System.Windows.HorizontalAlignment.Right;
