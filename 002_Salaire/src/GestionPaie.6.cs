@@ -39,16 +39,16 @@ namespace Salaire_ {
 
                 // In "Mois" mode, only the month number is compared, so matching rows from every
                 // year are included. Slashes become dashes before the month is read. A purely
-                // numeric value is the month itself. Otherwise the two characters after the last
-                // dash are used, so "2024/03" becomes "2024-03" and gives month 3. Text that has
-                // no dash falls back to the current month.
+                // numeric value is the month itself. Otherwise the last one- or two-digit part
+                // between dashes is used, so "2024/03" becomes "2024-03" and gives month 3, as
+                // does "03-2024". Text that has no dash falls back to the current month.
                 if (cbVariableFiltre.Text == "Mois") {
                     if (_period.Length >= 1) {
                         _period = _period.Replace("/", "-");
                         // The numeric branch must come first. Convert.ToInt32 would reject text
                         // containing a dash, and the Substring branch assumes a dash is present.
                         int _lemois = IsNumeric(_period) ? Convert.ToInt32(_period) : _period.Contains("-")
-                             ? Convert.ToInt32(_period.Substring(_period.LastIndexOf("-") + 1, 2)) : DateTime.Today.Month;
+                             ? Convert.ToInt32(_period.Split('-').Reverse().First(s => s.Length >= 1 && s.Length <= 2)) : DateTime.Today.Month;
                         _etatRH = from _trait in mesTrait.AsEnumerable()
                                   where DateTime.Parse(_trait.Field<string>("Date_Paie")).Month == _lemois
                                   orderby _trait.Field<string>("Code") ascending
@@ -86,8 +86,7 @@ namespace Salaire_ {
                 int _nbRow = _etatRH.Count();
 
                 // Every array has two spare slots past the last row. Those slots keep a null name,
-                // and the page loop at line 493 uses that null name to stop, so the sizing and
-                // that check must stay in step.
+                // and the page loop at line 493 stops once every row up to _nbRow is printed.
                 string[] _arrMatricule = new string[_nbRow + 2]; string[] _arrNomPrenom = new string[_nbRow + 2]; string[] _arrDepartement = new string[_nbRow + 2];
                 double[] _arrSalaireBase = new double[_nbRow + 2]; double[] _arrPrimeAnciennete = new double[_nbRow + 2]; double[] _arrTransport = new double[_nbRow + 2]; double[] _arrLogement = new double[_nbRow + 2];
                 double[] _arrResponsabilite = new double[_nbRow + 2]; double[] _arrRisque = new double[_nbRow + 2]; double[] _arrExpatriation = new double[_nbRow + 2];
@@ -566,10 +565,10 @@ namespace Salaire_ {
                     group.Rows[1].Cells.Add(_cell1);
                     string _value1 = "", _value2 = "";
                     // Fills at most 30 data rows, starting at the shared cursor _numTab. The loop
-                    // stops at the first null name, which is either the end of the data or a
-                    // payroll row that matched no employee record.
+                    // stops at the end of the data. A payroll row that matched no employee record
+                    // is printed with an empty name.
                     for (int j = 0; j < _nbLPage; j++) {
-                        if (_arrNomPrenom[_numTab] == null)
+                        if (_numTab >= _nbRow)
                             break;
                         TableCell _cell_ = new TableCell();
                         _cell_.ColumnSpan = 21;
