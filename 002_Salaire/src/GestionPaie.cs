@@ -521,9 +521,9 @@ namespace Salaire_ {
                 // 12.6 is written as 13.
                 long mPL = (PDecimal > 0) ? (long)(OLemont) : System.Convert.ToInt64(System.Math.Round(OLemont));
                 // The fraction is scaled to PDecimal digits. Example: 125.47 with PDecimal 2 gives
-                // 12547 - 12500 = 47. Because of double arithmetic the result can fall just below
-                // the whole number, and the int cast that follows truncates it.
-                double mPLd = OLemont * System.Math.Pow(10, PDecimal) - (mPL * System.Math.Pow(10, PDecimal));
+                // 12547 - 12500 = 47. The fraction is computed in decimal so that it does not fall
+                // just below the whole number before the int cast that follows truncates it.
+                double mPLd = (double)(((decimal)OLemont - mPL) * (decimal)System.Math.Pow(10, PDecimal));
                 int Re = (int)mPLd;
                 // The decimal part is only written when it is positive, so 125.00 gives no
                 // "virgule" part.
