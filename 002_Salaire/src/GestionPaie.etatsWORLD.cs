@@ -140,8 +140,7 @@ namespace Salaire_
                     foreach (var rowsEmp in query1.AsEnumerable())
                     {
                         // If several employees share the code, the last one read wins. If none
-                        // matches, noms[i] stays null, and that stops the printed lines at this
-                        // record.
+                        // matches, noms[i] stays null, and the line prints with no name.
                         _oldVal = rowsEmp["NomEmp"].ToString() + " " + rowsEmp["PrenomEmp"].ToString();
                         noms[i] = _oldVal;
                     }
@@ -518,11 +517,10 @@ namespace Salaire_
                     string _format = ""; string _valTxt = "";
                     for (int r = 0; r < _nbreLignes; r++) //Rows
                     {
-                        // Stops filling the page at the first record with no name. The two spare
-                        // array slots past the record count are always null, so this ends the last
-                        // page. A record whose code matched no employee also leaves noms null and
-                        // ends the page at that point, even if _totE is still positive.
-                        if (noms[_npage] == null) { break; } //Pour éviter les lignes blancs
+                        // Stops filling the page once every selected record has been placed, which
+                        // ends the last page. A record whose code matched no employee is still
+                        // printed, with an empty name.
+                        if (_npage >= _nbreEnreg) { break; } //Pour éviter les lignes blancs
                         TableCell cell3 = new TableCell();
                         cell3.ColumnSpan = 21;
                         cell3.Padding = new Thickness(0);
