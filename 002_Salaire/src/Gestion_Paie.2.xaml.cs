@@ -140,8 +140,9 @@ namespace Salaire_
                     // Separators and the CNG/GRT markers are stripped so the filter value parses
                     // as an integer. For example "2023-05" becomes 202305. Any other non-digit
                     // text makes int.Parse throw, and the outer catch shows the error.
-                    int p1 = int.Parse(tbValeurFiltre.Text.Replace("-", "").Replace("/", "").Replace("CNG", "").Replace("GRT", ""));
-                    int p2 = int.Parse(tbValeurFiltre1.Text.Replace("-", "").Replace("/", "").Replace("CNG", "").Replace("GRT", ""));
+                    bool deuxEtTrois = !((cbVariableFiltre.Text.EndsWith("riode") && cbVariableFiltre1.Text.EndsWith("riode")) || (cbVariableFiltre.Text.EndsWith("Paie") && cbVariableFiltre1.Text.EndsWith("Paie")) || (cbVariableFiltre.Text.EndsWith("Mois") && cbVariableFiltre1.Text.EndsWith("Mois")));
+                    int p1 = int.Parse((deuxEtTrois ? tbValeurFiltre1 : tbValeurFiltre).Text.Replace("-", "").Replace("/", "").Replace("CNG", "").Replace("GRT", ""));
+                    int p2 = int.Parse((deuxEtTrois ? tbValeurFiltre2 : tbValeurFiltre1).Text.Replace("-", "").Replace("/", "").Replace("CNG", "").Replace("GRT", ""));
                     // pMax is the later of the two filtered periods. It is used only to decide
                     // which side a lone row belongs to.
                     int pMax = (p1 > p2) ? p1 : p2;
@@ -153,7 +154,7 @@ namespace Salaire_
 
                     // Looks up the single-row value in the "Date Paie" column when filtering on
                     // pay date, and in "Période" otherwise.
-                    if (cbVariableFiltre.Text.EndsWith("Paie"))
+                    if ((deuxEtTrois ? cbVariableFiltre1 : cbVariableFiltre).Text.EndsWith("Paie"))
                         pVarFiltre = "Date Paie";
 
                     foreach (var t in en.AsEnumerable())
@@ -225,7 +226,7 @@ namespace Salaire_
                             if (p.Count() == 1)
                             {
                                 pVarFiltreV = p.ElementAt(0).Field<String>(pVarFiltre);
-                                if (cbVariableFiltre.Text.EndsWith("Mois"))
+                                if ((deuxEtTrois ? cbVariableFiltre1 : cbVariableFiltre).Text.EndsWith("Mois"))
                                 {
                                     // In month mode it takes the two characters after the first
                                     // "-" as the month. For example "2023-05" gives 5.
