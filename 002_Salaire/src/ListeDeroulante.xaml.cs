@@ -76,11 +76,11 @@ namespace Salaire_
                     try
                     {
                         OleDbCommandBuilder MyBuilder = new OleDbCommandBuilder(MyAdapter);
-                        tbL_change.Clear();
+                        if (tbL_change != null)
+                            tbL_change.Clear();
                         // Only rows whose state matches the last chosen mode are saved: after
                         // "Nouveau" only added rows, after "Supprimer" only deleted rows,
-                        // otherwise only modified rows. Other pending changes are then discarded
-                        // by AcceptChanges below.
+                        // otherwise only modified rows. Other pending changes stay pending.
                         if (_manip == "n")
                             tbL_change = mesLD.GetChanges(DataRowState.Added);
                         else if (_manip == "s")
@@ -100,9 +100,12 @@ namespace Salaire_
                             // delete commands from the select command. That requires the query to
                             // return a primary key column.
                             MyAdapter.Update(tbL_change);
-                            // Marks every row unchanged so the next save does not resend the same
-                            // rows.
-                            mesLD.AcceptChanges();
+                            // Marks the rows sent unchanged so the next save does not resend them.
+                            DataViewRowState etat = (_manip == "n") ? DataViewRowState.Added : (_manip == "s") ? DataViewRowState.Deleted : DataViewRowState.ModifiedCurrent;
+                            foreach (DataRow dr in mesLD.Select(null, null, etat))
+                            {
+                                dr.AcceptChanges();
+                            }
                             MessageBox.Show("Données validées avec succès !!!", "GRH-Salaire+ : Liste déroulante", MessageBoxButton.OK, MessageBoxImage.Information);
                             // Clearing the mode makes the save button do nothing until a mode
                             // button is pressed again.
