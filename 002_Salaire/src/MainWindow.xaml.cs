@@ -254,10 +254,9 @@ namespace Salaire_
             estimation = estimation - (estimation * (_TauxPreleveSourceChargeFamille / 100));
 // Calcul periodicité
             float _plafondCalcul = estimation / _Tranche100;
-            // "0,02" parses to 0.02 only under a culture whose decimal separator is a comma;
-            // elsewhere the result differs.
-            float _plafondReduc = _plafondCalcul - float.Parse("0,02");
-            _plafondCalcul = _plafondReduc / _plafondCalcul;
+            // The effective rate is lowered by 0.02 before the tax is rescaled.
+            float _plafondReduc = _plafondCalcul - 0.02f;
+            _plafondCalcul = (estimation != 0) ? _plafondReduc / _plafondCalcul : 0;
             estimation = _plafondCalcul * estimation;
             estimation = estimation / 12;
             return (int)estimation;
@@ -408,9 +407,8 @@ namespace Salaire_
             _tauxCotiz = (_tauxCotiz > 0) ? _tauxCotiz : _tauxSecu;
             _tauxCotiz += _tauxSecu2;
             // Gross is net plus tax divided by the share left after contributions; at 10 percent,
-            // 90000 gives 90000 * 100 / 90 = 100000. "100,0" parses as 100 only with a comma
-            // decimal separator.
-            Sb = ((_snet + imp) * 100) / (float.Parse("100,0") - _tauxCotiz);
+            // 90000 gives 90000 * 100 / 90 = 100000.
+            Sb = ((_snet + imp) * 100) / (100.0f - _tauxCotiz);
             // Cotisation à partir du plafond
             if (Sb > _MontantCotizMax)
             {
