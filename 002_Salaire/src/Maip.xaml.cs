@@ -43,7 +43,7 @@ namespace Salaire_
                     float theResteEmp = theRetenuAvance != "''" ? float.Parse(tbRetenuAvance.Text.Replace(".", ",")) : 0;
                     if (theResteEmp > 0)
                     {
-                        string reqRestREMa = "update tb_Emp set ResteARemAvance = (ResteARemAvance +" + theResteEmp.ToString() + ") where NumIdent =" + code1;
+                        string reqRestREMa = "update tb_Emp set ResteARemAvance = (ResteARemAvance +" + theResteEmp.ToString().Replace(",", ".") + ") where NumIdent =" + code1;
                         OleDbCommand comRestREMa = new OleDbCommand(reqRestREMa, Conn, transact);
                         comRestREMa.ExecuteNonQuery();
                     }
@@ -75,7 +75,7 @@ namespace Salaire_
                     string salaireBase = tbSalaireBase.Text.Replace(",", ".");
                     salaireBase = salaireBase != "" ? VerifNombre(salaireBase) : "0";
                     _ubi = tbNomPrime.Text.StartsWith("Sur") ? float.Parse(tbRevenuPR.Text) : 0;
-                    _ubi += float.Parse(tbSalaireBase.Text);
+                    _ubi += string.IsNullOrEmpty(tbSalaireBase.Text) ? 0 : float.Parse(tbSalaireBase.Text);
                     tbTauxMajoration.Text = string.IsNullOrEmpty(tbTauxMajoration.Text) ? "0" : tbTauxMajoration.Text;
                     float valprime = _ubi * float.Parse(tbTauxMajoration.Text) / 100;
                     string sTaux = _PDecimal == "" ? float_to_int(valprime) : valprime.ToString().Replace(",", ".");
@@ -260,7 +260,7 @@ namespace Salaire_
                         float theResteEmp1 = theRetenuAvance != "''" ? float.Parse(tbRetenuAvance.Text.Replace(".", ",")) : 0;
                         if (theResteEmp1 > 0)
                         {
-                            string reqRestREMa = "update tb_Emp set ResteARemAvance = (ResteARemAvance -" + theResteEmp1.ToString() + ") where NumIdent =" + code1;
+                            string reqRestREMa = "update tb_Emp set ResteARemAvance = (ResteARemAvance -" + theResteEmp1.ToString().Replace(",", ".") + ") where NumIdent =" + code1;
                             OleDbCommand comRestREMa = new OleDbCommand(reqRestREMa, Conn, transact);
                             comRestREMa.ExecuteNonQuery();
                         }
@@ -300,16 +300,16 @@ namespace Salaire_
                         // On ajoute la ligne dans le carrière de l'employé (Car il s'agit du traitement du salaire) 
                         string reqCarrereIn = "insert into tb_CarriereEmp(CodePeriode,NumMatricule,NumSecu,NumIdent,EtatCivilEmp,FonctionEmp," +
                             "LeService,LaPosition,leGrade,lEchelon,DepartementEmp,StatutEmp,CategorieEmp,VilleFonction,Observation,CoutHS1,CoutHS2," +
-                            "CoutHS3,CoutHS4) values (" + codePeriode + ", '" + _Matricule + "', '" + _Secu + "', " + code1 + ", '" + _etatCiv + "', " + laFonction +
-                            ", " + leService + ", " + laPosition + ", '" + _leGrade.Replace("'", "''") + "', '" + _lEchelo.Replace("'", "''") + "', '" + _DeptEmp + "', '" + _Statut + "', '" + 
-                            _Catg + "', " + localEmp + ", " + reqDatEmp + ", " + coutHS1 + ", " + coutHS2 + ", " + coutHS3 + ", " + coutHS4 + ")";
+                            "CoutHS3,CoutHS4) values (" + codePeriode + ", '" + _Matricule.Replace("'", "''") + "', '" + _Secu.Replace("'", "''") + "', " + code1 + ", '" + _etatCiv.Replace("'", "''") + "', " + laFonction +
+                            ", " + leService + ", " + laPosition + ", '" + _leGrade.Replace("'", "''") + "', '" + _lEchelo.Replace("'", "''") + "', '" + _DeptEmp.Replace("'", "''") + "', '" + _Statut.Replace("'", "''") + "', '" + 
+                            _Catg.Replace("'", "''") + "', " + localEmp + ", " + reqDatEmp + ", " + coutHS1 + ", " + coutHS2 + ", " + coutHS3 + ", " + coutHS4 + ")";
 
                         OleDbCommand commandeCarree = new OleDbCommand(reqCarrereIn, Conn, transact);
                         commandeCarree.ExecuteNonQuery();
                         #endregion
 
                         string matricule = "'" + _Matricule + "'";
-                        string dateCcout = "'" + datePaie.Replace("'", "").Substring(0, 10) + "'";
+                        string dateCcout = datePaie == "null" ? "null" : "'" + datePaie.Replace("'", "").Substring(0, 10) + "'";
                         float primeFamille = tbNomPrime.Text.ToLower().Contains("famil") ? float.Parse(tbRevenuPR.Text) : 0;
                         foreach (DataRow dr_ in mesCcout.AsEnumerable())
                         {
@@ -328,7 +328,7 @@ namespace Salaire_
 
                             string coutPart = ((_ubi + primeFamille) * pourcentage / 100).ToString().Replace(",", ".");
                             string cotisationPatPart = (float.Parse(chargePatronale.Replace(".", ",")) * pourcentage / 100).ToString().Replace(",", ".");
-                            string anpePatPart = (float.Parse(retenuCotizEmp3.Replace(".", ",")) + float.Parse(retenuCotizPat3.Replace(".", ",")) * pourcentage / 100).ToString().Replace(",", ".");
+                            string anpePatPart = ((float.Parse(retenuCotizEmp3.Replace(".", ",")) + float.Parse(retenuCotizPat3.Replace(".", ","))) * pourcentage / 100).ToString().Replace(",", ".");
                             string salaireBrutPart = (float.Parse(salaireBrut.Replace(".", ",")) * pourcentage / 100).ToString().Replace(",", ".");
                             string impotPart = (float.Parse(impot.Replace(".", ",")) * pourcentage / 100).ToString().Replace(",", ".");
                             string cotisationPart = (float.Parse(chargeEmp.Replace(".", ",")) * pourcentage / 100).ToString().Replace(",", ".");
@@ -385,6 +385,7 @@ namespace Salaire_
                         ", DatePaieP=" + datePaie +
                         ", ObservationP=" + observation +
                         ", TypePaieP=" + typePaie +
+                        ", SBaseP=" + salaireBase +
                         ", STauxP=" + sTaux +
                         ", SRevenuP=" + revenuSB +
                         ", PBaseP=" + basePrime +
@@ -398,7 +399,8 @@ namespace Salaire_
                         ", Av2RevenuP=" + autreAvan2 +
                         ", CBaseP=" + baseCotiz +
                         ", CBaseP2=" + baseCotiz2 +
-                        ", CBaseP3=" + baseCotiz2 +
+                        ", CBaseP3=" + baseCotiz3 +
+                        ", CBaseP4=" + baseCotiz4 +
                         ", CTauxEmpP=" + tauxCotizEmp +
                         ", CRetenuEmpP=" + retenuCotizEmp +
                         ", CTauxPatP=" + tauxCotizPat +
@@ -411,6 +413,10 @@ namespace Salaire_
                         ", CRetenuEmpP3=" + retenuCotizEmp3 +
                         ", CTauxPatP3=" + tauxCotizPat3 +
                         ", CRetenuPatP3=" + retenuCotizPat3 +
+                        ", TauxCotizSal4=" + tauxCotizEmp4 +
+                        ", CotizSal4=" + retenuCotizEmp4 +
+                        ", TauxCotizPat4=" + tauxCotizPat4 +
+                        ", CotizPat4=" + retenuCotizPat4 +
                         ", ITSBaseP=" + baseImpot +
                         ", ITSTauxP=" + tauxAbatCharge +
                         ", ITSRetenuEmpP=" + retenuImpot +
