@@ -359,14 +359,14 @@ namespace Salaire_
                                 string req = "", CodeEmp = "", _lesoldCode = "";
 
                                 // Rows arrive ordered by Matricule, so an employee's lines are
-                                // consecutive. The update runs once per employee, when the code
-                                // changes. Only the Encodé value of the employee's first line is
-                                // written, and it applies to all that employee's rows in
-                                // t_Rapart_ccout.
+                                // consecutive. The update runs once per employee and period, when
+                                // either changes. Only the Encodé value of the first such line is
+                                // written, and it applies to all that employee's rows of that
+                                // period in t_Rapart_ccout.
                                 foreach (DataRow item in mesTrait.AsEnumerable())
                                 {
 
-                                    CodeEmp = "'" + item["Code"].ToString() + "'";
+                                    CodeEmp = "'" + item["Code"].ToString() + "'" + item["Période"];
 
                                     if (CodeEmp != _lesoldCode)
                                     {
@@ -376,9 +376,10 @@ namespace Salaire_
                                         _lesoldCode = (string.IsNullOrEmpty(item["Encodé"].ToString())) ? "1" : item["Encodé"].ToString();
                                         _lesoldCode = bool.Parse(_lesoldCode) ? "1" : "0";
 
-                                        req = "update t_Rapart_ccout set Encoder= " + _lesoldCode + " where NumIdent = ?";
+                                        req = "update t_Rapart_ccout set Encoder= " + _lesoldCode + " where NumIdent = ? and Periode = ?";
                                         OleDbCommand cmd = new OleDbCommand(req, Conn, trans);
                                         cmd.Parameters.AddWithValue("@NumIdent", item["Code"].ToString());
+                                        cmd.Parameters.AddWithValue("@Periode", item["Période"].ToString());
                                         cmd.ExecuteNonQuery();
                                         
                                     }
