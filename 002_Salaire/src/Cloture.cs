@@ -59,9 +59,8 @@ namespace Salaire_
             float dizuple = salaireInf % 1000;
             // Rounds the monthly base down to a step of 250 by rebuilding the number as text:
             // thousands, then the step reached by the remainder. For 123600 the remainder 600
-            // gives "500", so the base is 123500. The tests are strict, so a remainder of exactly
-            // 750 gives "500" and one of exactly 250 gives "000".
-            string val_dizuple = (dizuple > 750) ? "750" : (dizuple > 500) ? "500" : (dizuple > 250) ? "250" : "000";
+            // gives "500", so the base is 123500. A remainder of exactly 750 keeps "750".
+            string val_dizuple = (dizuple >= 750) ? "750" : (dizuple >= 500) ? "500" : (dizuple >= 250) ? "250" : "000";
             // For a base under 1000 the thousands part is "0", so 870 becomes "0750" and parses as
             // 750. The int.Parse needs the concatenated text to stay a plain number.
             salaireInf = int.Parse(((int)(salaireInf / 1000)).ToString() + val_dizuple);

@@ -192,7 +192,7 @@ namespace Salaire_
             float _Tranche0 = _Tranche100 % 1000;
             // The remainder below 1000 is rounded down to a multiple of 250; for example 187600
             // leaves 600, which becomes "500", giving 187500.
-            string _cent = (_Tranche0 > 750) ? "750" : (_Tranche0 > 500) ? "500" : (_Tranche0 > 250) ? "250" : "000";
+            string _cent = (_Tranche0 >= 750) ? "750" : (_Tranche0 >= 500) ? "500" : (_Tranche0 >= 250) ? "250" : "000";
             _Tranche100 = int.Parse((_Tranche100 / 1000).ToString() + _cent);
 
 //Calcul des Abbatements

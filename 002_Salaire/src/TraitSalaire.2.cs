@@ -66,9 +66,9 @@ namespace Salaire_
             _salaireAbat_i = (int)_salaireAbat;
             // Keeps the part below 1000 so the base can be rounded down to a 250 step. For 123,600
             // the remainder is 600, "500" is chosen and the base becomes 123,500. A remainder of
-            // exactly 250 gives "000", so 1,250 becomes 1,000.
+            // exactly 250 gives "250", so 1,250 stays 1,250.
             taux_abatement = _salaireAbat_i % 1000;
-            string virg = taux_abatement > 750 ? "750" : taux_abatement > 500 ? "500" : taux_abatement > 250 ? "250" : "000";
+            string virg = taux_abatement >= 750 ? "750" : taux_abatement >= 500 ? "500" : taux_abatement >= 250 ? "250" : "000";
             // Rebuilds the number by text concatenation: thousands, then the three-digit suffix.
             // The integer division drops the remainder before the suffix is glued on.
             _salaireAbat_i = int.Parse(((int)(_salaireAbat_i / 1000)) + virg);
