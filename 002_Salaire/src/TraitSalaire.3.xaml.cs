@@ -477,18 +477,19 @@ namespace Salaire_
                 // Recuperation des absence non justifiées + conges
                 try
                 {
+                    _nbrAbsNJ = 0; _nbrAbsJ = 0; _dateConges = default(DateTime);
+                    _jourConges = ""; acquis = 30; _jourDeducCong = "0"; _nbrCngP = 0;
                     // Counts the rows with CodeBrush 4 (unjustified absences) in one pay window. 1
                     // + _jourPaie is an integer sum, so with _jourPaie 25 the window runs from
                     // after the 26th of the previous month up to and including the 26th of this
-                    // month. The date strings are day/month/year, so parsing depends on the
-                    // current culture. If the sum is past the end of the month, parsing throws and
-                    // the catch below leaves the earlier counts in place.
+                    // month. The bounds are built from the year and month directly, and a day
+                    // past the end of the month is held to the month's last day.
                     _nbrAbsNJ = (from _AbsNJ in mesPlannig.AsEnumerable()
-                                 where _AbsNJ.Field<byte>("CodeBrush") == 4 && _AbsNJ.Field<DateTime>("theDate") > DateTime.Parse(1 + _jourPaie + "/" + laDate_periode.AddMonths(-1).Month + "/" + laDate_periode.AddMonths(-1).Year) && _AbsNJ.Field<DateTime>("theDate") <= DateTime.Parse(1 + _jourPaie + "/" + laDate_periode.Month + "/" + laDate_periode.Year)
+                                 where _AbsNJ.Field<byte>("CodeBrush") == 4 && _AbsNJ.Field<DateTime>("theDate") > BorneJourPaie(laDate_periode.AddMonths(-1)) && _AbsNJ.Field<DateTime>("theDate") <= BorneJourPaie(laDate_periode)
                                  select _AbsNJ).Count();
 
-                    // Rows[0] throws when no employee row was loaded. The catch then skips the
-                    // leave and month-name values.
+                    // Rows[0] throws when no employee row was loaded. The catch then keeps the
+                    // reset leave values and still sets the month name.
                     var _strConges = monEmp.Rows[0]["DateCongeEmp"].ToString();
                     if (!string.IsNullOrEmpty(_strConges))
                     {
@@ -522,8 +523,10 @@ namespace Salaire_
 
                     _MoisLettre = DecodeCode(_codePerio);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    _MoisLettre = DecodeCode(_codePerio);
+                    if (!string.IsNullOrEmpty(_codeEmp)) MessageBox.Show(ex.Message);
                 }
                 // A _larechage of 25 or less adds the reload reminder to msgAlerte.
                 if (_larechage <= 25)
@@ -568,6 +571,12 @@ namespace Salaire_
                 return;
             }
             return;
+        }
+
+        private DateTime BorneJourPaie(DateTime mois)
+        {
+            var jour = Math.Min(1 + _jourPaie, DateTime.DaysInMonth(mois.Year, mois.Month));
+            return new DateTime(mois.Year, mois.Month, jour);
         }
     }
 }
