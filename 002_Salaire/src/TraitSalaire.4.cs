@@ -40,7 +40,7 @@ namespace Salaire_
 
                 if (vAv > 0)
                 {
-                    string req_ = "update tb_Emp set ResteARemAvance = (ResteARemAvance +" + vAv.ToString() + ") where NumIdent =" + varCodeEmp;
+                    string req_ = "update tb_Emp set ResteARemAvance = (ResteARemAvance +" + vAv.ToString(CultureInfo.InvariantCulture) + ") where NumIdent =" + varCodeEmp;
                     OleDbCommand rqq = new OleDbCommand(req_, Conn, transaction);
                     rqq.ExecuteNonQuery();
                 }
@@ -121,11 +121,11 @@ namespace Salaire_
                 string varHS4RevenuP = _HS4.ToString().Replace(",", ".");
 
                 ////
-                string varAv1RevenuP = LitteralNum(tbRevenuAutreAvan1.Text.Replace(",", "."));
+                string varAv1RevenuP = LitteralNum(tbRevenuAutreAvan1.Text != "" ? tbRevenuAutreAvan1.Text.Replace(",", ".") : "0");
                 ////
-                string varAv2RevenuP = LitteralNum(tbRevenuAutreAvan2.Text.Replace(",", "."));
+                string varAv2RevenuP = LitteralNum(tbRevenuAutreAvan2.Text != "" ? tbRevenuAutreAvan2.Text.Replace(",", ".") : "0");
                 ////
-                string varAutreAvan3 = LitteralNum(tbRevenuAutreAvan3.Text.Replace(",", "."));
+                string varAutreAvan3 = LitteralNum(tbRevenuAutreAvan3.Text != "" ? tbRevenuAutreAvan3.Text.Replace(",", ".") : "0");
                 ////
                 string varCBaseP = tbBaseCotiz.Text.Replace(",", ".");
                 varCBaseP = LitteralNum(varCBaseP != "" ? varCBaseP : "0");
@@ -311,7 +311,7 @@ namespace Salaire_
                     float vAvan = varRetAvance != "''" ? float.Parse(tbRetenuAvance.Text.Replace(".", ",")) : 0;
                     if (vAvan > 0)
                     {
-                        string req_ = "update tb_Emp set ResteARemAvance = (ResteARemAvance -" + vAvan.ToString() + ") where NumIdent =" + varCodeEmp;
+                        string req_ = "update tb_Emp set ResteARemAvance = (ResteARemAvance -" + vAvan.ToString(CultureInfo.InvariantCulture) + ") where NumIdent =" + varCodeEmp;
                         OleDbCommand rqq = new OleDbCommand(req_, Conn, transaction);
                         rqq.ExecuteNonQuery();
                     }
@@ -350,8 +350,8 @@ namespace Salaire_
                     /// debut CARRIERE
                     string varInsert1 = "insert into tb_CarriereEmp(CodePeriode,NumMatricule,NumSecu,NumIdent,EtatCivilEmp,FonctionEmp,";
                     varInsert1 += "LeService,LaPosition,leGrade,lEchelon,DepartementEmp,StatutEmp,CategorieEmp,VilleFonction,Observation,";
-                    varInsert1 += "CoutHS1,CoutHS2,CoutHS3,CoutHS4) values (" + varCodePeriode + ", '" + _Matricule + "', '" + _Secu + "', ";
-                    varInsert1 += varCodeEmp + ", '" + _etatCiv + "', " + varLaFonction_ + ", "+varService_+", "+varLaPosition_+", '" + _leGrade.Replace("'", "''") + "', '" + _lEchelo.Replace("'", "''") + "', '" + _DeptEmp + "', '" + _Statut + "', '" + _Catg + "', " + varLoc + ", " + varts + ","+varCoutHS1+", "+varCoutHS2+", "+varCoutHS3+", "+varCoutHS4+")";
+                    varInsert1 += "CoutHS1,CoutHS2,CoutHS3,CoutHS4) values (" + varCodePeriode + ", '" + _Matricule.Replace("'", "''") + "', '" + _Secu.Replace("'", "''") + "', ";
+                    varInsert1 += varCodeEmp + ", '" + _etatCiv.Replace("'", "''") + "', " + varLaFonction_ + ", "+varService_+", "+varLaPosition_+", '" + _leGrade.Replace("'", "''") + "', '" + _lEchelo.Replace("'", "''") + "', '" + _DeptEmp.Replace("'", "''") + "', '" + _Statut.Replace("'", "''") + "', '" + _Catg.Replace("'", "''") + "', " + varLoc + ", " + varts + ","+varCoutHS1+", "+varCoutHS2+", "+varCoutHS3+", "+varCoutHS4+")";
                     OleDbCommand requete4 = new OleDbCommand(varInsert1, Conn, transaction);
                     requete4.ExecuteNonQuery();
                     /// fin CARRIERE
