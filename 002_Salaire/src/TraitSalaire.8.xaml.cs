@@ -91,7 +91,7 @@ namespace Salaire_
                         }
 
                         _mois = !string.IsNullOrEmpty(_mois) ? _mois : maDateTest.Month.ToString();
-                        string _jour = !(cbVariableFiltre.Text).Contains("Date") ? "01" : maDateTest.Day.ToString();
+                        string _jour = !string.IsNullOrEmpty(valeur__) && valeur__.Length <= 2 ? "01" : maDateTest.Day.ToString();
                         // Date literals use the #month/day/year# form expected by the Jet/ACE SQL
                         // dialect, whatever the local date format.
                         valeur__ = "#" + _mois + "/" + _jour + "/" + maDateTest.Year + "#";
@@ -127,7 +127,7 @@ namespace Salaire_
                 _where = " where " + (_wher1) + (_andor) + (_where);
                 // An empty or "Tous" selection ignores any built filter and keeps only the global
                 // coverage condition.
-                _where = cbVariableFiltre.Text != "" && cbVariableFiltre.Text != "Tous" ? _where : " where " + varsGlobe._CovEmp;
+                _where = _filtr && cbVariableFiltre.Text != "" && cbVariableFiltre.Text != "Tous" ? _where : " where " + varsGlobe._CovEmp;
 
                 // The bulletin subquery is built with "|" in place of its inner "where", so the
                 // Replace on line 24 (which strips "where") cannot remove it; the "|" is turned
