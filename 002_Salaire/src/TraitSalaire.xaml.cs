@@ -469,13 +469,12 @@ namespace Salaire_
                     ckb = wp.Children[0] as CheckBox;
                     ckbCtz = wp.Children[1] as CheckBox;
                     tb = wp.Children[5] as TextBox;
-                    code = tb.Tag.ToString();
-                    // After this loop code holds the value from the last employee row, or the
-                    // column name itself when the table is empty, and the name will not parse as a
-                    // number.
+                    code = "";
+                    // After this loop code holds the value from the last employee row, or stays
+                    // empty when the table is empty.
                     foreach (DataRow dr in mesAutIndEmp.AsEnumerable())
                     {
-                        code = dr[code].ToString();
+                        code = dr[tb.Tag.ToString()].ToString();
                     }
                     code = string.IsNullOrEmpty(code) ? "0" : code;
                     // Fixed allowances are prorated by the worked index and then rounded to a
@@ -531,13 +530,15 @@ namespace Salaire_
                 code2 = "DateFinRet" + code.Substring(code.Length - 2, 2);
                 if (!ckbisVar.IsChecked.Value && !_reload)
                 {
+                    string colonne = code, colonneFin = code2;
+                    code = ""; code2 = "";
                     foreach (DataRow dr in mesAutRetEmp.AsEnumerable())
                     {
-                        code = dr[code].ToString();
+                        code = dr[colonne].ToString();
                     }
                     foreach (DataRow dr in mesDateFin.AsEnumerable())
                     {
-                        code2 = dr[code2].ToString();
+                        code2 = dr[colonneFin].ToString();
                     }
                     if (!String.IsNullOrEmpty(code2))
                     {
@@ -587,10 +588,10 @@ namespace Salaire_
             {
                 wp = spAutIdFix.Children[j] as WrapPanel;
                 tb = wp.Children[5] as TextBox;
-                code = tb.Tag.ToString();
+                code = "";
                 foreach (DataRow dr in query1)
                 {
-                    code = dr[code].ToString();
+                    code = dr[tb.Tag.ToString()].ToString();
                 }
                 code = string.IsNullOrEmpty(code) ? "0" : code;
                 tb.Text = code;
@@ -603,10 +604,10 @@ namespace Salaire_
             {
                 wp = spAutIdVar.Children[j] as WrapPanel;
                 tb = wp.Children[5] as TextBox;
-                code = tb.Tag.ToString();
+                code = "";
                 foreach (DataRow dr in query1)
                 {
-                    code = dr[code].ToString();
+                    code = dr[tb.Tag.ToString()].ToString();
                 }
                 code = string.IsNullOrEmpty(code) ? "0" : code;
                 tb.Text = code;
@@ -619,10 +620,10 @@ namespace Salaire_
             {
                 wp = spAutRet.Children[j] as WrapPanel;
                 tb = wp.Children[4] as TextBox;
-                code = tb.Tag.ToString();
+                code = "";
                 foreach (DataRow dr in query2)
                 {
-                    code = dr[code].ToString();
+                    code = dr[tb.Tag.ToString()].ToString();
                 }
                 code = string.IsNullOrEmpty(code) ? "0" : code;
                 tb.Text = code;
