@@ -956,13 +956,13 @@ namespace Salaire_
                     else
                     {
                         this.tbBaseCotiz4.Text = _cBrut >= _plafonCotiz4 ? _plafonCotiz4.ToString() : _cBrut.ToString();
-                        // Here the limit is "<= 100", whereas contribution 3 uses "< 100". A value
-                        // of exactly 100 is therefore treated as a percentage here.
-                        this.tbTauxCotizEmp4.Text = _tauxCotizEmp4 <= 100 ? _tauxCotizEmp4.ToString() : "0";
-                        this.tbTauxCotizPat4.Text = _tauxCotizPat4 <= 100 ? _tauxCotizPat4.ToString() : "0";
+                        // As for contribution 3, the limit is "< 100". A value of exactly 100 is
+                        // therefore treated as a fixed amount here.
+                        this.tbTauxCotizEmp4.Text = _tauxCotizEmp4 < 100 ? _tauxCotizEmp4.ToString() : "0";
+                        this.tbTauxCotizPat4.Text = _tauxCotizPat4 < 100 ? _tauxCotizPat4.ToString() : "0";
 
-                        _rC1_d = _tauxCotizEmp4 <= 100 ? _cBrut >= _plafonCotiz4 ? _plafonCotiz4 * _tauxCotizEmp4 / 100 : _cBrut * _tauxCotizEmp4 / 100 : _tauxCotizEmp4;
-                        _rC2_d = _tauxCotizPat4 <= 100 ? _cBrut >= _plafonCotiz4 ? _plafonCotiz4 * _tauxCotizPat4 / 100 : _cBrut * _tauxCotizPat4 / 100 : _tauxCotizPat4;
+                        _rC1_d = _tauxCotizEmp4 < 100 ? _cBrut >= _plafonCotiz4 ? _plafonCotiz4 * _tauxCotizEmp4 / 100 : _cBrut * _tauxCotizEmp4 / 100 : _tauxCotizEmp4;
+                        _rC2_d = _tauxCotizPat4 < 100 ? _cBrut >= _plafonCotiz4 ? _plafonCotiz4 * _tauxCotizPat4 / 100 : _cBrut * _tauxCotizPat4 / 100 : _tauxCotizPat4;
                     }
                 }
                 else
@@ -994,8 +994,8 @@ namespace Salaire_
                     {
                         if (_NomCotiz4.ToLower().Contains("mutuel"))
                         {
-                            _tauxCotizPat4 = dfCtiz4;
-                            this.tbTauxCotizEmp4.Text = _tauxCotizPat4 < 100 ? (_chrgMut * _tauxCotizPat4).ToString() : "0";
+                            _tauxCotizPat4 = dfCtizP4;
+                            this.tbTauxCotizPat4.Text = _tauxCotizPat4 < 100 ? (_chrgMut * _tauxCotizPat4).ToString() : "0";
                             _rC2_d = _chrgMut * _tauxCotizPat4 * float.Parse(_BazMut) / 100;
                         }
                         else
