@@ -50,9 +50,9 @@ namespace Salaire_
                 // label.
                 this.lbSecu.Content = (this._lePays == "Mali") ? "N° INPS :" : (this._lePays == "Sénégal") ? "N° IPRES :" : (this._lePays == "Algérie") ? "N° CNAS :" : (this._lePays == "Cameroun" || this._lePays.Contains("ivoire")) ? "N° CNPS :" : "N° CNSS :";
                 // The first matching test wins, so the "ivoir" test catches Côte d'Ivoire before
-                // the later "ivoire" test is reached. Contains is case-sensitive, so "Tchad" with
-                // a capital does not match "tchad" and falls through to "33".
-                this._indicatif = (this._lePays == "Niger") ? "227" : (this._lePays == "Mali") ? "223" : (this._lePays.Contains("Burkina")) ? "226" : (this._lePays.Contains("ivoir")) ? "225" : (this._lePays == "Sénégal") ? "221" : (this._lePays == "Benin") ? "229" : (this._lePays == "Togo") ? "228" : (this._lePays == "Maroc") ? "212" : (this._lePays == "Algérie") ? "213" : (this._lePays.Contains("Tunis")) ? "216" : (this._lePays.Contains("tchad")) ? "235" : (this._lePays.Contains("congo")) ? "243" : (this._lePays == "Cameroun") ? "237" : (this._lePays == "Centrafrique") ? "236" : (this._lePays.Contains("ivoire")) ? "225" : "33";
+                // the later "ivoire" test is reached. The "tchad" and "congo" tests ignore case,
+                // so "Tchad" with a capital matches as well.
+                this._indicatif = (this._lePays == "Niger") ? "227" : (this._lePays == "Mali") ? "223" : (this._lePays.Contains("Burkina")) ? "226" : (this._lePays.Contains("ivoir")) ? "225" : (this._lePays == "Sénégal") ? "221" : (this._lePays == "Benin") ? "229" : (this._lePays == "Togo") ? "228" : (this._lePays == "Maroc") ? "212" : (this._lePays == "Algérie") ? "213" : (this._lePays.Contains("Tunis")) ? "216" : (this._lePays.ToLower().Contains("tchad")) ? "235" : (this._lePays.ToLower().Contains("congo")) ? "243" : (this._lePays == "Cameroun") ? "237" : (this._lePays == "Centrafrique") ? "236" : (this._lePays.Contains("ivoire")) ? "225" : "33";
                 // A non-numeric ForfaitSMS makes int.Parse throw. That aborts the rest of this
                 // method through the outer catch. An empty or null value gives 20.
                 this._forfait = (!string.IsNullOrEmpty(varsGlobe.ForfaitSMS)) ? int.Parse(varsGlobe.ForfaitSMS) : 20;
