@@ -207,7 +207,7 @@ namespace Salaire_
                     var50 = "'" + var50.Replace("'", "''") + "'";
 
                     string dateConge = "'" + dpDateConge.SelectedDate + "'";
-                    dateConge = (dateConge != "''") ? dateConge : "'" + ((DateTime)dpDateEntree.SelectedDate).AddYears(1) + "'";
+                    dateConge = (dateConge != "''") ? dateConge : (dpDateEntree.SelectedDate != null ? "'" + ((DateTime)dpDateEntree.SelectedDate).AddYears(1) + "'" : "null");
 
                     string compte1 = "'" + tbCmptBank1.Text.Replace("'", "''") + "'";
                     string compte2 = "'" + tbCmptBank2.Text.Replace("'", "''") + "'";
@@ -520,7 +520,7 @@ namespace Salaire_
                             if (val1 != val2)
                             {
                                 idNumberModif = "'" + DateTime.Now.Ticks + "" + random_num(100) + "'";
-                                qttgf = "insert into tb_SuiviModif values(" + idNumberModif + ", '" + keypers.Replace("'", "''") + "','" + DateTime.Now + "','" + nomEmpModif.Replace("'", "''") + "','" + _nomModified[i] + "'," + val1 + "," + val2 + ",1,0,0,0,0,0,'')";
+                                qttgf = "insert into tb_SuiviModif values(" + idNumberModif + ", '" + keypers.Replace("'", "''") + "','" + DateTime.Now + "','" + nomEmpModif.Replace("'", "''") + "','" + _nomModified[i] + "'," + val1.ToString(CultureInfo.InvariantCulture) + "," + val2.ToString(CultureInfo.InvariantCulture) + ",1,0,0,0,0,0,'')";
                                 var manageMSM = new OleDbCommand(qttgf, Conn, tr);
                                 manageMSM.ExecuteNonQuery();
                             }
