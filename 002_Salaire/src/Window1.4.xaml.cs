@@ -531,9 +531,9 @@ namespace Salaire_
                 // The current record's town, country and department are read before moving to the
                 // blank row, so a new employee inherits them as defaults.
                 myNav.MoveCurrentToLast();
-                // Max compares NumIdent as strings, in ordinal order, so "9" ranks above "10";
-                // IncrementNum works from that string maximum.
-                var _maxid = mesEmp.AsEnumerable().Select<DataRow, string>(_emp => _emp.Field<string>("NumIdent")).Max();
+                // The highest NumIdent is taken by length first, then in ordinal order, so "10"
+                // ranks above "9"; IncrementNum works from that maximum.
+                var _maxid = mesEmp.AsEnumerable().Select<DataRow, string>(_emp => _emp.Field<string>("NumIdent")).Where(_id => _id != null).OrderBy(_id => _id.Length).ThenBy(_id => _id, StringComparer.Ordinal).LastOrDefault();
                 var _newid = IncrementNum(_maxid);
                 var _ville = tbVille.Text;
                 var _pays = tbPays.Text;
