@@ -198,9 +198,9 @@ namespace Salaire_
                 this.LeSmtp = new SmtpClient();
                 this.LeSmtp.Host = _hostSmtp;
                 this.LeSmtp.UseDefaultCredentials = false;
-                // SSL is enabled only when the port text contains "465". Any other port sends
-                // without SSL.
-                this.LeSmtp.EnableSsl = _hostport.Contains("465") ? true : false;
+                // SSL is enabled when the port text contains "465" or the submission port "587",
+                // so credentials and mail are not sent in clear there.
+                this.LeSmtp.EnableSsl = _hostport.Contains("465") || _hostport.Contains("587");
                 this.LeSmtp.DeliveryMethod = SmtpDeliveryMethod.Network;
                 this.LeSmtp.Credentials = new System.Net.NetworkCredential(_nomAdressSender, _pasAdressSender);
 
@@ -216,7 +216,7 @@ namespace Salaire_
                 // SendAsync returns before the server answers, so the true set below means only
                 // that the message was queued. Delivery errors arrive later in
                 // SendCompletedCallback.
-                this.LeSmtp.SendAsync(this.LeMail, "");
+                this.LeSmtp.SendAsync(this.LeMail, _NomTo);
 
                 #endregion
 
@@ -242,14 +242,12 @@ namespace Salaire_
 
             if (e.Error != null)
             {
-                // _staffEnours holds the name from the most recent BoozSendEmail call. With
-                // several sends in flight, the name reported here is the last one queued, not
-                // necessarily the one that failed.
-                lstECHEC.Items.Add(_staffEnours + " ||>> " + e.Error);
+                // The token carries the recipient name passed to SendAsync for this message.
+                lstECHEC.Items.Add(token + " ||>> " + e.Error);
                 spEchecEvoiMail.Visibility = System.Windows.Visibility.Visible;
                 return;
             }
-            // The name is cleared only on success, so after an error it stays for the next report.
+            // The name is cleared only on success.
             _staffEnours = "";
         }
 
