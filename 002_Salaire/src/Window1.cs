@@ -194,12 +194,14 @@ namespace Salaire_
         #region envuer message comme tous
         #region aux fonction envoie message tous
         /// <summary>
-        /// Recipients are added to the shared message without clearing it, so each call keeps the
-        /// addresses of earlier calls; the msg argument is not used here.
+        /// Recipients of the shared message are cleared before the new ones are added; the msg
+        /// argument is not used here.
         /// </summary>
         private void InitMessage(string _objt, string msg)
         {
             LeMail.Subject = _objt;
+            LeMail.To.Clear();
+            LeMail.CC.Clear();
             LeMail.To.Add(EmailEmploye);
             // The copy recipient is added only when one is given; a null value passes this test
             // and reaches CC.Add.
@@ -257,6 +259,12 @@ namespace Salaire_
         #region web service tous
         private void wsGBDSalairePlus_GetAllVariableTraitFinished(object sender, Salaire_.SalairePlusRef.GetAllVariableTraitFinishedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                _WsfoncStatus = false;
+                MessageBox.Show("Echec de chargement", "Avertissement");
+                return;
+            }
             // The returned table is held only in a local and is not used further.
             DataTable dt = e.Result;
             // The busy flag is cleared before the message box, and the reload flag is set only
