@@ -748,10 +748,12 @@ namespace Salaire_
                     TextBox _tx_p = _wp.Children[5] as TextBox;
                     _nomChmp = _tx_p.Tag.ToString();
                     // Only the value in the last row of mesAutIndEmp is used. With no rows, the
-                    // column name itself is parsed.
+                    // amount counts as 0.
+                    string _colInd = _nomChmp;
+                    _nomChmp = "";
                     foreach (DataRow dr in mesAutIndEmp.AsEnumerable())
                     {
-                        _nomChmp = dr[_nomChmp].ToString();
+                        _nomChmp = dr[_colInd].ToString();
                     }
                     _nomChmp = string.IsNullOrEmpty(_nomChmp) ? "0" : _nomChmp;
                     // Fixed allowances follow the worked share, so 10000 at 0.9 gives 9000.
@@ -809,13 +811,17 @@ namespace Salaire_
                 // Variable ones, and every row during a reload, keep what is on screen.
                 if ((!_ck_I1.IsChecked.Value)&&(!_reload))
                 {
+                    string _colRet = _nomChmp;
+                    _nomChmp = "";
                     foreach (DataRow dr in mesAutRetEmp.AsEnumerable())
                     {
-                        _nomChmp = dr[_nomChmp].ToString();
+                        _nomChmp = dr[_colRet].ToString();
                     }
+                    string _colFin = _nmDFin;
+                    _nmDFin = "";
                     foreach (DataRow dr in mesDateFin.AsEnumerable())
                     {
-                        _nmDFin = dr[_nmDFin].ToString();
+                        _nmDFin = dr[_colFin].ToString();
                     }
                     if (!string.IsNullOrEmpty(_nmDFin))
                     {
