@@ -185,6 +185,8 @@ namespace skyToastService
                 textWritter.WriteEndElement();
                 textWritter.WriteEndDocument();
                 textWritter.Close();
+                _controleur = cbControl.Text;
+                _frequence = int.Parse(tbfraquence.Text);
                 this.Dispatcher.InvokeShutdown();
             }
             catch (Exception ex)
