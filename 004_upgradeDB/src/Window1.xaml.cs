@@ -370,6 +370,8 @@ namespace upgradeDB
                     sqry20c = "create table tb_DateFinRetenue (" + sqry23 + ")";
                     sqry24 = "alter table tb_DateFinRetenue add constraint PrimaryKeyDateFin primary key(" + identify + ")";
 
+                    if (TableSansDonnees("tb_DateFinRetenue"))
+                    {
                     try
                     {
                         cmd = new OleDbCommand("drop table tb_DateFinRetenue ", Conn);
@@ -388,6 +390,7 @@ namespace upgradeDB
                         cmd = new OleDbCommand(sqry20c, Conn);
                         cmd.Parameters.AddWithValue("@Ident", ligne[identify].ToString());
                         cmd.ExecuteNonQuery();
+                    }
                     }
 
                     sqry20c = "alter table tb_Emp add isFemme1Mut yesno default 1, isFemme2Mut yesno default 1, isFemme3Mut yesno default 1, isFemme4Mut yesno default 1 ";
@@ -609,10 +612,14 @@ namespace upgradeDB
 
                 sqry24 = "insert into tb_AutresParam values ('NYB','A1. Indemnité de préavis', 1, 1, 1, 'A2. Indemnité de congés non pris', 90, 1, 1, '0 à 5 ans : 20% du salaire réf. par an', 20, 1, 1, '5 à 10 ans : 30% du salaire réf. par an', 30, 1, 1, 'Plus de 10 ans : 35% du salaire réf. par an', 35, 1, 1, 'Spéciale licenciement économique', 100, 0, 0, 'B1. Prime de départ', 0, 1, 1, 'B3. Autres bonus', 0, 1, 1, 'B2. Avantage en nature', 0, 1, 1, 1, 0, 'mail.payroll-mailer.example', 587, 'noreply@payroll-mailer.example', 'noreply@payroll-mailer.example', 'SMTP_PASSWORD','', '', '')";
 
+                bool autresParamCree = false;
                 try
                 {
-                    cmd = new OleDbCommand("drop table tb_AutresParam ", Conn);
-                    cmd.ExecuteNonQuery();
+                    if (TableSansDonnees("tb_AutresParam"))
+                    {
+                        cmd = new OleDbCommand("drop table tb_AutresParam ", Conn);
+                        cmd.ExecuteNonQuery();
+                    }
                 }
                 catch (Exception ee) { }
 
@@ -624,11 +631,15 @@ namespace upgradeDB
                     cmd.ExecuteNonQuery();
                     cmd = new OleDbCommand(sqry24, Conn);
                     cmd.ExecuteNonQuery();
+                    autresParamCree = true;
                 }
                 catch (Exception ee) { }
 
-                cmd = new OleDbCommand("update tb_Employe set AcesCA = 0, PrivilegeEmploye = '', Sticker1 ='', Sticker2 ='' where LoginEmploye <> '';", Conn);
-                cmd.ExecuteNonQuery();
+                if (autresParamCree)
+                {
+                    cmd = new OleDbCommand("update tb_Employe set AcesCA = 0, PrivilegeEmploye = '', Sticker1 ='', Sticker2 ='' where LoginEmploye <> '';", Conn);
+                    cmd.ExecuteNonQuery();
+                }
                 #endregion
 
                 #region Maj datas 11.10.2019
@@ -642,16 +653,27 @@ namespace upgradeDB
                     
                     try
                     {
-                        cmd = new OleDbCommand(sqry23, Conn);
-                        cmd.ExecuteNonQuery(); 
+                        cmd = new OleDbCommand("select count(*) from tb_Param where JrCongMois is not null or plafondExonLicen is not null or QuelEtat is not null or QuelBulletin is not null or AutreVar1 is not null or AutreVar2 is not null", Conn);
+                        if (Convert.ToInt32(cmd.ExecuteScalar()) == 0)
+                        {
+                            cmd = new OleDbCommand(sqry23, Conn);
+                            cmd.ExecuteNonQuery(); 
+                        }
                     }
                     catch (Exception w)
                     { }
 
                     sqry23 = "alter table tb_Param add JrCongMois real, plafondExonLicen real, QuelEtat varchar(25), QuelBulletin varchar(25), AutreVar1 varchar(25), AutreVar2 varchar(50)";
-                    cmd = new OleDbCommand(sqry23, Conn);
-                    cmd.ExecuteNonQuery();
+                    try
+                    {
+                        cmd = new OleDbCommand(sqry23, Conn);
+                        cmd.ExecuteNonQuery();
+                    }
+                    catch (Exception w)
+                    { }
 
+                    if (TableSansDonnees("tb_ccoutNomenc"))
+                    {
                     try
                     {
                         cmd = new OleDbCommand("drop table tb_ccoutNomenc ", Conn);
@@ -668,7 +690,10 @@ namespace upgradeDB
                     sqry23 = "insert into tb_ccoutNomenc values ('NYB','Financement', 'Pourcentage', 'Code1', 'Code2', 'Code3', 'Code4', 'Code5', 'Code6', 'Code7', 'Code8', 'Code9', 'Code10') ";
                     cmd = new OleDbCommand(sqry23, Conn);
                     cmd.ExecuteNonQuery();
+                    }
                     
+                    if (TableSansDonnees("tb_VariableData"))
+                    {
                     try
                     {
                         cmd = new OleDbCommand("drop table tb_VariableData ", Conn);
@@ -726,8 +751,11 @@ namespace upgradeDB
                         cmd.ExecuteNonQuery();
 
                     }
+                    }
 
                     #region 11.12.2019
+                    if (TableSansDonnees("tb_SuiviModif"))
+                    {
                     try
                     {
                         cmd = new OleDbCommand("drop table tb_SuiviModif ", Conn);
@@ -740,6 +768,7 @@ namespace upgradeDB
                     cmd.ExecuteNonQuery();
                     cmd = new OleDbCommand(sqry25, Conn);
                     cmd.ExecuteNonQuery();
+                    }
                     #endregion
 
                     #region 16.10.2020
@@ -766,6 +795,19 @@ namespace upgradeDB
                 lbInfo.Text = (erreur.Message.StartsWith("Fichier")) ? "Le repertoire de GRH-Salaire+ n'est pas correct" : (erreur.Message.Contains("exist")) ? "Cette version de GRH-Salaire+ semble être à niveau et à jour!" : msgErreur1 + erreur.Message;
             }
 
+        }
+
+        private bool TableSansDonnees(string nomTable)
+        {
+            try
+            {
+                OleDbCommand cmdCompte = new OleDbCommand("select count(*) from " + nomTable, Conn);
+                return Convert.ToInt32(cmdCompte.ExecuteScalar()) == 0;
+            }
+            catch (Exception)
+            {
+                return true;
+            }
         }
 
     }//END CLASS
