@@ -19,7 +19,7 @@ namespace Salaire_
 {
     /// <summary>
     /// Hors de la compilation (README) : le constructeur de ConfigParam.xaml.cs, remplace par celui
-    /// de ConfigParam.2.xaml.cs. Il lit un SalaireDataSet type et branche des gestionnaires qui
+    /// de ConfigParam.Chargement.xaml.cs. Il lit un SalaireDataSet type et branche des gestionnaires qui
     /// n'existent nulle part.
     /// </summary>
     public partial class ConfigParam : Window

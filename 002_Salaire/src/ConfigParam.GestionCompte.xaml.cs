@@ -4,7 +4,7 @@ using System.Windows.Input;
 namespace Salaire_
 {
     /// <summary>
-    /// Hors de la compilation (README) : gestionnaires KeyUp de ConfigParam.6.xaml.cs qui appellent
+    /// Hors de la compilation (README) : gestionnaires KeyUp de ConfigParam.Vue.xaml.cs qui appellent
     /// GetCompte, defini nulle part, sur des elements que la vue n'a pas.
     /// </summary>
     public partial class ConfigParam : Window
