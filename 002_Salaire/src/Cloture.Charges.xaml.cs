@@ -129,9 +129,9 @@ namespace Salaire_
                 // Age thresholds are in days at 365 per year with no leap days: 5475 = 15*365,
                 // 7665 = 21*365, 9125 = 25*365. A child born 16 years before the period date is
                 // about 5844 days old, so it falls in the second band.
-                int _seize = 5475;
-                int _dixhuit = 7665;
-                int _vingtun = 9125;
+                int _quinzeAns = 5475;
+                int _vingtEtUnAns = 7665;
+                int _vingtCinqAns = 9125;
                 bool _estCelibEnf = false, _estEtudiantEnf = false, _estInfirmEnf = false, _finirAgeEnf = false, _estMutuelleEnf = false;
                 string _dateNaissEnf = "";
 
@@ -189,14 +189,14 @@ namespace Salaire_
                         // Under the first threshold any child counts; older children need to be
                         // single, then single and a student or disabled, and past the last band
                         // single and disabled.
-                        if (_diff < _seize)
+                        if (_diff < _quinzeAns)
                         {
                             // ChargeEnf gates the dependant count separately from mutual cover, so
                             // a child can count for one and not the other.
                             if (_finirAgeEnf) _nbrEnf += 1;
                             if (_estMutuelleEnf) _nbrMut += 1;
                         }
-                        else if (_diff <= _dixhuit)
+                        else if (_diff <= _vingtEtUnAns)
                         {
                             if (_estCelibEnf)
                             {
@@ -205,7 +205,7 @@ namespace Salaire_
                             }
                                 
                         }
-                        else if (_diff <= _vingtun)
+                        else if (_diff <= _vingtCinqAns)
                         {
                             if (_estCelibEnf && (_estEtudiantEnf || _estInfirmEnf))
                             {

@@ -136,7 +136,7 @@ namespace Salaire_
                 // Child age limits in days since birth at the period date: 6205 = 17 × 365, 7665 =
                 // 21 × 365, 9125 = 25 × 365. Leap days are not counted, so a limit falls a few
                 // days before the real birthday.
-                int _MaJeuneFille = 6205, _MaLycee = 7665, _MaFilleSuJl = 9125;
+                int _dixSeptAns = 6205, _vingtEtUnAns = 7665, _vingtCinqAns = 9125;
                 bool celibataireE = false, etudiantE = false, infirmeE = false, chargeE = false, mutuelleE;
                 string dateEnfant = "";
                 //******************************FEMME******************
@@ -187,7 +187,7 @@ namespace Salaire_
                         // be single and a student or disabled. Past the third limit it must be
                         // single and disabled. In every band, "ChargeEnf" adds a tax share and
                         // "MutuelleEnf" adds a health-cover charge, each on its own.
-                        if (_JourQueFaire < _MaJeuneFille)
+                        if (_JourQueFaire < _dixSeptAns)
                         {
                             if (chargeE)
                             {
@@ -198,7 +198,7 @@ namespace Salaire_
                                 charMutE++;
                             }
                         }
-                        else if (_JourQueFaire <= _MaLycee)
+                        else if (_JourQueFaire <= _vingtEtUnAns)
                         {
                             if (celibataireE)
                             {
@@ -212,7 +212,7 @@ namespace Salaire_
                                 }
                             }
                         }
-                        else if (_JourQueFaire <= _MaFilleSuJl)
+                        else if (_JourQueFaire <= _vingtCinqAns)
                         {
                             if (celibataireE && (etudiantE || infirmeE))
                             {
