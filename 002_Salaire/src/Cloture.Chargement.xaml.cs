@@ -53,7 +53,8 @@ namespace Salaire_
                 // index 4. Changing the row layout means changing these indexes here and in
                 // ReccupereData.
                 tb      = wp.Children[5] as TextBox;
-                string colonne = tb.Tag.ToString(); montant = "";
+                string colonne = tb.Tag.ToString();
+                montant = "";
 
                 // If several rows share the period, each one overwrites montant, so the last row's
                 // value is the one kept.
@@ -81,7 +82,8 @@ namespace Salaire_
             {
                 wp      = spAutIdVar.Children[x] as WrapPanel;
                 tb      = wp.Children[5] as TextBox;
-                string colonne = tb.Tag.ToString(); montant = "";
+                string colonne = tb.Tag.ToString();
+                montant = "";
 
                 foreach (DataRow info in _aut2)
                 {
@@ -101,7 +103,8 @@ namespace Salaire_
             {
                 wp      = spAutRet.Children[x] as WrapPanel;
                 tb      = wp.Children[4] as TextBox;
-                string colonne = tb.Tag.ToString(); montant = "";
+                string colonne = tb.Tag.ToString();
+                montant = "";
 
                 foreach (DataRow info in _aut3)
                 {

@@ -86,7 +86,7 @@ namespace Salaire_ {
                 int _nbRow = _etatRH.Count();
 
                 // Every array has two spare slots past the last row. Those slots keep a null name,
-                // and the page loop at line 493 stops once every row up to _nbRow is printed.
+                // and the page loop below stops once every row up to _nbRow is printed.
                 string[] _arrMatricule = new string[_nbRow + 2]; string[] _arrNomPrenom = new string[_nbRow + 2]; string[] _arrDepartement = new string[_nbRow + 2];
                 double[] _arrSalaireBase = new double[_nbRow + 2]; double[] _arrPrimeAnciennete = new double[_nbRow + 2]; double[] _arrTransport = new double[_nbRow + 2]; double[] _arrLogement = new double[_nbRow + 2];
                 double[] _arrResponsabilite = new double[_nbRow + 2]; double[] _arrRisque = new double[_nbRow + 2]; double[] _arrExpatriation = new double[_nbRow + 2];
