@@ -406,11 +406,6 @@ namespace Salaire_
                 revenuImpo += _cResp;
                 impIdemJ += ckbisImpIdemR.IsChecked.Value ? _cResp : 0.0f;
                 ctzIdemJ += ckbisCtzIdemR.IsChecked.Value ? _cResp : 0.0f;
-                 // These A3–A5 partial sums are added into the gross totals here. The A6 block
-                 // then adds only its own amount, so the A3–A5 amounts are counted once in
-                 // _ImposableBrut and _CotisableBrut.
-                 _ImposableBrut += impIdemJ;
-                 _CotisableBrut += ctzIdemJ;
                 #endregion
                 #region REVENU A6 : INDEMNITE RISQUE
                 // A6 applies only when the end reason contains "conomiq", meaning an economic
@@ -427,8 +422,9 @@ namespace Salaire_
                 revenuImpo += _cRisk;
                 impIdemJ += ckbisImpIdemI.IsChecked.Value ? _cRisk : 0.0f;
                 ctzIdemJ += ckbisCtzIdemI.IsChecked.Value ? _cRisk : 0.0f;
-                _ImposableBrut += ckbisImpIdemI.IsChecked.Value ? _cRisk : 0.0f;
-                 _CotisableBrut += ckbisCtzIdemI.IsChecked.Value ? _cRisk : 0.0f;
+                // The A3–A6 sums are added into the gross totals once, when A6 is done.
+                _ImposableBrut += impIdemJ;
+                 _CotisableBrut += ctzIdemJ;
                 #endregion
                 #region TOTAL INDEMNITE PLUS LES AUTRES REVENUS
                 // _indem sums A3 to A6 only. A1 and A2 are shown separately.
