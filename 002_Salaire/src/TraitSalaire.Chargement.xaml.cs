@@ -489,7 +489,7 @@ namespace Salaire_
                                  select _AbsNJ).Count();
 
                     // Rows[0] throws when no employee row was loaded. The catch then keeps the
-                    // reset leave values and still sets the month name.
+                    // reset leave values; the month name is set after it either way.
                     var _strConges = monEmp.Rows[0]["DateCongeEmp"].ToString();
                     if (!string.IsNullOrEmpty(_strConges))
                     {
@@ -520,14 +520,12 @@ namespace Salaire_
                     _nbrAbsJ = (from _Cng in mesPlannig.AsEnumerable()
                                 where _Cng.Field<DateTime>("theDate") > _dateConges.AddYears(-1) && _Cng.Field<byte>("CodeBrush") == 3 && _Cng.Field<DateTime>("theDate") <= laDate_periode
                                 select _Cng).Count();
-
-                    _MoisLettre = DecodeCode(_codePerio);
                 }
                 catch (Exception ex)
                 {
-                    _MoisLettre = DecodeCode(_codePerio);
                     if (!string.IsNullOrEmpty(_codeEmp)) MessageBox.Show(ex.Message);
                 }
+                _MoisLettre = DecodeCode(_codePerio);
                 // A _larechage of 25 or less adds the reload reminder to msgAlerte.
                 if (_larechage <= 25)
                 {
