@@ -62,7 +62,6 @@ namespace Salaire_
                 string[] lien = new string[totaligne + 2];
                 string[] depens = new string[totaligne + 2];
                 float flos = 0;
-                NumberFormatInfo virgule = new NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = " " };
                 string slos;
                 string drty;
                 int ii = 0;
@@ -82,12 +81,12 @@ namespace Salaire_
                     taux[ii] = slos;
 
 
-                    // The decimal point is swapped for a comma before float.Parse, which reads
-                    // ',' as the decimal separator whatever the current culture. An empty
+                    // The decimal point is swapped for a comma for the display pattern; the amount
+                    // is parsed with the invariant culture, the comma read back as the point. An empty
                     // or non-numeric cell throws here, and the catch at the end then shows a
                     // message and returns the document built up to that point.
                     slos = post["Provision Annuelle"].ToString().Replace(".", ",");
-                    flos = float.Parse(slos, virgule);
+                    flos = float.Parse(slos.Replace(",", "."), CultureInfo.InvariantCulture);
                     drty = format(slos, 0);
                     // The same parsed value is formatted back with the pattern that format builds
                     // from the cleaned string, so the printed text can differ from the raw cell
@@ -95,12 +94,12 @@ namespace Salaire_
                     benef[ii] = flos.ToString(drty);
 
                     slos = post["Total Remboursé"].ToString().Replace(".", ",");
-                    flos = float.Parse(slos, virgule);
+                    flos = float.Parse(slos.Replace(",", "."), CultureInfo.InvariantCulture);
                     drty = format(slos, 0);
                     lien[ii] = flos.ToString(drty);
 
                     slos = post["Reliquat"].ToString().Replace(".", ",");
-                    flos = float.Parse(slos, virgule);
+                    flos = float.Parse(slos.Replace(",", "."), CultureInfo.InvariantCulture);
                     drty = format(slos, 0);
                     depens[ii] = flos.ToString(drty);
 
