@@ -53,8 +53,8 @@ namespace Salaire_
                 // stay in place.
                 if (cbVariableFiltre.Text == "Mois" && _period.Length >= 1)
                 {
-                    // Slashes become dashes so that "03/2024" and "03-2024" take the same path
-                    // below.
+                    // Slashes become dashes so that "2024/03" and "2024-03" (year, then month, as
+                    // the loader and the cost split read the same box) take the same path below.
                     _period = _period.Replace("/", "-");
                     int _lemois;
                     if (IsNumeric(_period))
@@ -126,7 +126,9 @@ namespace Salaire_
                     strVal = r["Matricule"].ToString(); _matricule[_ii] = strVal;
                     strVal = r["Code"].ToString();
                     // Name and function come from the employee table, its NumIdent matched on Code.
-                    // If several employee rows share a Code, the last one wins.
+                    // If several employee rows share a Code, the last one wins; with none the name
+                    // stays empty (not null, which the page loop reads as the end of the rows).
+                    _nomprenom[_ii] = "";
                     var req2 = from rw_s in mesEmp.AsEnumerable()
                                where rw_s.Field<string>("NumIdent") == strVal
                                select rw_s;
