@@ -283,6 +283,7 @@ namespace Salaire_
                     // second loop, or the counts will not match the buttons.
                     cpt = (from _cng in mesEmp.AsEnumerable()
                            where (_cng.Field<object>("DateSortieEmp") == null || _cng.Field<DateTime>("DateSortieEmp") > _dateRef)
+                            && _cng.Field<object>("DateCongeEmp") != null
                             && _cng.Field<DateTime>("DateCongeEmp").Year <= _dateRef.Year
                             && _cng.Field<DateTime>("DateCongeEmp").Month == i + 1
                            select _cng).Count();
@@ -319,6 +320,7 @@ namespace Salaire_
                 {
                     var mescongTerms = from _cng in mesEmp.AsEnumerable()
                                        where (_cng.Field<object>("DateSortieEmp") == null || _cng.Field<DateTime>("DateSortieEmp") > _dateRef)
+                            && _cng.Field<object>("DateCongeEmp") != null
                             && _cng.Field<DateTime>("DateCongeEmp").Year <= _dateRef.Year
                             && _cng.Field<DateTime>("DateCongeEmp").Month == i + 1
                                        select _cng;
