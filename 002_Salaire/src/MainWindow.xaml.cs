@@ -326,9 +326,9 @@ namespace Salaire_
             _Tranche100 = (int)(_salaireAbat);
             // On arrondit à 100
             float _Tranche0 = _Tranche100 % 1000;
-            // Any remainder of 100 or more becomes exactly 100, so 187650 gives 187100, while
+            // The remainder is rounded down to the hundred, so 187650 gives 187600, while
             // 187050 gives 187000.
-            string _cent = (_Tranche0 >= 100) ? "100" : "000";
+            string _cent = (_Tranche0 >= 100) ? ((int)_Tranche0 / 100 * 100).ToString() : "000";
             _Tranche100 = int.Parse((_Tranche100 / 1000).ToString() + _cent);
 
             switch (NbrCF)
