@@ -186,10 +186,10 @@ namespace Salaire_
                                 Directory.CreateDirectory(_dossierFichier);
                             }
                             string sourceFile = opd.FileName;
-                            // The copy keeps only the file name, so two source files with the same
-                            // name from different folders overwrite each other in _dossierFichier,
-                            // since Copy is called with overwrite set to true.
-                            string destFile = Path.Combine(_dossierFichier, opd.SafeFileName);
+                            // The copy gets a unique prefix before the file name, so two source
+                            // files with the same name from different folders do not overwrite
+                            // each other in _dossierFichier.
+                            string destFile = Path.Combine(_dossierFichier, Guid.NewGuid().ToString("N") + "_" + opd.SafeFileName);
                             File.Copy(sourceFile, destFile, true);
                             tbPhotoEmp.Text = destFile;
                         }
@@ -205,7 +205,7 @@ namespace Salaire_
                             Directory.CreateDirectory(_dossierFichier);
                         }
                         string sourceFile = opd.FileName;
-                        string destFile = Path.Combine(_dossierFichier, opd.SafeFileName);
+                        string destFile = Path.Combine(_dossierFichier, Guid.NewGuid().ToString("N") + "_" + opd.SafeFileName);
                         File.Copy(sourceFile, destFile, true);
                         tbPhotoEmp.Text = destFile;
                     }
@@ -241,7 +241,7 @@ namespace Salaire_
                                 Directory.CreateDirectory(_dossierFichier);
                             }
                             string sourceFile = opd.FileName;
-                            string destFile = Path.Combine(_dossierFichier, opd.SafeFileName);
+                            string destFile = Path.Combine(_dossierFichier, Guid.NewGuid().ToString("N") + "_" + opd.SafeFileName);
                             File.Copy(sourceFile, destFile, true);
                             tbActe.Text = destFile;
                         }
@@ -266,7 +266,7 @@ namespace Salaire_
                             Directory.CreateDirectory(_dossierFichier);
                         }
                         string sourceFile = opd.FileName;
-                        string destFile = Path.Combine(_dossierFichier, opd.SafeFileName);
+                        string destFile = Path.Combine(_dossierFichier, Guid.NewGuid().ToString("N") + "_" + opd.SafeFileName);
                         File.Copy(sourceFile, destFile, true);
                         tbActe.Text = destFile;
                         msgFich = msgFich2;
@@ -300,7 +300,7 @@ namespace Salaire_
                                 Directory.CreateDirectory(_dossierFichier);
                             }
                             string sourceFile = opd.FileName;
-                            string destFile = Path.Combine(_dossierFichier, opd.SafeFileName);
+                            string destFile = Path.Combine(_dossierFichier, Guid.NewGuid().ToString("N") + "_" + opd.SafeFileName);
                             File.Copy(sourceFile, destFile, true);
                             tbCV.Text = destFile;
                         }
@@ -325,7 +325,7 @@ namespace Salaire_
                             Directory.CreateDirectory(_dossierFichier);
                         }
                         string sourceFile = opd.FileName;
-                        string destFile = Path.Combine(_dossierFichier, opd.SafeFileName);
+                        string destFile = Path.Combine(_dossierFichier, Guid.NewGuid().ToString("N") + "_" + opd.SafeFileName);
                         File.Copy(sourceFile, destFile, true);
                         tbCV.Text = destFile;
                         msgFich = msgFich2;
@@ -357,7 +357,7 @@ namespace Salaire_
                                 Directory.CreateDirectory(_dossierFichier);
                             }
                             string sourceFile = opd.FileName;
-                            string destFile = Path.Combine(_dossierFichier, opd.SafeFileName);
+                            string destFile = Path.Combine(_dossierFichier, Guid.NewGuid().ToString("N") + "_" + opd.SafeFileName);
                             File.Copy(sourceFile, destFile, true);
                             tbContrat.Text = destFile;
                         }
@@ -382,7 +382,7 @@ namespace Salaire_
                             Directory.CreateDirectory(_dossierFichier);
                         }
                         string sourceFile = opd.FileName;
-                        string destFile = Path.Combine(_dossierFichier, opd.SafeFileName);
+                        string destFile = Path.Combine(_dossierFichier, Guid.NewGuid().ToString("N") + "_" + opd.SafeFileName);
                         File.Copy(sourceFile, destFile, true);
                         tbContrat.Text = destFile;
                         msgFich = msgFich2;
