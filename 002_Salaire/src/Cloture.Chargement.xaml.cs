@@ -234,9 +234,9 @@ namespace Salaire_
             try
             {
                 string _text1 = "'"; 
-                // The configuration is filtered on today's year, while the period code and
-                // planning use laDate_periode.Year. The two differ when a past year is closed.
-                string _text2 = _text1 + DateTime.Today.Year + "'"; 
+                // The configuration, the period code and the planning all use the closing's
+                // year, laDate_periode.Year, also when a past year is closed.
+                string _text2 = _text1 + laDate_periode.Year + "'"; 
                 // The closing period code is the year followed by "-SLD", for example 2023-SLD.
                 _codePerio = laDate_periode.Year + "-SLD";
 
